@@ -1,0 +1,121 @@
+using System;
+using System.Data.OleDb;
+using System.Data.SqlClient;
+using System.IO;
+using System.Web.UI;
+
+using TelriNia.Framework.Component;
+using TelriNia.Framework.Utility;
+using TelriNia.Core;
+using TelriNia.Core.UI;
+using TelriNia.Core.Component;
+using TelriNia.Core.Business;
+
+namespace TelriNia.Web.WebManage
+{
+    /// <summary>
+    /// 数据库管理UI
+    /// </summary>
+    public class DatabaseForm : ManagePage
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            StyleSheet = "Database.xslt";
+
+            switch (ServerContext.Action)
+            {
+                case WebAction.Database_List://列出当前可用的本地数据库
+                    List();
+                    break;
+                case WebAction.Database_Backup://备份
+                    Backup();
+                    break;
+                case WebAction.Database_Restore://恢复
+                    Restore();
+                    break;
+                case WebAction.Database_Delete://删除
+                    Delete();
+                    break;
+                case WebAction.Database_Close://关闭当前数据连接
+                    CloseDataConnection();
+                    break;
+                default:
+                    List();
+                    break;
+            }
+        }
+
+        private void CloseDataConnection()
+        {
+            SettingBiz.CloseBlogData();
+        }
+
+        /// <summary>
+        /// 列出数据库
+        /// </summary>
+        private void List()
+        {
+            HasPermission(ManageTaskType.Database_List);
+
+            AddDatabase("App_Data", "Use"); //当前应用程序数据库
+            AddDatabase("App_Data/Backup", "Backup"); //备份数据库目录
+        }
+
+        private void Backup()
+        {
+            HasPermission(ManageTaskType.Database_Backup);
+        }
+
+        private void Restore()
+        {
+            HasPermission(ManageTaskType.Database_Restore);
+        }
+
+        private void Delete()
+        {
+            HasPermission(ManageTaskType.Database_Delete);
+        }
+
+        private void Download()
+        {
+            HasPermission(ManageTaskType.Database_Download);
+        }
+
+        /// <summary>
+        /// 添加数据库列表
+        /// </summary>
+        private void AddDatabase(string folder, string elementName)
+        {
+            FileSystemInfo dirInfo = new DirectoryInfo(PathUtility.RootPath + folder);
+            FileInfo[] fileInfos = ((DirectoryInfo)dirInfo).GetFiles();
+
+            ComponentCollection<Database> dataBases = new ComponentCollection<Database>();
+            Database database;
+
+            foreach (FileInfo fileInfo in fileInfos)
+            {
+                database = new Database();
+                database.ElementName = elementName;
+                database.FileName = fileInfo.Name;
+                database.FileSize = fileInfo.Length / 1024 / 1024d;
+                database.WriteTime = fileInfo.LastWriteTime;
+
+                dataBases.Add(database);
+            }
+
+            Render(dataBases);
+        }
+
+        private void BackupAccess()
+        {
+        }
+
+        /// <summary>
+        /// 未完成的下载数据库文件方法
+        /// </summary>
+        [Obsolete("未完成的下载数据库文件方法")]
+        private void DownloadDatabase()
+        {
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using TelriNia.Core;
+using TelriNia.Core.Component;
+using TelriNia.Core.UI;
+
+
+namespace TelriNia.Web.WebManage
+{
+    public class DefaultForm : ManagePage
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            // Every dashboard request needs the VisitView permission.
+            this.HasPermission(ManageTaskType.VisitView);
+            this.StyleSheet = "Default.xslt";
+        }
+    }
+}

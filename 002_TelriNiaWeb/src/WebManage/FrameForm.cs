@@ -1,0 +1,24 @@
+using System;
+using System.Web.UI;
+
+using TelriNia.Framework.Utility;
+using TelriNia.Core;
+using TelriNia.Core.UI;
+using TelriNia.Core.Business;
+using TelriNia.Core.Component;
+
+namespace TelriNia.Web.WebManage
+{
+    /// <summary>
+    /// 管理界面框架
+    /// </summary>
+    public class FrameForm : ManagePage
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            HasPermission(ManageTaskType.Blog_List);
+
+            StyleSheet = "MUI.Frame.xslt";
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+
+using TelriNia.Core;
+using TelriNia.Core.Business;
+using TelriNia.Core.Component;
+using TelriNia.Core.Configuration;
+using TelriNia.Core.UI;
+
+namespace TelriNia.Web.WebManage
+{
+    public partial class MenuForm : ManagePage
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            // The menu uses the channel-list permission.
+            HasPermission(ManageTaskType.LoadChannelList);
+            StyleSheet = "MUI.Menu.xslt";
+        }
+    }
+}

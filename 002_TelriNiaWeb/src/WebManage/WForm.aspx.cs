@@ -1,0 +1,20 @@
+using System;
+
+using TelriNia.Core;
+using TelriNia.Core.Business;
+using TelriNia.Core.Component;
+using TelriNia.Core.Configuration;
+using TelriNia.Core.UI;
+
+namespace TelriNia.Web.WebManage
+{
+    public partial class WForm : ManagePage
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            StyleSheet = "W.xslt";
+            // This page reuses the channel-list permission.
+            HasPermission(ManageTaskType.LoadChannelList);
+        }
+    }
+}
