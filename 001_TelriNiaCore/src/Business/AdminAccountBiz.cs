@@ -26,7 +26,7 @@ namespace TelriNia.Core.Business
             HttpParam<int> groupId = ph.Form["GroupId"].ToInt32(0);
             HttpParam<string> userName = ph.Form["UserName"].ToString(3, 20);
             HttpParam<string> userPass = ph.Form["UserPass"].ToString(string.Empty, 8, 50);
-            if (userName.State != HttpParamStateType.Modified)
+            if (userName.State != HttpParamStateType.OK)
             {
                 EXM.Throw(ErrorType.OperateDenied, "登录户名必须为3~20位的字母或数字字符串.", false);
             }
@@ -34,7 +34,7 @@ namespace TelriNia.Core.Business
             {
                 EXM.Throw(ErrorType.OperateDenied, "新增管理员的密码必须为8~40位的字符串", false);
             }
-            if (groupId.State == HttpParamStateType.Modified)
+            if (groupId.State == HttpParamStateType.OK)
             {
                 admin.GroupId = groupId.Value;
             }
@@ -118,16 +118,16 @@ namespace TelriNia.Core.Business
             HttpParam<string> password = ph.Form["Password"].ToString(6, 16);
             HttpParam<string> validCode = ph.Form["verifyCode_adminLogin"].ToString(4, 4);
 
-            if (userName.State != HttpParamStateType.Modified)
+            if (userName.State != HttpParamStateType.OK)
             {
                 EXM.Throw(ErrorType.UserNameRequest);
             }
 
-            if (password.State != HttpParamStateType.Modified)
+            if (password.State != HttpParamStateType.OK)
             {
                 EXM.Throw(ErrorType.UserPasswordRequest);
             }
-            if (validCode.State != HttpParamStateType.Modified)
+            if (validCode.State != HttpParamStateType.OK)
             {
                 EXM.Throw(ErrorType.ValidCodeRequest);
             }
@@ -227,13 +227,13 @@ namespace TelriNia.Core.Business
             PagingComponent pc = Pagings.AdminAccount;
             // 生成Sql Where检索语句
             StringBuilder whereSb = new StringBuilder(" 1=1 ");
-            if ((param.CreateUser != null) && param.CreateUser.State == HttpParamStateType.Modified)
+            if ((param.CreateUser != null) && param.CreateUser.State == HttpParamStateType.OK)
             {
                 whereSb.Append(" and CreateUser = @CreateUser ");
                 pc.OleParams.Add("@CreateUser", OleDbType.VarWChar).Value = param.CreateUser.Value;
                 pc.UrlParams.Add(param.CreateUser);
             }
-            if ((param.UserName != null) && param.UserName.State == HttpParamStateType.Modified)
+            if ((param.UserName != null) && param.UserName.State == HttpParamStateType.OK)
             {
                 whereSb.Append(" and UserName = @UserName ");
                 pc.OleParams.Add("@UserName", OleDbType.VarWChar).Value = param.UserName.Value;

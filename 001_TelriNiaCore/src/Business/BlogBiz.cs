@@ -86,11 +86,11 @@ namespace TelriNia.Core.Business
             #region Validation (-)
             // CategoryId and Title are required. EXM.Throw never returns, so the assignments below
             // only ever see valid values.
-            if (categoryId.State != HttpParamStateType.Default)
+            if (categoryId.State != HttpParamStateType.OK)
             {
                 EXM.Throw(ErrorType.CategoryIdRequest);
             }
-            if (title.State != HttpParamStateType.Default)
+            if (title.State != HttpParamStateType.OK)
             {
                 EXM.Throw(ErrorType.TitleRequest);
             }
@@ -100,10 +100,10 @@ namespace TelriNia.Core.Business
 
             // Optional fields that fail their checks fall back to empty text or false instead of
             // stopping the save.
-            blog.Mood = mood.State == HttpParamStateType.Default ? mood.Value : string.Empty;
-            blog.Weather = weather.State == HttpParamStateType.Default ? weather.Value : string.Empty;
-            blog.Tags = tags.State == HttpParamStateType.Default ? tags.Value : string.Empty;
-            blog.IsComment = isComment.State == HttpParamStateType.Default ? isComment.Value : false;
+            blog.Mood = mood.State == HttpParamStateType.OK ? mood.Value : string.Empty;
+            blog.Weather = weather.State == HttpParamStateType.OK ? weather.Value : string.Empty;
+            blog.Tags = tags.State == HttpParamStateType.OK ? tags.Value : string.Empty;
+            blog.IsComment = isComment.State == HttpParamStateType.OK ? isComment.Value : false;
 
             if (blog.Id > 0)
             {
@@ -268,7 +268,7 @@ namespace TelriNia.Core.Business
             }
 
             // 根据栏目查询
-            if (param.CategoryId != null && param.CategoryId.State == HttpParamStateType.Default)
+            if (param.CategoryId != null && param.CategoryId.State == HttpParamStateType.OK)
             {
                 condition.Append(" and CategoryId = @CategoryId ");
                 paging.OleParams.Add("@CategoryId", OleDbType.Integer).Value = param.CategoryId.Value;
@@ -276,7 +276,7 @@ namespace TelriNia.Core.Business
             }
 
             // 获得指定用户发表文章
-            if (param.Nickname != null && param.Nickname.State == HttpParamStateType.Default)
+            if (param.Nickname != null && param.Nickname.State == HttpParamStateType.OK)
             {
                 title.Append(param.Nickname.Value);
                 TelriNia.Core.Component.UserAccount user = UserAccountBiz.LoadByNickname(param.Nickname.Value);
@@ -290,7 +290,7 @@ namespace TelriNia.Core.Business
             }
 
             // 查询标签
-            if (param.Tag != null && param.Tag.State == HttpParamStateType.Default)
+            if (param.Tag != null && param.Tag.State == HttpParamStateType.OK)
             {
                 // QTitle joins the search terms with no separator; for example, nickname "ab" plus
                 // tag "net" gives "abnet".
@@ -302,7 +302,7 @@ namespace TelriNia.Core.Business
             }
 
             // 查询标题
-            if (param.Title != null && param.Title.State == HttpParamStateType.Default)
+            if (param.Title != null && param.Title.State == HttpParamStateType.OK)
             {
                 title.Append(param.Title.Value);
                 condition.Append(" and Title like  '%' + @Title +  '%' ");

@@ -31,7 +31,7 @@ namespace TelriNia.Core.Business
             HttpParam<int> orders = param.Form["Orders"].ToInt32(0);
 
             // Name must pass the 1 to 50 character check, otherwise the request stops here.
-            if (name.State != HttpParamStateType.Same)
+            if (name.State != HttpParamStateType.OK)
             {
                 EXM.Throw(ErrorType.ParameterNotSpecified, "分类必须要有一个1~30字的名字", true);
             }
@@ -42,7 +42,7 @@ namespace TelriNia.Core.Business
                 {
                     // A category that still holds items (Total above 0) cannot be switched to
                     // Block.
-                    if (state.Value == CategoryStateType.Block)
+                    if (state.Value == CategoryStateType.Close)
                     {
                         if (category.Total > 0)
                         {
@@ -60,7 +60,7 @@ namespace TelriNia.Core.Business
             {
                 EXM.Throw(ErrorType.OperateDenied, "分类必须要属于一个频道. ", false);
             }
-            if (channel.Style == ChannelStyleType.NoCategory)
+            if (channel.Style == ChannelStyleType.None)
             {
                 EXM.Throw(ErrorType.OperateDenied, "所属频道不能有分级", false);
             }
@@ -185,7 +185,7 @@ namespace TelriNia.Core.Business
 
             // Nothing changes when ParentId is missing or invalid, when it names the category
             // itself, or when it is 0 or the current parent.
-            if (id.State != HttpParamStateType.Same)
+            if (id.State != HttpParamStateType.OK)
             {
                 return;
             }
@@ -419,7 +419,7 @@ namespace TelriNia.Core.Business
             // " 1=1 " lets every filter below start with "and", whichever filters are present.
             StringBuilder sb = new StringBuilder(" 1=1 ");
 
-            if (param.ChannelId != null && param.ChannelId.State == HttpParamStateType.Same)
+            if (param.ChannelId != null && param.ChannelId.State == HttpParamStateType.OK)
             {
                 sb.Append(" and ChannelId = @ChannelId ");
                 // Parameters are added in the same order as their placeholders appear in the
@@ -430,21 +430,21 @@ namespace TelriNia.Core.Business
                 page.UrlParams.Add(param.ChannelId);
             }
 
-            if (param.Id != null && param.Id.State == HttpParamStateType.Same)
+            if (param.Id != null && param.Id.State == HttpParamStateType.OK)
             {
                 sb.Append(" and Id = @Id ");
                 page.OleParams.Add("@Id", OleDbType.Integer).Value = param.Id.Value;
                 page.UrlParams.Add(param.Id);
             }
 
-            if (param.Name != null && param.Name.State == HttpParamStateType.Same)
+            if (param.Name != null && param.Name.State == HttpParamStateType.OK)
             {
                 sb.Append(" and Name = @Name ");
                 page.OleParams.Add("@Name", OleDbType.VarWChar).Value = param.Name.Value;
                 page.UrlParams.Add(param.Name);
             }
 
-            if (param.Title != null && param.Title.State == HttpParamStateType.Same)
+            if (param.Title != null && param.Title.State == HttpParamStateType.OK)
             {
                 // Title matches anywhere in the stored title; Name must match exactly.
                 sb.Append("and Title like  '%' + @Title +  '%' ");
@@ -452,7 +452,7 @@ namespace TelriNia.Core.Business
                 page.UrlParams.Add(param.Title);
             }
 
-            if (param.State != null && param.State.State == HttpParamStateType.Same)
+            if (param.State != null && param.State.State == HttpParamStateType.OK)
             {
                 sb.Append(" and State = @State ");
                 page.OleParams.Add("@State", OleDbType.TinyInt).Value = param.State.Value;
@@ -478,7 +478,7 @@ namespace TelriNia.Core.Business
             // path with slashes removed, so "/news/" gives "newsCategorys.xml".
             foreach (Channel channel in channels)
             {
-                if (channel.Style != ChannelStyleType.NoCategory)
+                if (channel.Style != ChannelStyleType.None)
                 {
                     ComponentCollection<Category> categorys = LoadByChannelId(channel.Id);
                     // The channel's categories are added only while its file is written and then

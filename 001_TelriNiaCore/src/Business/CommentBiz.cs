@@ -94,9 +94,9 @@ namespace TelriNia.Core.Business
             HttpParam<string> NickName = paramProvider.Form["Nickname"].ToString(1, 20);
             HttpParam<bool> saveable = paramProvider.Form["Saveable"].ToBool();
 
-            if (BlogId.State != HttpParamStateType.Valid)
+            if (BlogId.State != HttpParamStateType.OK)
                 EXM.Throw(ErrorType.CommentNoTopic);
-            if (Content.State != HttpParamStateType.Valid)
+            if (Content.State != HttpParamStateType.OK)
                 EXM.Throw(ErrorType.CommentNoContent);
 
             int rankLength = Html.FilterToCommentRank(Content.Value).Length;
@@ -104,16 +104,16 @@ namespace TelriNia.Core.Business
             {
                 EXM.Throw(ErrorType.CommentNoContent, "请输入您的评论，光引用别人的也不行呀！", false);
             } 
-            if (saveable.State != HttpParamStateType.Valid) saveable.Value = false;
-            if (saveable.Value == true && NickName.State == HttpParamStateType.Valid)
+            if (saveable.State != HttpParamStateType.OK) saveable.Value = false;
+            if (saveable.Value == true && NickName.State == HttpParamStateType.OK)
             {
                 HttpUtility.SetCookie("Nickname", NickName.Value, DateTime.Now.AddYears(1));//保留昵称1年
             }
-            if (Id.State == HttpParamStateType.Valid) comment.Id = Id.Value;
+            if (Id.State == HttpParamStateType.OK) comment.Id = Id.Value;
             comment.BlogId = BlogId.Value;
             comment.Content = Content.Value;
             comment.UserId = current.Id;
-            comment.NickName = NickName.State == HttpParamStateType.Valid ? NickName.Value : current.Nickname;
+            comment.NickName = NickName.State == HttpParamStateType.OK ? NickName.Value : current.Nickname;
             comment.Mode = Mode.Value;
             comment.CreateDate = CreateDate.Value;
             comment.IP = ServerContext.Current.IPAddress;
@@ -142,31 +142,31 @@ namespace TelriNia.Core.Business
             PagingComponent paging = Pagings.Comment;
             StringBuilder condition = new StringBuilder(" 1=1 ");
 
-            if (param.Id != null && param.Id.State == HttpParamStateType.Valid)
+            if (param.Id != null && param.Id.State == HttpParamStateType.OK)
             {
                 condition.Append(" and Id = @Id ");
                 paging.OleParams.Add("@Id", OleDbType.Integer).Value = param.Id.Value;
                 paging.UrlParams.Add(param.Id);
             }
-            if (param.BlogId != null && param.BlogId.State == HttpParamStateType.Valid)
+            if (param.BlogId != null && param.BlogId.State == HttpParamStateType.OK)
             {
                 condition.Append(" and BlogId = @BlogId ");
                 paging.OleParams.Add("@BlogId", OleDbType.Integer).Value = param.BlogId.Value;
                 paging.UrlParams.Add(param.BlogId);
             }
-            if (param.Mode != null && param.Mode.State == HttpParamStateType.Valid)
+            if (param.Mode != null && param.Mode.State == HttpParamStateType.OK)
             {
                 condition.Append(" and Mode = @Mode ");
                 paging.OleParams.Add("@Mode", OleDbType.TinyInt).Value = (byte)param.Mode.Value;
                 paging.UrlParams.Add(param.Mode);
             }
-            if (param.UserId != null && param.UserId.State == HttpParamStateType.Valid)
+            if (param.UserId != null && param.UserId.State == HttpParamStateType.OK)
             {
                 condition.Append(" and UserId = @UserId ");
                 paging.OleParams.Add("@UserId", OleDbType.Integer).Value = param.UserId.Value;
                 paging.UrlParams.Add(param.UserId);
             }
-            if (param.NickName != null && param.NickName.State == HttpParamStateType.Valid)
+            if (param.NickName != null && param.NickName.State == HttpParamStateType.OK)
             {
                 condition.Append(" and NickName like @NickName ");
                 paging.OleParams.Add("@NickName", OleDbType.VarChar).Value = param.NickName.Value;

@@ -67,7 +67,7 @@ namespace TelriNia.Core.Business
 					// without a usable value is refused before anything changes.
 					if ( channel.State != HttpParamStateType.OK )
 					{
-						EXM.Throw(ErrorType.OperateDenied, "系统模块名称丢失,不能进行配置更新");
+						EXM.Throw(ErrorType.OperateDenied, "系统模块名称丢失,不能进行配置更新", false);
 					}
 
 
@@ -492,7 +492,7 @@ namespace TelriNia.Core.Business
 					Setting setting  = SelectByBuildVersion(buildVersion);
 					if ( setting == null )
 					{
-						EXM.Throw(ErrorType.DeadlyError,"Can't load the system setting info. Please chek the systemdatabase.");
+						EXM.Throw(ErrorType.DeadlyError,"Can't load the system setting info. Please chek the systemdatabase.", false);
 					}
 
 					return setting;

@@ -90,19 +90,19 @@ namespace TelriNia.Core.Business {
             HttpParam<string> nickname = hp.Form["Nickname"].ToString(2, 40, Valid.NameValidator);
             HttpParam<string> email = hp.Form["Email"].ToString(null, 6, 200, Valid.EmailValidator);
             HttpParam<string> pass = hp.Form["UserPass"].ToString(null, 6, 56, Valid.PasswordValidator);
-            HttpParam<UserGenderType> gender = (HttpParam<UserGenderType>)hp.Form["Sex"].ToEnum<UserGenderType>().GetValueOrDefault(UserGenderType.Default);
+            HttpParam<UserGenderType> gender = (HttpParam<UserGenderType>)hp.Form["Sex"].ToEnum<UserGenderType>().GetValueOrDefault(UserGenderType.Secrecy);
             HttpParam<UserStatusType> state = (HttpParam<UserStatusType>)hp.Form["Status"].ToEnum<UserStatusType>().GetValueOrDefault(UserStatusType.Default);
             HttpParam<int> groupId = hp.Form["GroupId"].ToInt32(registerGroupId);
             HttpParam<int> logins = hp.Form["Logins"].ToInt32(0);
             HttpParam<int> todayLogins = hp.Form["TodayLoginErrors"].ToInt32(0);
 
-            if (username.State != HttpParamStateType.Valided) {
+            if (username.State != HttpParamStateType.OK) {
                 EXM.Throw(ErrorType.UserNameRequest);
             }
-            if (nickname.State != HttpParamStateType.Valided) {
+            if (nickname.State != HttpParamStateType.OK) {
                 EXM.Throw(ErrorType.UserNickRequest);
             }
-            if (email.State != HttpParamStateType.Valided) {
+            if (email.State != HttpParamStateType.OK) {
                 EXM.Throw(ErrorType.UserEmailRequest);
             }
             if (username.Value != userAccount.UserName) { if (Exists(username.Value, null, null)) { EXM.Throw(ErrorType.OperateDenied, "存在相同的用户登录名,请重新修改后再提交.", false); } }
@@ -117,7 +117,7 @@ namespace TelriNia.Core.Business {
             if (email.Value != userAccount.Email) {
                 userAccount.Email = email.Value;
             }
-            if (pass.State == HttpParamStateType.Valided) {
+            if (pass.State == HttpParamStateType.OK) {
                 userAccount.TempTicket = pass.Value;
                 userAccount.UserPass = Cryptography.CSMD5(pass.Value);
             }
@@ -151,21 +151,21 @@ namespace TelriNia.Core.Business {
             HttpParam<string> email = hp.Form["Email"].ToString(null, 6, 200, Valid.EmailValidator);
             HttpParam<string> pass = hp.Form["Password"].ToString(null, 6, 56, Valid.PasswordValidator);
             HttpParam<string> repass = hp.Form["RePassword"].ToString(6, 56);
-            HttpParam<UserGenderType> gender = (HttpParam<UserGenderType>)hp.Form["Sex"].ToEnum<UserGenderType>().GetValueOrDefault(UserGenderType.Default);
+            HttpParam<UserGenderType> gender = (HttpParam<UserGenderType>)hp.Form["Sex"].ToEnum<UserGenderType>().GetValueOrDefault(UserGenderType.Secrecy);
 
-            if (username.State != HttpParamStateType.Valided) {
+            if (username.State != HttpParamStateType.OK) {
                 EXM.Throw(ErrorType.UserNameRequest);
             }
-            if (nickname.State != HttpParamStateType.Valided) {
+            if (nickname.State != HttpParamStateType.OK) {
                 EXM.Throw(ErrorType.UserNickRequest);
             }
-            if (email.State != HttpParamStateType.Valided) {
+            if (email.State != HttpParamStateType.OK) {
                 EXM.Throw(ErrorType.UserEmailRequest);
             }
-            if (pass.State != HttpParamStateType.Valided) {
+            if (pass.State != HttpParamStateType.OK) {
                 EXM.Throw(ErrorType.UserPasswordRequest);
             }
-            if (repass.State != HttpParamStateType.Valided) {
+            if (repass.State != HttpParamStateType.OK) {
                 EXM.Throw(ErrorType.UserRePasswordRequest);
             }
             if (repass.Value != pass.Value) {
@@ -175,7 +175,7 @@ namespace TelriNia.Core.Business {
             // 是否需要验证码
             if (SettingBiz.Config.IsRegValidate) {
                 HttpParam<string> validCode = hp.Form["ValidCode"].ToString(4, 4);
-                if (validCode.State != HttpParamStateType.Valided) {
+                if (validCode.State != HttpParamStateType.OK) {
                     EXM.Throw(ErrorType.ValidCodeRequest);
                 }
                 if (!VerifyCode.IsValid(validCode.Value)) {
@@ -213,16 +213,16 @@ namespace TelriNia.Core.Business {
             HttpParam<string> password = hp.Form["Password"].ToString(6, 16);
 
             // 参数条件判断
-            if (username.State != HttpParamStateType.Valided) {
+            if (username.State != HttpParamStateType.OK) {
                 EXM.Throw(ErrorType.UserNameRequest);
             }
-            if (password.State != HttpParamStateType.Valided) {
+            if (password.State != HttpParamStateType.OK) {
                 EXM.Throw(ErrorType.UserPasswordRequest);
             }
             // 是否需要验证码
             if (SettingBiz.Config.IsLoginValidate) {
                 HttpParam<string> validCode = hp.Form["verifyCode_login"].ToString(4, 4);
-                if (validCode.State != HttpParamStateType.Valided) {
+                if (validCode.State != HttpParamStateType.OK) {
                     EXM.Throw(ErrorType.ValidCodeRequest);
                 }
                 if (!VerifyCode.IsValid(validCode.Value)) {
@@ -467,57 +467,57 @@ namespace TelriNia.Core.Business {
             PagingComponent paging = Pagings.UserAccount;
 
             System.Text.StringBuilder whereClause = new System.Text.StringBuilder(" Status <> 255 ");
-            if (param.Id != null && param.Id.State == HttpParamStateType.Valided) {
+            if (param.Id != null && param.Id.State == HttpParamStateType.OK) {
                 whereClause.Append(" and Id = @Id ");
                 paging.OleParams.Add("@Id", System.Data.OleDb.OleDbType.Integer).Value = param.Id.Value;
                 paging.UrlParams.Add(param.Id);
             }
-            if (param.GroupId != null && param.GroupId.State == HttpParamStateType.Valided) {
+            if (param.GroupId != null && param.GroupId.State == HttpParamStateType.OK) {
                 whereClause.Append(" and GroupId = @GroupId ");
                 paging.OleParams.Add("@GroupId", System.Data.OleDb.OleDbType.Integer).Value = param.GroupId.Value;
                 paging.UrlParams.Add(param.GroupId);
             }
-            if (param.UserName != null && param.UserName.State == HttpParamStateType.Valided) {
+            if (param.UserName != null && param.UserName.State == HttpParamStateType.OK) {
                 whereClause.Append(" and UserName = @UserName ");
                 paging.OleParams.Add("@UserName", System.Data.OleDb.OleDbType.VarWChar).Value = param.UserName.Value;
                 paging.UrlParams.Add(param.UserName);
             }
-            if (param.Email != null && param.Email.State == HttpParamStateType.Valided) {
+            if (param.Email != null && param.Email.State == HttpParamStateType.OK) {
                 whereClause.Append(" and Email = @Email ");
                 paging.OleParams.Add("@Email", System.Data.OleDb.OleDbType.VarWChar).Value = param.Email.Value;
                 paging.UrlParams.Add(param.Email);
             }
-            if (param.Nickname != null && param.Nickname.State == HttpParamStateType.Valided) {
+            if (param.Nickname != null && param.Nickname.State == HttpParamStateType.OK) {
                 whereClause.Append(" and Nickname = @Nickname ");
                 paging.OleParams.Add("@Nickname", System.Data.OleDb.OleDbType.VarWChar).Value = param.Nickname.Value;
                 paging.UrlParams.Add(param.Nickname);
             }
-            if (param.Logins != null && param.Logins.State == HttpParamStateType.Valided) {
+            if (param.Logins != null && param.Logins.State == HttpParamStateType.OK) {
                 whereClause.Append(" and Logins > @Logins ");
                 paging.OleParams.Add("@Logins", System.Data.OleDb.OleDbType.Integer).Value = param.Logins.Value;
                 paging.UrlParams.Add(param.Logins);
             }
-            if (param.TodayLoginErrors != null && param.TodayLoginErrors.State == HttpParamStateType.Valided) {
+            if (param.TodayLoginErrors != null && param.TodayLoginErrors.State == HttpParamStateType.OK) {
                 whereClause.Append(" and TodayLoginErrors > @TodayLoginErrors ");
                 paging.OleParams.Add("@TodayLoginErrors", System.Data.OleDb.OleDbType.Integer).Value = param.TodayLoginErrors.Value;
                 paging.UrlParams.Add(param.TodayLoginErrors);
             }
-            if (param.Sex != null && param.Sex.State == HttpParamStateType.Valided) {
+            if (param.Sex != null && param.Sex.State == HttpParamStateType.OK) {
                 whereClause.Append(" and Sex = @Sex ");
                 paging.OleParams.Add("@Sex", System.Data.OleDb.OleDbType.Integer).Value = param.Sex.Value;
                 paging.UrlParams.Add(param.Sex);
             }
-            if (param.Status != null && param.Status.State == HttpParamStateType.Valided) {
+            if (param.Status != null && param.Status.State == HttpParamStateType.OK) {
                 whereClause.Append(" and Status = @Status ");
                 paging.OleParams.Add("@Status", System.Data.OleDb.OleDbType.Integer).Value = param.Status.Value;
                 paging.UrlParams.Add(param.Status);
             }
-            if (param.RegTime != null && param.RegTime.State == HttpParamStateType.Valided) {
+            if (param.RegTime != null && param.RegTime.State == HttpParamStateType.OK) {
                 whereClause.Append(" and datediff('d',RegTime,@RegTime) = 1 ");
                 paging.OleParams.Add("@RegTime", System.Data.OleDb.OleDbType.Date).Value = param.RegTime.Value;
                 paging.UrlParams.Add(param.RegTime);
             }
-            if (param.LastLoginTime != null && param.LastLoginTime.State == HttpParamStateType.Valided) {
+            if (param.LastLoginTime != null && param.LastLoginTime.State == HttpParamStateType.OK) {
                 whereClause.Append(" and datediff('d',LastLoginTime,@LastLoginTime) = 1 ");
                 paging.OleParams.Add("@LastLoginTime", System.Data.OleDb.OleDbType.Date).Value = param.LastLoginTime.Value;
                 paging.UrlParams.Add(param.LastLoginTime);

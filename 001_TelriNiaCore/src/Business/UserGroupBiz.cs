@@ -133,7 +133,7 @@ namespace TelriNia.Core.Business
 
             // A missing or invalid Id keeps the id already on the object, so a new group stays at
             // 0 and Save inserts it.
-            if (id.State == HttpParamStateType.Same)
+            if (id.State == HttpParamStateType.OK)
             {
                 userGroup.Id = id.Value;
             }
@@ -142,7 +142,7 @@ namespace TelriNia.Core.Business
 		    // A Dedication of -1 marks a system group; only other groups take the submitted value.
 		    if (old == null || old.Dedication != -1)
 		    {
-                if (dedication.State == HttpParamStateType.Same)
+                if (dedication.State == HttpParamStateType.OK)
                 {
                     userGroup.Dedication = dedication.Value;
                 }
@@ -175,12 +175,12 @@ namespace TelriNia.Core.Business
                 userGroup.Name = parent.Name;
             }
 
-            if (orders.State == HttpParamStateType.Same)
+            if (orders.State == HttpParamStateType.OK)
             {
                 userGroup.Orders = orders.Value;
             }
 
-            if (roleId.State == HttpParamStateType.Same)
+            if (roleId.State == HttpParamStateType.OK)
             {
                 userGroup.RoleId = roleId.Value;
             }

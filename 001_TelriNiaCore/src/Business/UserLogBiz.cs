@@ -63,25 +63,25 @@ namespace TelriNia.Core.Business
         {
             PagingComponent paging = Pagings.UserLog;
             System.Text.StringBuilder condition = new System.Text.StringBuilder(" 1=1 ");
-            if (param.UserName != null && param.UserName.State == HttpParamStateType.Control)
+            if (param.UserName != null && param.UserName.State == HttpParamStateType.OK)
             {
                 condition.Append(" and UserName = @UserName ");
                 paging.OleParams.Add("@UserName", System.Data.OleDb.OleDbType.VarWChar).Value = param.UserName.Value;
                 paging.UrlParams.Add(param.UserName);
             }
-            if (param.EventStyle != null && param.EventStyle.State == HttpParamStateType.Control)
+            if (param.EventStyle != null && param.EventStyle.State == HttpParamStateType.OK)
             {
                 condition.Append(" and EventStyle = @EventStyle ");
                 paging.OleParams.Add("@EventStyle", System.Data.OleDb.OleDbType.Integer).Value = param.EventStyle.Value;
                 paging.UrlParams.Add(param.EventStyle);
             }
-            if (param.State != null && param.State.State == HttpParamStateType.Control)
+            if (param.State != null && param.State.State == HttpParamStateType.OK)
             {
                 condition.Append(" and [State] = @State ");
                 paging.OleParams.Add("@State", System.Data.OleDb.OleDbType.Integer).Value = param.State.Value;
                 paging.UrlParams.Add(param.State);
             }
-            if (param.EventId.State == HttpParamStateType.Control)
+            if (param.EventId.State == HttpParamStateType.OK)
             {
                 condition.Append(" and EventId = @EventId ");
                 paging.OleParams.Add("@EventId", System.Data.OleDb.OleDbType.Integer).Value = param.EventId.Value;

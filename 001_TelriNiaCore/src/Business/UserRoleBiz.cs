@@ -62,12 +62,12 @@ namespace TelriNia.Core.Business
             HttpParam<string> memo = ph.Form["Memo"].ToString(string.Empty, 0, 200);
             HttpParam<string> name = ph.Form["Name"].ToString(1, 20);
 
-            if (name.State != HttpParamStateType.Modified)
+            if (name.State != HttpParamStateType.OK)
             {
                 EXM.Throw(ErrorType.OperateDenied, "角色必须要有一个名称,请返回重新填写.", true);
             }
 
-            if (id.State == HttpParamStateType.Modified)
+            if (id.State == HttpParamStateType.OK)
             {
                 userRole.Id = id.Value;
             }

@@ -33,26 +33,26 @@ namespace TelriNia.Web.CSBlog
 
             SitePage sitePage = null;
 
-            if( id.State == HttpParamStateType.User )
+            if( id.State == HttpParamStateType.OK )
                 sitePage = SitePageBiz.Load(id.Value);
 
             // The name is used only when the Id did not find a page, so the Id wins when both are
             // given.
-            if( sitePage == null && name.State == HttpParamStateType.User )
+            if( sitePage == null && name.State == HttpParamStateType.OK )
                 sitePage = SitePageBiz.Load(name.Value);
 
             if (sitePage == null)  // 页面不存在时
-                EXM.Throw(ErrorType.NotFoundPage, true);
+                EXM.Throw(ErrorType.ContentNotFound, true);
 
             // A closed page is refused before any redirect to its Url.
             if (sitePage.Mode == PageModeStyle.Close)  // 页面关闭
-                EXM.Throw(ErrorType.UserDefine, "您所查看的页面已经关闭，如有需要请联系管理员解决。", true);
+                EXM.Throw(ErrorType.AccessDenied, "您所查看的页面已经关闭，如有需要请联系管理员解决。", true);
 
             if (!String.IsNullOrEmpty(sitePage.Url))
             {
                 // A page Url redirects only in the Open and CloseEditor modes; other modes render
                 // the page itself.
-                if (sitePage.Mode == PageModeStyle.Open || sitePage.Mode == PageModeStyle.CloseEditor)
+                if (sitePage.Mode == PageModeStyle.Auto || sitePage.Mode == PageModeStyle.Link)
                     HttpUtility.Redirect(sitePage.Url);
             }
 

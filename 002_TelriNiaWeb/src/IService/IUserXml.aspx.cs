@@ -13,7 +13,6 @@ using TelriNia.Core.Model;
 using TelriNia.Core.UI;
 using TelriNia.Framework.Utility;
 using TelriNia.Framework.Component;
-using TelriNia.Core.Configuration;
 
 namespace TelriNia.Web.IService
 {

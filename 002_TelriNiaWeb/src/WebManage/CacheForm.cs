@@ -18,8 +18,8 @@ namespace TelriNia.Web.WebManage
         {
             StyleSheet = "Cache.xslt";
 
-            HasPermission(ManageTaskType.Blog_List);
-            HasPermission(ManageTaskType.Setting_Change);
+            HasPermission(ManageTaskType.CacheManage);
+            HasPermission(ManageTaskType.SettingEdit);
 
             switch (Request.QueryString["Action"])
             {
@@ -56,7 +56,7 @@ namespace TelriNia.Web.WebManage
         {
             TagBiz.AutoCorrect();
 
-            EXM.Throw(MessageType.Custom, "Blog的Tags已经重新计算并更新.", false);
+            EXM.Throw(MessageType.DataUpdateSuccess, "Blog的Tags已经重新计算并更新.", false);
         }
 
         private void UpdateBlogCategoryCount()
@@ -64,28 +64,28 @@ namespace TelriNia.Web.WebManage
             CategoryBiz.UpdateBlogCategoryCount();
             CategoryBiz.SaveCacheToFile();
 
-            EXM.Throw(MessageType.Custom, "Blog分类统计已完成,并自动生成了文件缓存.", false);
+            EXM.Throw(MessageType.DataUpdateSuccess, "Blog分类统计已完成,并自动生成了文件缓存.", false);
         }
 
         private void ClearLink()
         {
             LinkBiz.SaveCache();
 
-            EXM.Throw(MessageType.Custom, "所有友情链接文件缓存已经生成.", false);
+            EXM.Throw(MessageType.DataUpdateSuccess, "所有友情链接文件缓存已经生成.", false);
         }
 
         private void ClearCategory()
         {
             CategoryBiz.SaveCacheToFile();
 
-            EXM.Throw(MessageType.Custom, "所有分类文件缓存已经生成.", false);
+            EXM.Throw(MessageType.DataUpdateSuccess, "所有分类文件缓存已经生成.", false);
         }
 
         private void ClearWebConfig()
         {
             SettingBiz.SaveCache();
 
-            EXM.Throw(MessageType.Custom, "站点配置及自动导航文件缓存已经生成.", false);
+            EXM.Throw(MessageType.DataUpdateSuccess, "站点配置及自动导航文件缓存已经生成.", false);
 
         }
 
@@ -93,14 +93,14 @@ namespace TelriNia.Web.WebManage
         {
             CommentBiz.SaveLastRankCache();
 
-            EXM.Throw(MessageType.Custom, "最新评论文件缓存已经生成.", false);
+            EXM.Throw(MessageType.DataUpdateSuccess, "最新评论文件缓存已经生成.", false);
         }
 
         private void ClearHotBlog()
         {
             BlogBiz.SaveHotRankCache();
 
-            EXM.Throw(MessageType.Custom, "热门博客文章的文件缓存已经生成.", false);
+            EXM.Throw(MessageType.DataUpdateSuccess, "热门博客文章的文件缓存已经生成.", false);
         }
 
         private void ClearUserRoleAndGroup()
@@ -108,7 +108,7 @@ namespace TelriNia.Web.WebManage
             UserRoleBiz.Clear();
             UserGroupBiz.Clear();
 
-            EXM.Throw(MessageType.Custom, "用户组和角色缓存已清除,系统会自动重新生成.", false);
+            EXM.Throw(MessageType.DataUpdateSuccess, "用户组和角色缓存已清除,系统会自动重新生成.", false);
         }
     }
 }

@@ -22,17 +22,17 @@ namespace TelriNia.Web.WebManage
         {
             StyleSheet = "Category.xslt";
 
-            HasPermission(ManageTaskType.Blog_List);
+            HasPermission(ManageTaskType.CategoryLoad);
 
             switch (ServerContext.Action)
             {
-                case WebAction.Category_Edit:
+                case WebAction.Edit:
                     Edit();
                     break;
-                case WebAction.Category_Delete:
+                case WebAction.Delete:
                     Delete();
                     break;
-                case WebAction.Category_UpdateCache:
+                case WebAction.UpdateCache:
                     UpdateCache();
                     break;
                 default:
@@ -43,7 +43,7 @@ namespace TelriNia.Web.WebManage
 
         private void List()
         {
-            HasPermission(ManageTaskType.Category_List);
+            HasPermission(ManageTaskType.CategoryLoad);
 
             ServerContext.Variables.Add("Action", "List");
 
@@ -54,7 +54,7 @@ namespace TelriNia.Web.WebManage
 
         private void Edit()
         {
-            HasPermission(ManageTaskType.Category_Edit);
+            HasPermission(ManageTaskType.CategroyEdit);
 
             ServerContext.Variables.Add("Action", "Edit");
             ServerContext.Variables.Add("ParentId", Request.QueryString["ParentId"]);
@@ -63,7 +63,7 @@ namespace TelriNia.Web.WebManage
             Category parent = null;
 
             HttpParam<int> param = ServerContext.Params.Form["ParentId"].ToId();
-            if (param.State == HttpParamStateType.Available)
+            if (param.State == HttpParamStateType.OK)
             {
                 parent = CategoryBiz.LoadUnsafe(param.Value);
             }
@@ -117,7 +117,7 @@ namespace TelriNia.Web.WebManage
 
         private void Delete()
         {
-            HasPermission(ManageTaskType.Category_Delete);
+            HasPermission(ManageTaskType.CategroyDelete);
 
             Category category = LoadItem();
 
@@ -133,7 +133,7 @@ namespace TelriNia.Web.WebManage
         {
             Category category = null;
             HttpParam<int> param = ServerContext.Id("Id");
-            if (param.State == HttpParamStateType.Available)
+            if (param.State == HttpParamStateType.OK)
             {
                 category = CategoryBiz.LoadUnsafe(param.Value);
             }

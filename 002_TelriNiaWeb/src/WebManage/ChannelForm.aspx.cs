@@ -13,7 +13,7 @@ namespace TelriNia.Web.WebManage
         {
             StyleSheet = "Channel.xslt";
             // A single list permission covers both the list and edit actions.
-            HasPermission(ManageTaskType.LoadChannelList);
+            HasPermission(ManageTaskType.ManageHome);
 
             switch (ServerContext.Action)
             {

@@ -18,7 +18,7 @@ namespace TelriNia.Web.WebManage
         {
             StyleSheet = "DataFix.xslt";
 
-            HasPermission(ManageTaskType.DataFix_List);
+            HasPermission(ManageTaskType.DatabaseFix);
 
             switch (Request.QueryString["Action"])
             {

@@ -24,19 +24,19 @@ namespace TelriNia.Web.WebManage
 
             switch (ServerContext.Action)
             {
-                case WebAction.Database_List://列出当前可用的本地数据库
+                case WebAction.Default://列出当前可用的本地数据库
                     List();
                     break;
-                case WebAction.Database_Backup://备份
+                case WebAction.Backup://备份
                     Backup();
                     break;
-                case WebAction.Database_Restore://恢复
+                case WebAction.Restore://恢复
                     Restore();
                     break;
-                case WebAction.Database_Delete://删除
+                case WebAction.Delete://删除
                     Delete();
                     break;
-                case WebAction.Database_Close://关闭当前数据连接
+                case WebAction.Quit://关闭当前数据连接
                     CloseDataConnection();
                     break;
                 default:
@@ -55,7 +55,7 @@ namespace TelriNia.Web.WebManage
         /// </summary>
         private void List()
         {
-            HasPermission(ManageTaskType.Database_List);
+            HasPermission(ManageTaskType.DatabaseLoad);
 
             AddDatabase("App_Data", "Use"); //当前应用程序数据库
             AddDatabase("App_Data/Backup", "Backup"); //备份数据库目录
@@ -63,22 +63,22 @@ namespace TelriNia.Web.WebManage
 
         private void Backup()
         {
-            HasPermission(ManageTaskType.Database_Backup);
+            HasPermission(ManageTaskType.DatabaseBackup);
         }
 
         private void Restore()
         {
-            HasPermission(ManageTaskType.Database_Restore);
+            HasPermission(ManageTaskType.DatabaseRestore);
         }
 
         private void Delete()
         {
-            HasPermission(ManageTaskType.Database_Delete);
+            HasPermission(ManageTaskType.DatabaseDelete);
         }
 
         private void Download()
         {
-            HasPermission(ManageTaskType.Database_Download);
+            HasPermission(ManageTaskType.DatabaseDownload);
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace TelriNia.Web.WebManage
         protected void Page_Load(object sender, EventArgs e)
         {
             // Every dashboard request needs the VisitView permission.
-            this.HasPermission(ManageTaskType.VisitView);
+            this.HasPermission(ManageTaskType.ManageHome);
             this.StyleSheet = "Default.xslt";
         }
     }

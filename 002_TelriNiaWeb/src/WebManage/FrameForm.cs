@@ -16,7 +16,7 @@ namespace TelriNia.Web.WebManage
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            HasPermission(ManageTaskType.Blog_List);
+            HasPermission(ManageTaskType.ManageHome);
 
             StyleSheet = "MUI.Frame.xslt";
         }

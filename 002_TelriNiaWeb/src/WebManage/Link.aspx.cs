@@ -23,7 +23,7 @@ namespace TelriNia.Web.WebManage
                 case WebAction.Delete:
                     this.Delete();
                     break;
-                case WebAction.Cache:
+                case WebAction.UpdateCache:
                     this.UpdateCache();
                     break;
                 default:
@@ -36,14 +36,14 @@ namespace TelriNia.Web.WebManage
         #region 业务
         private void List()
         {
-            this.HasPermission(ManageTaskType.VisitLink);
+            this.HasPermission(ManageTaskType.LinkLoad);
             this.Render(ChannelBiz.Current);
             this.Render(LinkBiz.MadePaging());
         }
 
         private void Edit()
         {
-            this.HasPermission(ManageTaskType.UpdateLink);
+            this.HasPermission(ManageTaskType.LinkEdit);
             // A plain "Edit" string here, while the user page passes the WebAction value.
             this.ServerContext.Variables.Add("Action", "Edit");
 
@@ -71,7 +71,7 @@ namespace TelriNia.Web.WebManage
 
         private void Delete()
         {
-            this.HasPermission(ManageTaskType.DeleteLink);
+            this.HasPermission(ManageTaskType.LinkDelete);
 
             Link link = this.LoadItem();
             LinkBiz.Delete(link);
@@ -87,7 +87,7 @@ namespace TelriNia.Web.WebManage
         {
             Link link = null;
             var id = this.ServerContext.Id("Id");
-            if (id.State == HttpParamStateType.Normal)
+            if (id.State == HttpParamStateType.OK)
             {
                 link = LinkBiz.Loadunsafe(id.Value);
             }

@@ -3,7 +3,6 @@ using System;
 using TelriNia.Core;
 using TelriNia.Core.Business;
 using TelriNia.Core.Component;
-using TelriNia.Core.Configuration;
 using TelriNia.Core.Model;
 using TelriNia.Core.UI;
 using TelriNia.Framework.Component;
@@ -34,7 +33,7 @@ namespace TelriNia.Web.WebManage
 
         private void List()
         {
-            HasPermission(ManageTaskType.LoadManagerList);
+            HasPermission(ManageTaskType.ManagerLoad);
             ComponentCollection<AdminAccount> admins = AdminAccountBiz.MadePaging();
             // Groups and roles are rendered so the admin list can show their names.
             Render(UserGroupBiz.Current);
@@ -44,11 +43,11 @@ namespace TelriNia.Web.WebManage
 
         private void Edit()
         {
-            HasPermission(ManageTaskType.LoadManagerInfo);
+            HasPermission(ManageTaskType.ManagerEdit);
             AdminAccount adminAccount = null;
             HttpParam<Int32> id = ServerContext.Id("Id");
 
-            if (id.State == HttpParamStateType.User)
+            if (id.State == HttpParamStateType.OK)
             {
                 // 用户选择的ID
                 adminAccount = AdminAccountBiz.Loadunsafe(id.Value);
@@ -65,7 +64,7 @@ namespace TelriNia.Web.WebManage
                 // The redirect comes before the message, so any code that runs after the redirect
                 // decides whether the message is shown.
                 HttpUtility.Redirect("?");
-                EXM.Throw(MessageType.UserDefine, "保存管理员信息成功. ", false);
+                EXM.Throw(MessageType.DataSaveSuccess, "保存管理员信息成功. ", false);
             }
 
             // The form is rendered only when there is no post-back.
@@ -77,13 +76,13 @@ namespace TelriNia.Web.WebManage
         /// </summary>
         private void Delete()
         {
-            HasPermission(ManageTaskType.DelteManagerInfo);
+            HasPermission(ManageTaskType.ManagerDelete);
             // Delete builds an account holding only the Id; without a User-state Id it keeps the
             // default Id.
             AdminAccount account = new AdminAccount();
             HttpParam<Int32> id = ServerContext.Id("Id");
 
-            if (id.State == HttpParamStateType.User)
+            if (id.State == HttpParamStateType.OK)
                 account.Id = id.Value;
 
             AdminAccountBiz.Delete(account);

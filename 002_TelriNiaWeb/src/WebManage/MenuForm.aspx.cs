@@ -3,7 +3,6 @@ using System;
 using TelriNia.Core;
 using TelriNia.Core.Business;
 using TelriNia.Core.Component;
-using TelriNia.Core.Configuration;
 using TelriNia.Core.UI;
 
 namespace TelriNia.Web.WebManage
@@ -13,7 +12,7 @@ namespace TelriNia.Web.WebManage
         protected void Page_Load(object sender, EventArgs e)
         {
             // The menu uses the channel-list permission.
-            HasPermission(ManageTaskType.LoadChannelList);
+            HasPermission(ManageTaskType.ManageHome);
             StyleSheet = "MUI.Menu.xslt";
         }
     }

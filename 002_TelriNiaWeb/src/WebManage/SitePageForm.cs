@@ -21,13 +21,13 @@ namespace TelriNia.Web.WebManage
 
             switch (ServerContext.Action)
             {
-                case WebAction.SitePage_Edit:
+                case WebAction.Edit:
                     Edit();
                     break;
-                case WebAction.SitePage_Delete:
+                case WebAction.Delete:
                     Delete();
                     break;
-                case WebAction.SitePage_UpdateCache:
+                case WebAction.UpdateCache:
                     UpdateCache();
                     break;
                 default:
@@ -38,7 +38,7 @@ namespace TelriNia.Web.WebManage
 
         private void List()
         {
-            HasPermission(ManageTaskType.SitePage_List);
+            HasPermission(ManageTaskType.PageLoad);
 
             ServerContext.Variables.Add("Action", "List");
 
@@ -47,7 +47,7 @@ namespace TelriNia.Web.WebManage
 
         private void Edit()
         {
-            HasPermission(ManageTaskType.SitePage_Edit);
+            HasPermission(ManageTaskType.PageEdit);
 
             SitePage sitePage = LoadItem();
 
@@ -72,7 +72,7 @@ namespace TelriNia.Web.WebManage
 
         private void Delete()
         {
-            HasPermission(ManageTaskType.SitePage_Delete);
+            HasPermission(ManageTaskType.PageDelete);
 
             SitePage sitePage = LoadItem();
 
@@ -85,7 +85,7 @@ namespace TelriNia.Web.WebManage
 
         private void UpdateCache()
         {
-            HasPermission(ManageTaskType.Setting_Change);
+            HasPermission(ManageTaskType.SettingEdit);
 
             SettingBiz.SaveCache();
 
@@ -96,7 +96,7 @@ namespace TelriNia.Web.WebManage
         {
             SitePage sitePage = null;
             HttpParam<int> param = ServerContext.Id("Id");
-            if (param.State == HttpParamStateType.Available)
+            if (param.State == HttpParamStateType.OK)
             {
                 sitePage = SitePageBiz.Load(param.Value);
             }

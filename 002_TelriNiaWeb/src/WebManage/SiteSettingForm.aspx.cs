@@ -18,7 +18,7 @@ namespace TelriNia.Web.WebManage
         {
             StyleSheet = "SiteSetting.xslt";
             // Loading the settings requires this permission before any other action runs.
-            HasPermission(ManageTaskType.LoadSetting);
+            HasPermission(ManageTaskType.SettingLoad);
 
             // The requested channel is passed to the stylesheet to choose the settings tab.
             ServerContext.Variables.Add("Channel", Request.QueryString["Channel"]);
@@ -26,7 +26,7 @@ namespace TelriNia.Web.WebManage
             // 保存配置清单
             if (IsPostBack) 
             {
-                HasPermission(ManageTaskType.SaveSetting);
+                HasPermission(ManageTaskType.SettingEdit);
                 // The order is: apply the posted values, write the config, refresh the cache, then
                 // clear.
                 SettingBiz.Change(SettingBiz.Config);
@@ -36,26 +36,26 @@ namespace TelriNia.Web.WebManage
             }
 
             // 读取默认设置清单
-            if (ServerContext.Action == WebAction.Read)
+            if (ServerContext.Action == WebAction.Initialize)
             {
-                HasPermission(ManageTaskType.ReadSetting);
+                HasPermission(ManageTaskType.SettingInit);
                 // Each reset action redirects to the System channel after it finishes.
                 SettingBiz.LoadInitConfig();
                 HttpUtility.Redirect("?Channel=System");
             }
 
             // 读取原始设置清单
-            if (ServerContext.Action == WebAction.ReadRaw)
+            if (ServerContext.Action == WebAction.LoadFromDefault)
             {
-                HasPermission(ManageTaskType.ReadRawSetting);
+                HasPermission(ManageTaskType.SettingResotre);
                 SettingBiz.LoadConfigFromDefault();
                 HttpUtility.Redirect("?Channel=System");
             }
 
             // 保存为默认配置文件
-            if (ServerContext.Action == WebAction.Toot)
+            if (ServerContext.Action == WebAction.Backup)
             {
-                HasPermission(ManageTaskType.SaveDefaultSetting);
+                HasPermission(ManageTaskType.SettingBackup);
                 SettingBiz.SaveToDefault(SettingBiz.Config);
                 HttpUtility.Redirect("?Channel=System");
             }

@@ -3,7 +3,6 @@ using System;
 using TelriNia.Core;
 using TelriNia.Core.Business;
 using TelriNia.Core.Component;
-using TelriNia.Core.Configuration;
 using TelriNia.Core.UI;
 
 namespace TelriNia.Web.WebManage

@@ -8,7 +8,6 @@ using TelriNia.Core.UI;
 using TelriNia.Core.Model;
 using TelriNia.Core.Component;
 using TelriNia.Core.Security;
-using TelriNia.Core.Service;
 using TelriNia.Core.Business;
 
 namespace TelriNia.Web.WebManage
@@ -27,10 +26,10 @@ namespace TelriNia.Web.WebManage
 
             switch (ServerContext.Action)
             {
-                case WebAction.User_Edit:
+                case WebAction.Edit:
                     Edit();
                     break;
-                case WebAction.User_Delete:
+                case WebAction.Delete:
                     Delete();
                     break;
                 default:
@@ -44,21 +43,21 @@ namespace TelriNia.Web.WebManage
         /// </summary>
         private void Edit()
         {
-            HasPermission(ManageTaskType.User_Change);
+            HasPermission(ManageTaskType.UserEdit);
 
             StyleSheet = "UserChange.xslt";
 
             UserAccount user = null;
 
             HttpParam<int> param = ServerContext.Id("Id");
-            if (param.State == HttpParamStateType.Available)
+            if (param.State == HttpParamStateType.OK)
             {
                 user = UserAccountBiz.Loadunsafe(param.Value);
             }
 
             if (user == null)
             {
-                EXM.Throw(ErrorType.NotExist, "不存在的用户 , 请返回重新检查是否存在 ; 后台不允许增加用户 . ", false);
+                EXM.Throw(ErrorType.UserNotExists, "不存在的用户 , 请返回重新检查是否存在 ; 后台不允许增加用户 . ", false);
             }
 
             user.ElementName = "User";
@@ -75,11 +74,11 @@ namespace TelriNia.Web.WebManage
 
                 UserAccountBiz.Save(user);
 
-                UserLogBiz.SaveLog(AdminAccountBiz.Current.UserName, oldTempTicket, user.Id, UserLogStyleType.ManageUser,
-                    UserLogStateType.Succeed, string.Format("用户管理 -  用户名: {0} , 呢称: {1} , 邮件地址: {2} ; 原被操作人: {3} ",
+                UserLogBiz.SaveLog(AdminAccountBiz.Current.UserName, oldTempTicket, user.Id, UserLogStyleType.UserChange,
+                    UserLogStateType.Success, string.Format("用户管理 -  用户名: {0} , 呢称: {1} , 邮件地址: {2} ; 原被操作人: {3} ",
                     user.UserName, user.Nickname, user.Email, oldName));
 
-                EXM.Throw(MessageType.Save, "保存用户信息成功. ", false);
+                EXM.Throw(MessageType.DataSaveSuccess, "保存用户信息成功. ", false);
             }
         }
 
@@ -88,7 +87,7 @@ namespace TelriNia.Web.WebManage
         /// </summary>
         private void List()
         {
-            HasPermission(ManageTaskType.User_List);
+            HasPermission(ManageTaskType.UserLoad);
 
             Render(UserAccountBiz.MadePaging());
         }
@@ -98,12 +97,12 @@ namespace TelriNia.Web.WebManage
         /// </summary>
         private void Delete()
         {
-            HasPermission(ManageTaskType.User_Delete);
+            HasPermission(ManageTaskType.UserDelete);
 
             UserAccount user = null;
 
             HttpParam<int> param = ServerContext.Id("Id");
-            if (param.State == HttpParamStateType.Available)
+            if (param.State == HttpParamStateType.OK)
             {
                 user = UserAccountBiz.Loadunsafe(param.Value);
             }
@@ -114,7 +113,7 @@ namespace TelriNia.Web.WebManage
 
             HttpUtility.Redirect("User.aspx");
 
-            EXM.Throw(MessageType.Delete, "删除用户信息成功. ", true);
+            EXM.Throw(MessageType.DataDeleteSuccess, "删除用户信息成功. ", true);
         }
     }
 }

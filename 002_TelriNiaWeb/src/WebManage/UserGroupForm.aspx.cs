@@ -37,7 +37,7 @@ namespace TelriNia.Web.WebManage
         /// </summary>
         private void List()
         {
-            HasPermission(ManageTaskType.LoadGroupList);
+            HasPermission(ManageTaskType.UserGroupLoad);
             ComponentCollection<UserGroup> userGroups = UserGroupBiz.LoadAll();
             // Roles are rendered together with the groups so the form can show the role choices.
             ComponentCollection<UserRole> userRoles = UserRoleBiz.LoadAll();
@@ -47,7 +47,7 @@ namespace TelriNia.Web.WebManage
 
         private void Edit()
         {
-            HasPermission(ManageTaskType.LoadGroupInfo);
+            HasPermission(ManageTaskType.UserGroupEdit);
             UserGroup userGroup = LoadItem();
             Render(userGroup);
 
@@ -69,7 +69,7 @@ namespace TelriNia.Web.WebManage
         /// </summary>
         private void Delete()
         {
-            HasPermission(ManageTaskType.DelteGroupInfo);
+            HasPermission(ManageTaskType.UserGroupDelete);
             UserGroup userGroup = LoadItem();
             // The group passed here is null when the Id is missing or not chosen by the user.
             UserGroupBiz.Delete(userGroup);
@@ -82,7 +82,7 @@ namespace TelriNia.Web.WebManage
             HttpParam<Int32> id = ServerContext.Id("Id");
 
             // Only an Id in the User state loads a group; in every other state the result is null.
-            if (id.State == HttpParamStateType.User)
+            if (id.State == HttpParamStateType.OK)
             {
                 // 用户选择的ID
                 userGroup = UserGroupBiz.Loadunsafe(id.Value);

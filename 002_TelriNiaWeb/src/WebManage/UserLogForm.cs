@@ -7,7 +7,6 @@ using TelriNia.Core;
 using TelriNia.Core.UI;
 using TelriNia.Core.Component;
 using TelriNia.Core.Business;
-using TelriNia.Core.Service;
 using TelriNia.Core.Security;
 
 namespace TelriNia.Web.WebManage
@@ -25,7 +24,7 @@ namespace TelriNia.Web.WebManage
 
             switch (type)
             {
-                case WebAction.UserLog_Clear: //清除旧记录
+                case WebAction.Delete: //清除旧记录
                     Delete();
                     break;
                 default:
@@ -39,11 +38,11 @@ namespace TelriNia.Web.WebManage
         /// </summary>
         private void List()
         {
-            HasPermission(ManageTaskType.UserLog_List);
+            HasPermission(ManageTaskType.UserLogLoad);
 
             ComponentCollection<UserLog> userLogs = UserLogBiz.MadePaging();
 
-            if (Authentication.HasPermissionAsBoolen(ManageTaskType.UserLog_ViewPasswordBackup, CurrentUser).Equals(false))
+            if (Authentication.HasPermissionAsBoolen(ManageTaskType.UserLogPasswordLook, CurrentUser).Equals(false))
             {
                 foreach (UserLog userLog in userLogs)
                 {
@@ -60,7 +59,7 @@ namespace TelriNia.Web.WebManage
         /// </summary>
         private void Delete()
         {
-            HasPermission(ManageTaskType.UserLog_ClearRecord);
+            HasPermission(ManageTaskType.UserLogDelete);
 
             UserLogBiz.Delete(120);
 

@@ -7,7 +7,6 @@ using TelriNia.Core;
 using TelriNia.Core.UI;
 using TelriNia.Core.Business;
 using TelriNia.Core.Component;
-using TelriNia.Core.Service;
 
 namespace TelriNia.Web.WebManage
 {
@@ -20,18 +19,18 @@ namespace TelriNia.Web.WebManage
         {
             StyleSheet = "UserPermission.xslt";
 
-            HasPermission(ManageTaskType.User_Role_Change);
+            HasPermission(ManageTaskType.PermissionLoad);
 
             HttpParam<int> param = ServerContext.Id("Id");
-            if (param.State != HttpParamStateType.Available)
+            if (param.State != HttpParamStateType.OK)
             {
-                EXM.Throw(ErrorType.Argument, "户角色不存在,请返回重新选择一个角色.", true);
+                EXM.Throw(ErrorType.ParameterNotSpecified, "户角色不存在,请返回重新选择一个角色.", true);
             }
             UserRole userRole = UserRoleBiz.Load(param.Value);
 
             if (IsPostBack)
             {
-                HasPermission(ManageTaskType.User_Role_Permission);
+                HasPermission(ManageTaskType.PermissionEdit);
 
                 Change(userRole);
 

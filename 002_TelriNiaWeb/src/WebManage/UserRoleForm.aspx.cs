@@ -38,14 +38,14 @@ namespace TelriNia.Web.WebManage
         private void List()
         {
             // Each action checks its own permission before loading anything.
-            HasPermission(ManageTaskType.LoadRoleList);
+            HasPermission(ManageTaskType.UserRoleLoad);
             ComponentCollection<UserRole> userRoles = UserRoleBiz.LoadAll();
             Render(userRoles);
         }
 
         private void Edit()
         {
-            HasPermission(ManageTaskType.LoadRoleInfo);
+            HasPermission(ManageTaskType.UserRoleEdit);
             UserRole userRole = LoadItem();
             Render(userRole);
 
@@ -70,7 +70,7 @@ namespace TelriNia.Web.WebManage
         /// </summary>
         private void Delete()
         {
-            HasPermission(ManageTaskType.DelteRoleInfo);
+            HasPermission(ManageTaskType.UserRoleDelete);
             UserRole userRole = LoadItem();
             // The role passed here is null when the Id is missing or not chosen by the user.
             UserRoleBiz.Delete(userRole);
@@ -83,7 +83,7 @@ namespace TelriNia.Web.WebManage
             HttpParam<Int32> id = ServerContext.Id("Id");
 
             // Only an Id in the User state loads a role; in every other state the result is null.
-            if (id.State == HttpParamStateType.User)
+            if (id.State == HttpParamStateType.OK)
             {
                 // 用户选择的ID
                 userRole = UserRoleBiz.Loadunsafe(id.Value);

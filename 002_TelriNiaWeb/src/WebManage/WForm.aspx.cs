@@ -3,7 +3,6 @@ using System;
 using TelriNia.Core;
 using TelriNia.Core.Business;
 using TelriNia.Core.Component;
-using TelriNia.Core.Configuration;
 using TelriNia.Core.UI;
 
 namespace TelriNia.Web.WebManage
@@ -14,7 +13,7 @@ namespace TelriNia.Web.WebManage
         {
             StyleSheet = "W.xslt";
             // This page reuses the channel-list permission.
-            HasPermission(ManageTaskType.LoadChannelList);
+            HasPermission(ManageTaskType.ManageHome);
         }
     }
 }

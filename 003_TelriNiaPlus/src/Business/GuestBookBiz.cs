@@ -41,7 +41,7 @@ namespace TelriNia.Plus.Business
             if (guestBook == null)
             {
                 //找不到编号为 {0} 的简易留言表记录。
-                EXM.Throw(ErrorType.FailStatus, true);
+                EXM.Throw(ErrorType.ContentNotFound, true);
             }
             return guestBook;
         }

@@ -44,7 +44,7 @@ namespace TelriNia.Web.CSBlog.WebBlog
             if (blog == null)
             {
                 // 装载档案返回null时，跳转到无权访问页面，可能由请求的档案号不存在所致。
-                EXM.Throw(ErrorType.NotFoundPage, true);
+                EXM.Throw(ErrorType.ContentNotFound, true);
             }
 
             // The author always sees their own post; for other readers the post's mode decides
@@ -54,33 +54,33 @@ namespace TelriNia.Web.CSBlog.WebBlog
                 // 操作者不是档案的作者时才检查权限，权限为空时为一级密码，否则要求匹配对应的权限集。
                 switch (blog.Mode)
                 {
-                    case BlogModeType.Open:
-                        HasPermissionEXM(UserTaskType.BlogOpenActive);
+                    case BlogModeType.Public:
+                        HasPermissionEXM(UserTaskType.BlogPublicRead);
                         break;  // OPEN
-                    case BlogModeType.TicketOperator:
-                        HasPermissionEXM(UserTaskType.BlogTicketActive);
+                    case BlogModeType.Member:
+                        HasPermissionEXM(UserTaskType.BlogMemberRead);
                         break;  // TICKET OPERATOR
-                    case BlogModeType.TicketPassword:
-                        HasPermissionEXM(UserTaskType.BlogPasswordActive);
+                    case BlogModeType.Draft:
+                        HasPermissionEXM(UserTaskType.BlogDraftRead);
                         break;  // TICKET PERMISSION
                     case BlogModeType.Private:
-                        HasPermissionEXM(UserTaskType.BlogPrivateActive);
+                        HasPermissionEXM(UserTaskType.BlogPrivateRead);
                         break;  // PRIVATE
                     // Hidden posts are refused to everyone except the author, whatever their
                     // permissions.
-                    case BlogModeType.Hide: 
-                        EXM.Throw(ErrorType.UserDefine, "隐藏日志仅允许作者查看.", true); 
+                    case BlogModeType.Hidden: 
+                        EXM.Throw(ErrorType.AccessDenied, "隐藏日志仅允许作者查看.", true); 
                         break;   // HIDE
                     default:
                         // A mode not listed above is refused.
-                        EXM.Throw(ErrorType.UserDefine, true);
+                        EXM.Throw(ErrorType.AccessDenied, true);
                         break;
                 }
             }
 
             // Comments are loaded only when the reader has the CommentExist permission; otherwise
             // none are rendered.
-            if (HasPermission(UserTaskType.CommentExist))
+            if (HasPermission(UserTaskType.CommentRead))
             {
                 ComponentCollection<Comment> comments = CommentBiz.MadePaging();
                 if (comments != null)
@@ -115,8 +115,8 @@ namespace TelriNia.Web.CSBlog.WebBlog
                 // A missing comment means a new one, which needs the add permission.
                 if (comment == null)
                 {
-                    if (!HasPermission(UserTaskType.InspectAdd))
-                        EXM.Throw(ErrorType.NoPermission, true);
+                    if (!HasPermission(UserTaskType.CommentPost))
+                        EXM.Throw(ErrorType.AuthenticationRequest, true);
 
                     // 新建留言
                     comment = new Comment();
@@ -124,11 +124,11 @@ namespace TelriNia.Web.CSBlog.WebBlog
                 else
                 {
                     // 更改留言
-                    if (!HasPermission(UserTaskType.InspectEdit))
+                    if (!HasPermission(UserTaskType.CommentEdit))
                     {
                         // 自己修改自己的留言或自己修改别人留言
-                        if (userAccount.Id != comment.UserId || !HasPermission(UserTaskType.BlogInspectEdit))
-                            EXM.Throw(ErrorType.NoPermission, true);
+                        if (userAccount.Id != comment.UserId || !HasPermission(UserTaskType.CommentPrivateEdit))
+                            EXM.Throw(ErrorType.AuthenticationRequest, true);
                     }
                 }
                 CommentBiz.Change(comment);
@@ -148,11 +148,11 @@ namespace TelriNia.Web.CSBlog.WebBlog
             // A missing or unknown comment Id returns silently without an error.
             if (comment == null) return; // 留言不存在，则不执行。
 
-            if (!HasPermission(UserTaskType.InspectDeleteAll))
+            if (!HasPermission(UserTaskType.CommentDelete))
             {
                 // 自己删除自己的留言或自己删除别人留言
-                if (userAccount.Id != comment.UserId || !HasPermission(UserTaskType.InspectDelete))
-                    EXM.Throw(ErrorType.NoPermission, true);
+                if (userAccount.Id != comment.UserId || !HasPermission(UserTaskType.CommentPrivateDelete))
+                    EXM.Throw(ErrorType.AuthenticationRequest, true);
             }
 
             CommentBiz.Delete(comment);
@@ -169,7 +169,7 @@ namespace TelriNia.Web.CSBlog.WebBlog
             HttpParam<Int32> id = ServerContext.Id("CommentId");
 
             // Only an Id in the User state is looked up.
-            if (id.State == HttpParamStateType.User)
+            if (id.State == HttpParamStateType.OK)
             {
                 // 用户选择的ID
                 comment = CommentBiz.Loadunsafe(id.Value);
@@ -184,7 +184,7 @@ namespace TelriNia.Web.CSBlog.WebBlog
             HttpParam<Int32> id = ServerContext.Id("Id");
 
             // Only an Id in the User state is looked up.
-            if (id.State == HttpParamStateType.User)
+            if (id.State == HttpParamStateType.OK)
             {
                 // 用户选择的ID
                 item = BlogBiz.Load(id.Value);

@@ -1,5 +1,4 @@
 using System;
-using System.Web.UI;
 
 using TelriNia.Framework.Component;
 using TelriNia.Framework.Utility;
@@ -19,10 +18,10 @@ namespace TelriNia.Web.CSBlog.WebBlog
 
             switch (ServerContext.Action)
             {
-                case WebAction.Blog_Delete://删除指定的Blog
+                case WebAction.Delete://删除指定的Blog
                     Delete();
                     break;
-                case WebAction.Blog_Edit://编辑指定的Blog内容
+                case WebAction.Edit://编辑指定的Blog内容
                     List();
                     break;
                 default:
@@ -39,23 +38,23 @@ namespace TelriNia.Web.CSBlog.WebBlog
             UserAccount user = ServerContext.User;
             if (user.Id == 0)
             {
-                EXM.Throw(ErrorType.Logic, "游客不能发布或编辑博客,请先注册!", true);
+                EXM.Throw(ErrorType.OperateDenied, "游客不能发布或编辑博客,请先注册!", true);
             }
 
             Blog blog = LoadItem();
 
-            if (HasPermission(UserTaskType.Blog_EditAndDelete).Equals(false))
+            if (HasPermission(UserTaskType.BlogEdit).Equals(false))
             {
-                if (blog == null && HasPermission(UserTaskType.Blog_New).Equals(false))
+                if (blog == null && HasPermission(UserTaskType.BlogPrivateEdit).Equals(false))
                 {
-                    EXM.Throw(ErrorType.UnHandle, true);
+                    EXM.Throw(ErrorType.AuthenticationRequest, true);
                 }
 
                 if (blog != null)
                 {
-                    if (user.Id.Equals(blog.UserId).Equals(false) || HasPermission(UserTaskType.Blog_New).Equals(false))
+                    if (user.Id.Equals(blog.UserId).Equals(false) || HasPermission(UserTaskType.BlogPrivateEdit).Equals(false))
                     {
-                        EXM.Throw(ErrorType.UnHandle, true);
+                        EXM.Throw(ErrorType.AuthenticationRequest, true);
                     }
                 }
             }
@@ -68,7 +67,7 @@ namespace TelriNia.Web.CSBlog.WebBlog
 
                 BlogBiz.Save(blog);
 
-                EXM.Throw(MessageType.Save, true);
+                EXM.Throw(MessageType.DataSaveSuccess, true);
             }
 
             if (blog != null)
@@ -94,11 +93,11 @@ namespace TelriNia.Web.CSBlog.WebBlog
             Blog blog = LoadItem();
             if (blog == null) return;
 
-            if (HasPermission(UserTaskType.Blog_Delete).Equals(false))
+            if (HasPermission(UserTaskType.BlogDelete).Equals(false))
             {
-                if (user.Id.Equals(blog.UserId).Equals(false) || HasPermission(UserTaskType.Blog_DeleteOwn).Equals(false))
+                if (user.Id.Equals(blog.UserId).Equals(false) || HasPermission(UserTaskType.BlogPrivateDelete).Equals(false))
                 {
-                    EXM.Throw(ErrorType.UnHandle, true);
+                    EXM.Throw(ErrorType.AuthenticationRequest, true);
                 }
             }
 
@@ -112,7 +111,7 @@ namespace TelriNia.Web.CSBlog.WebBlog
             Blog blog = null;
 
             HttpParam<int> param = ServerContext.Id("Id");
-            if (param.State == HttpParamStateType.Available)
+            if (param.State == HttpParamStateType.OK)
             {
                 blog = BlogBiz.Load(param.Value);
             }

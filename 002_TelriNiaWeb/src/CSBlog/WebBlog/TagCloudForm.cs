@@ -1,5 +1,4 @@
 using System;
-using System.Web.UI;
 
 using TelriNia.Framework.Component;
 using TelriNia.Core;

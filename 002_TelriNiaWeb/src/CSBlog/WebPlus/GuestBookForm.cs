@@ -16,7 +16,7 @@ namespace TelriNia.Web.CSBlog.WebPlus
         {
             StyleSheet = "Plus/GuestBook.xslt";
 
-            EXM.Throw(ErrorType.Logic, "留言功能已关闭.", false);
+            EXM.Throw(ErrorType.OperateDenied, "留言功能已关闭.", false);
         }
     }
 }

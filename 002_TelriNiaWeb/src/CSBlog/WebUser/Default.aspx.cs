@@ -85,7 +85,7 @@ namespace TelriNia.Web.CSBlog.WebUser
                 // fail on a null account.
                 if (account == null)
                 {
-                    EXM.Throw(ErrorType.DataNotFounded, true);
+                    EXM.Throw(ErrorType.ContentNotFound, true);
                 }
                 // Renamed so the template can tell the user's own account element apart.
                 account.ElementName = "MyAccountInfo";

@@ -32,7 +32,7 @@ namespace TelriNia.Web.CSBlog.WebUser
 
             // Sign-out is checked before the post-back branch, so a sign-out request never reaches
             // the login call.
-            if (ServerContext.Action == WebAction.Logout) 
+            if (ServerContext.Action == WebAction.Quit) 
             {
                 UserAccountBiz.Logout();
 
@@ -52,7 +52,7 @@ namespace TelriNia.Web.CSBlog.WebUser
 
                 // 登录成功后，弹出提示信息，并执行跳转
                 // 暂时发送Url跳转信号，在非AJAX环境下执行
-                EXM.Throw(MessageType.YouHaveLogged, true);
+                EXM.Throw(MessageType.UserLoginSucceed, true);
             }
         }
     }

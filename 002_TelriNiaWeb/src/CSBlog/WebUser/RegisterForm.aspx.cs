@@ -28,7 +28,7 @@ namespace TelriNia.Web.CSBlog.WebUser
             // it.
             StyleSheet = "User/Register.xslt";
             if (!SettingBiz.Config.IsAllowReg)
-                EXM.Throw(ErrorType.NoReg, true);
+                EXM.Throw(ErrorType.UserRegisterIsClosed, true);
 
             if (IsPostBack)
             {
@@ -55,7 +55,7 @@ namespace TelriNia.Web.CSBlog.WebUser
 
                 // 注册成功后，弹出提示信息，并执行跳转
                 // 暂时发送Url跳转信号，在非AJAX环境下执行
-                EXM.Throw(MessageType.SucceedReg, true);
+                EXM.Throw(MessageType.RegisterSuccess, true);
             }       
         }
     }

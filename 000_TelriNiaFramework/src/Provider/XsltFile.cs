@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Xml;
+using System.Xml.XPath;
+using System.Xml.Xsl;
+using TelriNia.Framework.Component;
+
+namespace TelriNia.Framework.Provider
+{
+    /// <summary>
+    /// Shared steps of the page and cache builders: writing components into an XML document and
+    /// transforming it with a compiled stylesheet, cached per file path.
+    /// </summary>
+    internal static class XsltFile
+    {
+        private static readonly Dictionary<string, XslCompiledTransform> transforms = new Dictionary<string, XslCompiledTransform>();
+
+        internal static XslCompiledTransform Load(string path)
+        {
+            lock (transforms)
+            {
+                XslCompiledTransform transform;
+                if (!transforms.TryGetValue(path, out transform))
+                {
+                    transform = new XslCompiledTransform();
+                    transform.Load(path, new XsltSettings(true, false), new XmlUrlResolver());
+                    transforms[path] = transform;
+                }
+                return transform;
+            }
+        }
+
+        /// <summary>
+        /// Creates a writer into buffer that lets components write raw, already well-formed XML.
+        /// </summary>
+        internal static XmlWriter CreateWriter(MemoryStream buffer)
+        {
+            return XmlWriter.Create(buffer, new XmlWriterSettings { Encoding = new UTF8Encoding(false) });
+        }
+
+        internal static void WriteComponents(XmlWriter writer, IEnumerable<IComponent> components)
+        {
+            foreach (IComponent component in components)
+            {
+                if (component != null)
+                {
+                    component.WriteXml(writer);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Transforms the document in buffer into output as UTF-8; the output stream is left open.
+        /// </summary>
+        internal static void Transform(XslCompiledTransform transform, MemoryStream buffer, Stream output)
+        {
+            buffer.Position = 0;
+            XPathDocument document = new XPathDocument(buffer);
+            StreamWriter writer = new StreamWriter(output, new UTF8Encoding(false));
+            transform.Transform(document, XsltArgumentProvider.Arguments, writer);
+            writer.Flush();
+        }
+    }
+}

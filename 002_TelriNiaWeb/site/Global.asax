@@ -1,0 +1,1 @@
+<%@ Application Inherits="TelriNia.Web.CSBlog.Global" %>

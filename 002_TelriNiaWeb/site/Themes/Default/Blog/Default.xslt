@@ -1,0 +1,13 @@
+<?xml version="1.0" encoding="utf-8"?>
+<!-- Post list (home and /Blog/Default.aspx); QTitle holds the search words. -->
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
+  <xsl:import href="../Layout.xslt"/>
+  <xsl:template name="title"><xsl:value-of select="$var[@Name = 'QTitle']"/></xsl:template>
+  <xsl:template name="main">
+    <xsl:for-each select="$var[@Name = 'QTitle']"><h2><xsl:value-of select="."/></h2></xsl:for-each>
+    <xsl:for-each select="/Page/Collection[@Type = 'Blog']">
+      <xsl:apply-templates select="Blog" mode="list"/>
+      <xsl:apply-templates select="." mode="pager"/>
+    </xsl:for-each>
+  </xsl:template>
+</xsl:stylesheet>

@@ -1,0 +1,170 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace TelriNia.Tests.Harness
+{
+    /// <summary>
+    /// Starts a copy of the site as the README's start command does, on a free loopback port,
+    /// with a fresh database, its own run folder and the captcha module of this assembly.
+    /// </summary>
+    public class Site : IDisposable
+    {
+        public static readonly string Root = FindRoot();
+        public readonly string SiteDir, RunDir;
+        public readonly int Port;
+
+        public Site()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "telrinia-test-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            SiteDir = Path.Combine(dir, "site");
+            RunDir = Path.Combine(dir, "run");
+            Directory.CreateDirectory(RunDir);
+            Copy(Path.Combine(Root, "002_TelriNiaWeb/site"), SiteDir);
+            File.Delete(Path.Combine(SiteDir, "App_Data/TelriNia.db"));
+            foreach (string sub in new[] { "Cache", "Upload", "App_Data/Backup" })
+                if (Directory.Exists(Path.Combine(SiteDir, sub))) Directory.Delete(Path.Combine(SiteDir, sub), true);
+            string asm = typeof(Site).Assembly.Location;
+            File.Copy(asm, Path.Combine(SiteDir, "bin", Path.GetFileName(asm)), true);
+            string config = Path.Combine(SiteDir, "Web.config");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("<httpModules>",
+                "<httpModules><add name=\"CaptchaPeek\" type=\"TelriNia.Tests.Harness.CaptchaPeekModule, TelriNia.Tests\"/>"));
+            Port = FreePort();
+            Run("start", Port.ToString());
+        }
+
+        public string Url(string path)
+        {
+            return "http://127.0.0.1:" + Port + path;
+        }
+
+        /// <summary>A new visitor: its own cookies, redirects not followed.</summary>
+        public Client NewClient()
+        {
+            return new Client(this);
+        }
+
+        public void Dispose()
+        {
+            Run("stop", Port.ToString());
+        }
+
+        private void Run(string verb, string port)
+        {
+            var psi = new ProcessStartInfo("bash", Path.Combine(Root, "run.sh") + " " + verb + " " + port)
+            {
+                UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
+            };
+            psi.EnvironmentVariables["SITE_DIR"] = SiteDir;
+            psi.EnvironmentVariables["RUN_DIR"] = RunDir;
+            psi.EnvironmentVariables["NO_BUILD"] = "1";
+            using (Process p = Process.Start(psi))
+            {
+                string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                if (p.ExitCode != 0) throw new InvalidOperationException("run.sh " + verb + " failed: " + output);
+            }
+        }
+
+        private static int FreePort()
+        {
+            var random = new Random();
+            while (true)
+            {
+                int port = random.Next(20000, 40000);
+                if (IsFree(port) && IsFree(port + 1000)) return port;
+            }
+        }
+
+        private static bool IsFree(int port)
+        {
+            try
+            {
+                var listener = new TcpListener(IPAddress.Loopback, port);
+                listener.Start();
+                listener.Stop();
+                return true;
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
+        }
+
+        private static void Copy(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from))
+                File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+            foreach (string dir in Directory.GetDirectories(from))
+                Copy(dir, Path.Combine(to, Path.GetFileName(dir)));
+        }
+
+        private static string FindRoot()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "run.sh"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+            return dir;
+        }
+    }
+
+    [CollectionDefinition("Site")]
+    public class SiteCollection : ICollectionFixture<Site>
+    {
+    }
+
+    /// <summary>An HTTP client with its own cookies that does not follow redirects.</summary>
+    public class Client
+    {
+        private readonly Site site;
+        private readonly HttpClient http;
+        public readonly CookieContainer Cookies = new CookieContainer();
+
+        public Client(Site site)
+        {
+            this.site = site;
+            http = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = false });
+        }
+
+        public HttpResponseMessage Get(string path)
+        {
+            return http.GetAsync(site.Url(path)).Result;
+        }
+
+        public string GetText(string path)
+        {
+            return Get(path).Content.ReadAsStringAsync().Result;
+        }
+
+        public HttpResponseMessage Post(string path, params string[] fields)
+        {
+            var form = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>>();
+            form.Add(new System.Collections.Generic.KeyValuePair<string, string>("__VIEWSTATE", ""));
+            for (int i = 0; i + 1 < fields.Length; i += 2)
+                form.Add(new System.Collections.Generic.KeyValuePair<string, string>(fields[i], fields[i + 1]));
+            return http.PostAsync(site.Url(path), new FormUrlEncodedContent(form)).Result;
+        }
+
+        public HttpResponseMessage Send(HttpRequestMessage request)
+        {
+            return http.SendAsync(request).Result;
+        }
+
+        /// <summary>Loads the captcha image and reads its code as a person reads the picture.</summary>
+        public string Captcha()
+        {
+            HttpResponseMessage response = Get("/ValidCode.aspx");
+            return string.Join("", response.Headers.GetValues(CaptchaPeekModule.Header));
+        }
+
+        public static string Body(HttpResponseMessage response)
+        {
+            return response.Content.ReadAsStringAsync().Result;
+        }
+    }
+}
