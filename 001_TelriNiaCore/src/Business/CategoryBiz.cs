@@ -41,7 +41,7 @@ namespace TelriNia.Core.Business
                 if (category.State != state.Value)
                 {
                     // A category that still holds items (Total above 0) cannot be switched to
-                    // Block.
+                    // Close.
                     if (state.Value == CategoryStateType.Close)
                     {
                         if (category.Total > 0)

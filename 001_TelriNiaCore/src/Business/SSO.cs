@@ -1,4 +1,5 @@
 using System.Text;
+using System.Security.Cryptography;
 using TelriNia.Framework.Cryptography;
 using TelriNia.Framework.Configuration;
 using TelriNia.Framework.Utility;

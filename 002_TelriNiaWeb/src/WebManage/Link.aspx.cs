@@ -81,7 +81,7 @@ namespace TelriNia.Web.WebManage
         }
 
         /// <summary>
-        /// Returns null unless the Id parameter has state Normal.
+        /// Returns null unless the Id parameter has state OK.
         /// </summary>
         private Link LoadItem()
         {

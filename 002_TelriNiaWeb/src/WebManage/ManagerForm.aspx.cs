@@ -77,7 +77,7 @@ namespace TelriNia.Web.WebManage
         private void Delete()
         {
             HasPermission(ManageTaskType.ManagerDelete);
-            // Delete builds an account holding only the Id; without a User-state Id it keeps the
+            // Delete builds an account holding only the Id; without an OK-state Id it keeps the
             // default Id.
             AdminAccount account = new AdminAccount();
             HttpParam<Int32> id = ServerContext.Id("Id");

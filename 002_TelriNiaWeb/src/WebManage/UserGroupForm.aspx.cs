@@ -81,7 +81,7 @@ namespace TelriNia.Web.WebManage
             UserGroup userGroup = null;
             HttpParam<Int32> id = ServerContext.Id("Id");
 
-            // Only an Id in the User state loads a group; in every other state the result is null.
+            // Only an Id in the OK state loads a group; in every other state the result is null.
             if (id.State == HttpParamStateType.OK)
             {
                 // 用户选择的ID

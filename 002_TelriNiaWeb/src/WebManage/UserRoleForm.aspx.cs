@@ -82,7 +82,7 @@ namespace TelriNia.Web.WebManage
             UserRole userRole = null;
             HttpParam<Int32> id = ServerContext.Id("Id");
 
-            // Only an Id in the User state loads a role; in every other state the result is null.
+            // Only an Id in the OK state loads a role; in every other state the result is null.
             if (id.State == HttpParamStateType.OK)
             {
                 // 用户选择的ID

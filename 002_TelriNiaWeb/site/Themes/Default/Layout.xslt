@@ -5,7 +5,7 @@
   <xsl:param name="CachePath"/>
   <xsl:param name="AppPath" select="'/'"/>
   <xsl:variable name="site" select="document(concat($CachePath, 'WebSite.config'))/WebSite"/>
-  <xsl:variable name="cats" select="document(concat($CachePath, 'blogCategorys.xml'))/Categorys/Category"/>
+  <xsl:variable name="cats" select="document(concat($CachePath, 'BlogCategorys.xml'))/Categorys/Category"/>
   <xsl:variable name="user" select="(/Page/UserInfo | /Page/UserAccount)[1]"/>
   <xsl:variable name="var" select="/Page/Variables/Variable"/>
 
@@ -38,7 +38,7 @@
           </xsl:choose>
           <h3>Categories</h3>
           <ul><xsl:for-each select="$cats">
-            <li><xsl:value-of select="c:repeatstring('&#8212;', @Depth)"/><a href="/Blog/Default.aspx?CategoryId={@Id}"><xsl:value-of select="@Name"/></a> (<xsl:value-of select="@Count"/>)</li>
+            <li><xsl:value-of select="c:repeatstring('&#8212;', @Depth - 1)"/><a href="/Blog/Default.aspx?CategoryId={@Id}"><xsl:value-of select="@Name"/></a> (<xsl:value-of select="@Count"/>)</li>
           </xsl:for-each></ul>
           <h3>Hot posts</h3>
           <ul><xsl:for-each select="document(concat($CachePath, 'BlogHotRank.xml'))/Blogs/Blog">
@@ -63,7 +63,7 @@
         </div>
         <div id="ft">
           <xsl:value-of select="$site/Copyright" disable-output-escaping="yes"/>
-          <xsl:text> </xsl:text><a href="{$site/ICPUrl}"><xsl:value-of select="$site/ICP"/></a>
+          <xsl:for-each select="$site/ICP"> | <a href="{../ICPUrl}"><xsl:value-of select="."/></a></xsl:for-each>
           <xsl:for-each select="/Page/Execution[1]"> | <xsl:value-of select="@Time"/>, <xsl:value-of select="@Milliseconds"/> ms</xsl:for-each>
         </div>
       </body>
@@ -137,11 +137,11 @@
   </xsl:template>
 
   <!-- Paging links that keep the collection's filters. -->
-  <xsl:template match="Collection" mode="pager">
+  <xsl:template match="Collection[@PageCount &gt; 1]" mode="pager">
     <xsl:variable name="u" select="concat('?', @UrlParams, substring('&amp;', 1, number(@UrlParams != '')), 'PageIndex=')"/>
     <p>Page <xsl:value-of select="@PageIndex"/> of <xsl:value-of select="@PageCount"/> (<xsl:value-of select="@Records"/>)
-      <xsl:if test="@PageIndex &gt; 1"> <a href="{$u}1">First</a> <a href="{$u}{@PageIndex - 1}">Prev</a></xsl:if>
-      <xsl:if test="@PageIndex &lt; @PageCount"> <a href="{$u}{@PageIndex + 1}">Next</a> <a href="{$u}{@PageCount}">Last</a></xsl:if>
+      <xsl:if test="@PageIndex &gt; 1">| <a href="{$u}1">First</a> | <a href="{$u}{@PageIndex - 1}">Prev</a></xsl:if>
+      <xsl:if test="@PageIndex &lt; @PageCount">| <a href="{$u}{@PageIndex + 1}">Next</a> | <a href="{$u}{@PageCount}">Last</a></xsl:if>
     </p>
   </xsl:template>
 </xsl:stylesheet>

@@ -48,15 +48,15 @@
     <xsl:variable name="u">?<xsl:if test="@UrlParams != ''"><xsl:value-of select="@UrlParams"/>&amp;</xsl:if>PageIndex=</xsl:variable>
     <p>
       <xsl:value-of select="concat(@PageIndex, '/', @PageCount, ' (', @Records, ') ')"/>
-      <xsl:if test="@PageIndex &gt; 1"><a href="{$u}1">首页</a> <a href="{$u}{@PageIndex - 1}">上页</a> </xsl:if>
-      <xsl:if test="@PageIndex &lt; @PageCount"><a href="{$u}{@PageIndex + 1}">下页</a> <a href="{$u}{@PageCount}">末页</a></xsl:if>
+      <xsl:if test="@PageIndex &gt; 1"><a href="{$u}1">首页</a>&#160;<a href="{$u}{@PageIndex - 1}">上页</a>&#160;</xsl:if>
+      <xsl:if test="@PageIndex &lt; @PageCount"><a href="{$u}{@PageIndex + 1}">下页</a>&#160;<a href="{$u}{@PageCount}">末页</a></xsl:if>
     </p>
   </xsl:template>
 
   <!-- Form rows from a list "Field:Label[:kind] ..." (kind b = yes/no, a = text area, p = password); values from the attributes or child elements of $s. -->
   <xsl:template name="f">
     <xsl:param name="l"/>
-    <xsl:param name="s"/>
+    <xsl:param name="s" select="/.."/>
     <xsl:param name="p"/>
     <xsl:variable name="i" select="substring-before(concat(normalize-space($l), ' '), ' ')"/>
     <xsl:if test="$i">

@@ -81,7 +81,7 @@ namespace TelriNia.Web.CSBlog.WebUser
             {
                 int accountId = this.ServerContext.User.Id;
                 UserAccount account = UserAccountBiz.Loadunsafe(accountId);
-                // This stops with DataNotFounded before ElementName is set, which would otherwise
+                // This stops with ContentNotFound before ElementName is set, which would otherwise
                 // fail on a null account.
                 if (account == null)
                 {

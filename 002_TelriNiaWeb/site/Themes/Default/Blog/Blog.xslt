@@ -14,7 +14,7 @@
       <div><xsl:value-of select="@Content" disable-output-escaping="yes"/></div>
       <p><xsl:value-of select="@Modify"/></p>
       <p>
-        <xsl:if test="$me &gt; 0 and (@UserId = $me or c:has($g, 10251))"><a href="/Blog/Edit.aspx?Id={@Id}">Edit</a> </xsl:if>
+        <xsl:if test="$me &gt; 0 and (@UserId = $me or c:has($g, 10251))"><a href="/Blog/Edit.aspx?Id={@Id}">Edit</a><xsl:text> </xsl:text></xsl:if>
         <xsl:if test="c:has($g, 10253) or ($me &gt; 0 and @UserId = $me and c:has($g, 10254))"><a href="/Blog/Edit.aspx?Action=Delete&amp;Id={@Id}">Delete</a></xsl:if>
       </p>
     </xsl:for-each>
@@ -29,7 +29,7 @@
       <xsl:for-each select="Comment">
         <div>
           <p><b><xsl:value-of select="@NickName"/></b>, <xsl:value-of select="@CreateDate"/>
-            <xsl:if test="c:has($g, 8199) or (@UserId = $me and c:has($g, 8200))"> <a href="/Blog/Blog.aspx?Action=Delete&amp;CommentId={@Id}">Delete</a></xsl:if></p>
+            <xsl:if test="c:has($g, 8199) or (@UserId = $me and c:has($g, 8200))"> | <a href="/Blog/Blog.aspx?Action=Delete&amp;CommentId={@Id}">Delete</a></xsl:if></p>
           <div><xsl:value-of select="@Content" disable-output-escaping="yes"/></div>
         </div>
       </xsl:for-each>

@@ -12,7 +12,7 @@
       <p>Title <input name="Title" size="60" value="{$b/@Title}"/></p>
       <p>Category <select name="CategoryId">
         <xsl:for-each select="/Page/Collection[@Type = 'Category']/Category[@Model = 'Blog']">
-          <option value="{@Id}"><xsl:if test="@Id = $b/@CategoryId"><xsl:attribute name="selected">selected</xsl:attribute></xsl:if><xsl:value-of select="c:repeatstring('&#8212;', @Depth)"/><xsl:value-of select="@Name"/></option>
+          <option value="{@Id}"><xsl:if test="@Id = $b/@CategoryId"><xsl:attribute name="selected">selected</xsl:attribute></xsl:if><xsl:value-of select="c:repeatstring('&#8212;', @Depth - 1)"/><xsl:value-of select="@Name"/></option>
         </xsl:for-each>
       </select></p>
       <p>Content<br/><textarea name="Content" rows="15" cols="70"><xsl:value-of select="$b/@Content"/></textarea></p>
@@ -20,7 +20,7 @@
       <p>Tags <input name="Tags" value="{$b/@Tags}"/> (comma-separated)</p>
       <p>Mode <select name="Mode"><xsl:call-template name="opts"><xsl:with-param name="l" select="'Public Member Private Hidden Draft'"/><xsl:with-param name="v" select="$b/@Mode"/></xsl:call-template></select>
         From <select name="From"><xsl:call-template name="opts"><xsl:with-param name="l" select="'Author Translation Other'"/><xsl:with-param name="v" select="$b/@From"/></xsl:call-template></select>
-        <input name="FromUrl" value="{$b/@FromUrl}"/>
+        URL <input name="FromUrl" value="{$b/@FromUrl}"/>
         Top <select name="TopLevel"><xsl:call-template name="opts"><xsl:with-param name="l" select="'Default TopLevel1 TopLevel2 TopLevel3'"/><xsl:with-param name="v" select="$b/@TopLevel"/></xsl:call-template></select></p>
       <p><label><input type="checkbox" name="IsComment" value="true"><xsl:if test="not($b) or $b/@IsComment = 'True'"><xsl:attribute name="checked">checked</xsl:attribute></xsl:if></input> comments allowed</label>
         Mood <input name="Mood" value="{$b/@Mood}"/> Weather <input name="Weather" value="{$b/@Weather}"/></p>

@@ -15,7 +15,7 @@
       <p>Group: <xsl:value-of select="@Title"/> (<xsl:value-of select="@Name"/>) <xsl:value-of select="@Description"/></p>
     </xsl:for-each>
     <xsl:for-each select="/Page/UserRole[not($edit) or $tab = 'Role']">
-      <p>Role: <xsl:value-of select="@Name"/> <xsl:value-of select="@Memo"/></p>
+      <p>Role: <xsl:value-of select="@Name"/> (<xsl:value-of select="@Memo"/>)</p>
     </xsl:for-each>
     <xsl:for-each select="/Page/Collection[@Type = 'UserLog']">
       <h3>Log</h3>

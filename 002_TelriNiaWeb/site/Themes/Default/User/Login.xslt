@@ -12,7 +12,7 @@
       <xsl:if test="not($site/IsLoginValidate = 'false')">
         <p>Code <input name="verifyCode_login" size="4"/> <img src="/ValidCode.aspx" alt="code"/></p>
       </xsl:if>
-      <p><input type="submit" value="Login"/> <a href="/User/Register.aspx">Register</a></p>
+      <p><input type="submit" value="Login"/> | <a href="/User/Register.aspx">Register</a></p>
     </form>
   </xsl:template>
 </xsl:stylesheet>

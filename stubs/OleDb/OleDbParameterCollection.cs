@@ -1,0 +1,35 @@
+// Stands in for the Jet OLE DB provider (System.Data.OleDb): the work goes to SQLite through Mono.Data.Sqlite.
+using System.Collections.Generic;
+
+namespace System.Data.OleDb
+{
+    /// <summary>
+    /// The command's parameters in binding order: as with Jet, names are ignored and each
+    /// placeholder takes the next parameter.
+    /// </summary>
+    public sealed class OleDbParameterCollection
+    {
+        private readonly List<OleDbParameter> items = new List<OleDbParameter>();
+
+        public int Count
+        {
+            get { return items.Count; }
+        }
+
+        public OleDbParameter this[int index]
+        {
+            get { return items[index]; }
+        }
+
+        public OleDbParameter Add(OleDbParameter parameter)
+        {
+            items.Add(parameter);
+            return parameter;
+        }
+
+        public OleDbParameter Add(string name, OleDbType type)
+        {
+            return Add(new OleDbParameter(name, type));
+        }
+    }
+}
