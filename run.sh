@@ -20,7 +20,7 @@ stop() {
 case "${1:-start}" in
 stop) stop; exit 0 ;;
 test)
-    dotnet build "$ROOT/tests/TelriNia.Tests/TelriNia.Tests.csproj" -nologo -v q -clp:ErrorsOnly
+    flock /tmp/telrinia-build.lock dotnet build "$ROOT/tests/TelriNia.Tests/TelriNia.Tests.csproj" -nologo -v q -clp:ErrorsOnly
     exec mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
         "$ROOT/tests/TelriNia.Tests/bin/TelriNia.Tests.dll" -noshadow -parallel none ;;
 start) ;;
@@ -28,7 +28,7 @@ start) ;;
 esac
 
 stop
-if [ -z "$NO_BUILD" ]; then dotnet build "$ROOT/TelriNia.Web.csproj" -nologo -v q -clp:ErrorsOnly; fi
+if [ -z "$NO_BUILD" ]; then flock /tmp/telrinia-build.lock dotnet build "$ROOT/TelriNia.Web.csproj" -nologo -v q -clp:ErrorsOnly; fi
 if [ ! -f "$SITE_DIR/App_Data/TelriNia.db" ]; then
     sqlite3 "$SITE_DIR/App_Data/TelriNia.db" < "$SITE_DIR/App_Data/TelriNia.sql"
 fi

@@ -9,11 +9,17 @@ namespace TelriNia.Framework.Utility
     public static class HttpUtility
     {
         /// <summary>
-        /// Sends the client to url and ends the request.
+        /// Sends the client to url and ends the request; a url that is only a query ("?…") stays on
+        /// the current page.
         /// </summary>
         public static void Redirect(string url)
         {
-            HttpContext.Current.Response.Redirect(url, true);
+            HttpContext context = HttpContext.Current;
+            if (url != null && url.StartsWith("?"))
+            {
+                url = context.Request.Path + url;
+            }
+            context.Response.Redirect(url, true);
         }
 
         public static void SetCookie(string name, string value, DateTime expires)

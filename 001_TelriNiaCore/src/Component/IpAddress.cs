@@ -10,6 +10,7 @@ namespace TelriNia.Core.Component
     {
         public override void Parse(IDataRecord dr)
         {
+            id = (int)dr["Id"];
             city = (string)dr["City"];
             country = (string)dr["Country"];
             ip1 = (decimal)dr["Ip1"];

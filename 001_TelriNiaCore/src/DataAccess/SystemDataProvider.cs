@@ -198,6 +198,7 @@ namespace TelriNia.Core.DataAccess
 
 
             OleParameterList oleParams = new OleParameterList();
+            oleParams.Add("Seed", OleDbType.Integer).Value = seed;
             oleParams.Add("@Id", OleDbType.Integer).Value = id;
 
             oleParams.Add("@RootId", OleDbType.Integer).Value = rootId;
@@ -208,11 +209,8 @@ namespace TelriNia.Core.DataAccess
                 base.ExecuteNonQuery(sql, oleParams);
             }
 
-            // Seed is added after Id, RootId and Depth, and Id is then removed, so the order
-            // becomes RootId, Depth, Seed. That does not match the placeholder order (Seed,
-            // RootId, Depth) in the next statement.
-            oleParams.Add("Seed", OleDbType.Integer).Value = seed;
-
+            // Seed is added first and Id is then removed, so the order becomes Seed, RootId, Depth,
+            // the placeholder order in the next statement.
             oleParams.RemoveAt("Id");
             sql = "Update [Category] Set [Total] = [Total] + @Seed Where RootId = @RootId And Depth <= @Depth";
             retVal += base.ExecuteNonQuery(sql, oleParams);

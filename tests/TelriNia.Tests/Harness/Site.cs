@@ -166,5 +166,10 @@ namespace TelriNia.Tests.Harness
         {
             return response.Content.ReadAsStringAsync().Result;
         }
+
+        public static Stream Stream(HttpResponseMessage response)
+        {
+            return response.Content.ReadAsStreamAsync().Result;
+        }
     }
 }

@@ -89,7 +89,7 @@
   </xsl:template>
 
   <xsl:template match="Blog" mode="meta">
-    <p><a href="/Blog/Default.aspx?UserId={@UserId}"><xsl:value-of select="@Nickname"/></a>, <xsl:value-of select="@CreateDate"/>,
+    <p><a href="/Blog/Default.aspx?Nickname={@Nickname}"><xsl:value-of select="@Nickname"/></a>, <xsl:value-of select="@CreateDate"/>,
       <a href="/Blog/Default.aspx?CategoryId={@CategoryId}"><xsl:value-of select="$cats[@Id = current()/@CategoryId]/@Name"/></a>,
       hits <xsl:value-of select="@Hits"/>, comments <xsl:value-of select="@Comments"/>.
       Tags: <xsl:call-template name="split"><xsl:with-param name="s" select="@Tags"/><xsl:with-param name="pre" select="'/Blog/Default.aspx?Tag='"/></xsl:call-template></p>

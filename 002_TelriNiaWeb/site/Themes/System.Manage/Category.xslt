@@ -15,7 +15,7 @@
         <form method="post" action="?{@Query}">
           <input type="hidden" name="__VIEWSTATE" value=""/>
           <table>
-            <tr><th>频道</th><td><select name="ChannelId"><xsl:apply-templates select="$channels" mode="o"><xsl:with-param name="v" select="$i/@ChannelId | $all[@Id = $pid]/@ChannelId"/></xsl:apply-templates></select></td></tr>
+            <tr><th>频道</th><td><select name="ChannelId"><xsl:apply-templates select="$channels[@Style != 'None']" mode="o"><xsl:with-param name="v" select="$i/@ChannelId | $all[@Id = $pid]/@ChannelId"/></xsl:apply-templates></select></td></tr>
             <tr><th>上级分类</th><td><select name="ParentId"><option value="0">(顶级)</option><xsl:apply-templates select="$all[not(@ParentId = $all/@Id)]" mode="tree"><xsl:sort select="@ChannelId" data-type="number"/><xsl:sort select="@Orders" data-type="number"/><xsl:with-param name="v" select="$pid"/><xsl:with-param name="x" select="string($i/@Id)"/></xsl:apply-templates></select></td></tr>
             <xsl:call-template name="f">
               <xsl:with-param name="l" select="'Name:名称 Title:说明 Orders:排序'"/>
@@ -27,9 +27,9 @@
         </form>
       </xsl:when>
       <xsl:otherwise>
+        <xsl:call-template name="sf"><xsl:with-param name="l" select="'Name:名称'"/></xsl:call-template>
         <form method="get" action="Category.aspx">
           <select name="ChannelId"><option value="">(频道)</option><xsl:apply-templates select="$channels" mode="o"/></select>
-          名称 <input name="Name"/>
           <select name="State"><option value="">(状态)</option><xsl:call-template name="e"><xsl:with-param name="l" select="$states"/></xsl:call-template></select>
           <input type="submit" value="筛选"/>
         </form>

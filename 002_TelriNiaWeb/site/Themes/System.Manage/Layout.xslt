@@ -44,7 +44,7 @@
   </xsl:template>
 
   <!-- Paging line of a paged collection: ?{UrlParams}&PageIndex=n -->
-  <xsl:template match="Collection" mode="paging">
+  <xsl:template match="Collection[@Records &gt; 0]" mode="paging">
     <xsl:variable name="u">?<xsl:if test="@UrlParams != ''"><xsl:value-of select="@UrlParams"/>&amp;</xsl:if>PageIndex=</xsl:variable>
     <p>
       <xsl:value-of select="concat(@PageIndex, '/', @PageCount, ' (', @Records, ') ')"/>
@@ -52,6 +52,8 @@
       <xsl:if test="@PageIndex &lt; @PageCount"><a href="{$u}{@PageIndex + 1}">下页</a>&#160;<a href="{$u}{@PageCount}">末页</a></xsl:if>
     </p>
   </xsl:template>
+
+  <xsl:template match="Collection" mode="paging"/>
 
   <!-- Form rows from a list "Field:Label[:kind] ..." (kind b = yes/no, a = text area, p = password); values from the attributes or child elements of $s. -->
   <xsl:template name="f">
@@ -85,6 +87,18 @@
     </xsl:if>
   </xsl:template>
 
+  <!-- One GET search form per text filter "Field:Label ..." (an empty text would filter on ''). -->
+  <xsl:template name="sf">
+    <xsl:param name="l"/>
+    <xsl:variable name="i" select="substring-before(concat(normalize-space($l), ' '), ' ')"/>
+    <xsl:if test="$i">
+      <form method="get"><xsl:value-of select="substring-after($i, ':')"/>&#160;<input name="{substring-before($i, ':')}"/><input type="submit" value="查找"/></form>
+      <xsl:call-template name="sf">
+        <xsl:with-param name="l" select="substring-after(normalize-space($l), ' ')"/>
+      </xsl:call-template>
+    </xsl:if>
+  </xsl:template>
+
   <!-- Options from a list "Value:Label ...", $v selected. -->
   <xsl:template name="e">
     <xsl:param name="l"/>
@@ -103,14 +117,20 @@
   <!-- An option per component (Id, Name, Title), $v selected. -->
   <xsl:template match="*" mode="o">
     <xsl:param name="v"/>
-    <option value="{@Id}"><xsl:if test="@Id = string($v)"><xsl:attribute name="selected">selected</xsl:attribute></xsl:if><xsl:value-of select="concat(@Name, ' ', @Title)"/></option>
+    <option value="{@Id}"><xsl:if test="@Id = string($v)"><xsl:attribute name="selected">selected</xsl:attribute></xsl:if><xsl:apply-templates select="." mode="n"/></option>
+  </xsl:template>
+
+  <!-- Name, and Title when it differs. -->
+  <xsl:template match="*" mode="n">
+    <xsl:value-of select="@Name"/>
+    <xsl:if test="@Title != @Name"> (<xsl:value-of select="@Title"/>)</xsl:if>
   </xsl:template>
 
   <!-- Group and role names of a GroupId. -->
   <xsl:template name="group">
     <xsl:param name="id"/>
     <xsl:variable name="g" select="$groups[@Id = $id]"/>
-    <td><xsl:value-of select="concat($g/@Name, ' ', $g/@Title)"/></td>
+    <td><xsl:apply-templates select="$g" mode="n"/></td>
     <td><xsl:value-of select="$roles[@Id = $g/@RoleId]/@Name"/></td>
   </xsl:template>
 </xsl:stylesheet>

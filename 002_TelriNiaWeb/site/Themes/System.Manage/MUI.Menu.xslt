@@ -3,7 +3,7 @@
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:c="http://cszi.com/XSL/Common/2008" exclude-result-prefixes="c">
   <xsl:import href="Layout.xslt"/>
   <xsl:variable name="title" select="'菜单'"/>
-  <xsl:variable name="g" select="number(/Page/AdminInfo/@GroupId)"/>
+  <xsl:variable name="g" select="sum(/Page/AdminInfo/@GroupId)"/>
   <xsl:template match="Page" mode="body">
     <ul>
       <xsl:if test="c:has($g, 1026)"><li><a href="Default.aspx" target="main">统计</a></li><li><a href="Channel.aspx" target="main">频道</a></li></xsl:if>

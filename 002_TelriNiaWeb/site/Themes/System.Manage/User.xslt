@@ -3,9 +3,10 @@
   <xsl:import href="Layout.xslt"/>
   <xsl:variable name="title" select="'会员'"/>
   <xsl:template match="Page" mode="body">
+    <xsl:call-template name="sf"><xsl:with-param name="l" select="'UserName:用户名 Email:邮箱 Nickname:昵称'"/></xsl:call-template>
     <form method="get" action="User.aspx">
       <table>
-        <xsl:call-template name="f"><xsl:with-param name="l" select="'Id:编号 UserName:用户名 Email:邮箱 Nickname:昵称 Logins:登录次数 TodayLoginErrors:今日登录错误 RegTime:注册时间 LastLoginTime:最后登录'"/></xsl:call-template>
+        <xsl:call-template name="f"><xsl:with-param name="l" select="'Id:编号 Logins:登录次数 TodayLoginErrors:今日登录错误 RegTime:注册时间 LastLoginTime:最后登录'"/></xsl:call-template>
         <tr><th>会员组</th><td><select name="GroupId"><option value=""/><xsl:apply-templates select="$groups" mode="o"/></select></td></tr>
         <tr><th>性别</th><td><select name="Sex"><option value=""/><xsl:call-template name="e"><xsl:with-param name="l" select="'Female:女 Male:男 Secrecy:保密'"/></xsl:call-template></select></td></tr>
         <tr><th>状态</th><td><select name="Status"><option value=""/><xsl:call-template name="e"><xsl:with-param name="l" select="'Default:正常 Locked:锁定 Deleted:删除'"/></xsl:call-template></select></td></tr>

@@ -4,9 +4,10 @@
   <xsl:variable name="title" select="'会员日志'"/>
   <xsl:template match="Page" mode="body">
     <p><a href="?Action=Delete">清除120天前的记录</a></p>
+    <xsl:call-template name="sf"><xsl:with-param name="l" select="'UserName:用户名'"/></xsl:call-template>
     <form method="get" action="UserLog.aspx">
       <table>
-        <xsl:call-template name="f"><xsl:with-param name="l" select="'UserName:用户名 EventId:事件编号 EventStyle:事件类型 State:状态'"/></xsl:call-template>
+        <xsl:call-template name="f"><xsl:with-param name="l" select="'EventId:事件编号 EventStyle:事件类型 State:状态'"/></xsl:call-template>
       </table>
       <input type="submit" value="筛选"/>
     </form>

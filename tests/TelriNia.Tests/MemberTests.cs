@@ -1,0 +1,295 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Security.Cryptography;
+using System.Text;
+using Mono.Data.Sqlite;
+using TelriNia.Tests.Harness;
+using Xunit;
+
+namespace TelriNia.Tests
+{
+    /// <summary>Members: registration, login, member home, writing posts, uploads and the AJAX checks.</summary>
+    [Collection("Site")]
+    public class MemberTests
+    {
+        private const string Png1x1 = "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==";
+        private readonly Site site;
+
+        public MemberTests(Site site)
+        {
+            this.site = site;
+            site.NewClient().Get("/Tools/Install.aspx");
+        }
+
+        private static string NewName()
+        {
+            return "mb" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        private HttpResponseMessage Register(Client client, string name, string email, string password, string rePassword, string code = null)
+        {
+            return client.Post("/User/Register.aspx", "UserName", name, "Nickname", "N" + name, "Email", email,
+                "Password", password, "RePassword", rePassword, "Sex", "Male", "ValidCode", code ?? client.Captcha());
+        }
+
+        /// <summary>A registered and signed-in member.</summary>
+        private Client Member(out string name)
+        {
+            name = NewName();
+            Client client = site.NewClient();
+            Assert.Contains("<h2>RegisterSuccess</h2>", Client.Body(Register(client, name, name + "@mail.test", "secret1", "secret1")));
+            Assert.Contains("<h2>UserLoginSucceed</h2>", Login(client, name, "secret1"));
+            return client;
+        }
+
+        private static string Login(Client client, string name, string password)
+        {
+            return Client.Body(client.Post("/User/Login.aspx", "UserName", name, "Password", password, "verifyCode_login", client.Captcha()));
+        }
+
+        private object Db(string sql, params object[] args)
+        {
+            using (var connection = new SqliteConnection("Data Source=" + Path.Combine(site.SiteDir, "App_Data/TelriNia.db")))
+            {
+                connection.Open();
+                using (SqliteCommand command = connection.CreateCommand())
+                {
+                    command.CommandText = sql;
+                    for (int i = 0; i < args.Length; i++) command.Parameters.AddWithValue("@p" + i, args[i]);
+                    return command.ExecuteScalar();
+                }
+            }
+        }
+
+        private long Count(string sql, params object[] args)
+        {
+            return Convert.ToInt64(Db(sql, args));
+        }
+
+        private HttpResponseMessage PostFile(Client client, string path, string fileName, byte[] data)
+        {
+            var form = new MultipartFormDataContent();
+            form.Add(new StringContent(""), "__VIEWSTATE");
+            form.Add(new ByteArrayContent(data), "fileUpload", fileName);
+            return client.Send(new HttpRequestMessage(HttpMethod.Post, site.Url(path)) { Content = form });
+        }
+
+        [Fact]
+        public void Register_StoresAccountWithMd5_LogsItAndCountsUsers()
+        {
+            Client client = site.NewClient();
+            string form = client.GetText("/User/Register.aspx");
+            foreach (string field in new[] { "UserName", "Nickname", "Email", "Password", "RePassword", "Sex", "ValidCode" })
+                Assert.Contains("name=\"" + field + "\"", form);
+
+            string name = NewName();
+            Assert.Contains("<h2>RegisterSuccess</h2>", Client.Body(Register(client, name, name + "@mail.test", "secret1", "secret1")));
+            string md5 = BitConverter.ToString(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("secret1"))).Replace("-", "");
+            Assert.Equal(md5, Db("select UserPass from UserAccount where UserName = @p0", name));
+            Assert.Equal(2L, Count("select GroupId from UserAccount where UserName = @p0", name));
+            Assert.Equal(1L, Count("select count(*) from UserLog where UserName = @p0 and State = 1", name));
+            Assert.Equal(Count("select count(*) from UserAccount"), Count("select Users from Statistic"));
+        }
+
+        [Fact]
+        public void Register_RefusesMismatchTakenNameOrEmailFilteredNameAndWrongCaptcha()
+        {
+            Client client = site.NewClient();
+            string taken = NewName();
+            Register(client, taken, taken + "@mail.test", "secret1", "secret1");
+            string name = NewName();
+            Assert.Contains("<h2>UserRePasswordError</h2>", Client.Body(Register(client, name, name + "@mail.test", "secret1", "secret2")));
+            Assert.Contains("<h2>UserExists</h2>", Client.Body(Register(client, taken, name + "@mail.test", "secret1", "secret1")));
+            Assert.Contains("<h2>UserExists</h2>", Client.Body(Register(client, name, taken + "@mail.test", "secret1", "secret1")));
+            Assert.Contains("<h2>UserExists</h2>", Client.Body(Register(client, "vip" + name, name + "@mail.test", "secret1", "secret1")));
+            client.Captcha();
+            Assert.Contains("<h2>ValidCodeError</h2>", Client.Body(Register(client, name, name + "@mail.test", "secret1", "secret1", "0000")));
+            Assert.Equal(0L, Count("select count(*) from UserAccount where UserName like '%' || @p0", name));
+        }
+
+        [Fact]
+        public void Register_ClosedInSettings_IsRefused()
+        {
+            Client admin = site.NewClient();
+            Assert.Equal(HttpStatusCode.Found, admin.Post("/Manage/Login.aspx", "UserName", "admin", "Password", "admin888", "verifyCode_adminLogin", admin.Captcha()).StatusCode);
+            admin.Post("/Manage/SiteSetting.aspx?Channel=System", "IsAllowReg", "false");
+            try
+            {
+                Client client = site.NewClient();
+                Assert.Contains("<h2>UserRegisterIsClosed</h2>", client.GetText("/User/Register.aspx"));
+                string name = NewName();
+                Assert.Contains("<h2>UserRegisterIsClosed</h2>", Client.Body(Register(client, name, name + "@mail.test", "secret1", "secret1")));
+                Assert.Equal(0L, Count("select count(*) from UserAccount where UserName = @p0", name));
+            }
+            finally
+            {
+                admin.Post("/Manage/SiteSetting.aspx?Channel=System", "IsAllowReg", "true");
+            }
+            Assert.Contains("name=\"UserName\"", site.NewClient().GetText("/User/Register.aspx"));
+        }
+
+        [Fact]
+        public void Login_WrongPasswordCountedAndLogged_RightOneSignsIn_QuitSignsOut()
+        {
+            Client client = site.NewClient();
+            string name = NewName();
+            Register(client, name, name + "@mail.test", "secret1", "secret1");
+            Assert.Contains("name=\"verifyCode_login\"", client.GetText("/User/Login.aspx"));
+
+            Assert.Contains("<h2>UserPasswordError</h2>", Login(client, name, "wrong99"));
+            Assert.Equal(1L, Count("select TodayLoginErrors from UserAccount where UserName = @p0", name));
+            Assert.Equal(1L, Count("select count(*) from UserLog where UserName = @p0 and State = 0", name));
+            Assert.Contains("<h2>ContentNotFound</h2>", client.GetText("/User/Default.aspx"));
+
+            Assert.Contains("<h2>UserLoginSucceed</h2>", Login(client, name, "secret1"));
+            Assert.Contains("<a href=\"/User/Login.aspx?Action=Quit\">", client.GetText("/User/Default.aspx"));
+
+            HttpResponseMessage quit = client.Get("/User/Login.aspx?Action=Quit");
+            Assert.Equal(HttpStatusCode.Found, quit.StatusCode);
+            Assert.EndsWith("/Default.aspx", quit.Headers.Location.ToString());
+            Assert.Contains("<h2>ContentNotFound</h2>", client.GetText("/User/Default.aspx"));
+        }
+
+        [Fact]
+        public void UserHome_ShowsAccountGroupRoleAndLog_EditTabShowsOnePart_MyAccountRenders()
+        {
+            string name;
+            Client client = Member(out name);
+            string home = client.GetText("/User/Default.aspx");
+            Assert.Contains("<td>" + name + "</td>", home);
+            Assert.Contains("Group: Members", home);
+            Assert.Contains("Role: Member", home);
+            Assert.Contains("<h3>Log</h3>", home);
+            Assert.Contains("N" + name, home);
+
+            string group = client.GetText("/User/Default.aspx?Action=Edit&Tab=Group");
+            Assert.Contains("Group: Members", group);
+            Assert.DoesNotContain("Role: Member", group);
+            Assert.DoesNotContain("<h3>Log</h3>", group);
+            Assert.Contains("Role: Member", client.GetText("/User/Default.aspx?Action=Edit&Tab=Role"));
+
+            Assert.Contains("<td>" + name + "</td>", client.GetText("/User/MyAccount.aspx"));
+        }
+
+        [Fact]
+        public void Edit_GuestRefused_MemberWritesPostWithCountsAndCaches()
+        {
+            Assert.Contains("<h2>OperateDenied</h2>", site.NewClient().GetText("/Blog/Edit.aspx"));
+
+            string name;
+            Client client = Member(out name);
+            Assert.Contains("<option value=\"1\">General</option>", client.GetText("/Blog/Edit.aspx"));
+            string title = "Post " + name;
+            string body = Client.Body(client.Post("/Blog/Edit.aspx", "Title", title, "CategoryId", "1", "Content", "Body text",
+                "Summary", "Short", "Tags", "t" + name + ",u" + name, "Mode", "Member", "From", "Translation", "FromUrl", "http://x.test/",
+                "TopLevel", "TopLevel1", "IsComment", "true", "Mood", "happy", "Weather", "sunny"));
+            Assert.Contains("<h2>DataSaveSuccess</h2>", body);
+
+            Assert.Equal(1L, Count("select count(*) from Blog where Title = @p0 and Content = 'Body text' and Summary = 'Short' and Mode = 2 and [From] = 2"
+                + " and FromUrl = 'http://x.test/' and TopLevel = 1 and IsComment = 1 and Mood = 'happy' and Weather = 'sunny' and Nickname = @p1", title, "N" + name));
+            Assert.Equal(2L, Count("select count(*) from Tag where Blogs = 1 and Name in (@p0, @p1)", "t" + name, "u" + name));
+            long inCategory = Count("select count(*) from Blog where CategoryId = 1");
+            Assert.Equal(inCategory, Count("select Count from Category where Id = 1"));
+            Assert.Equal(Count("select count(*) from Blog"), Count("select Blogs from Statistic"));
+            Assert.Contains("Count=\"" + inCategory + "\"", File.ReadAllText(Path.Combine(site.SiteDir, "Cache/BlogCategorys.xml")));
+        }
+
+        [Fact]
+        public void Edit_OwnPostEditedWithStampAndDeletedWithComments_OtherMemberRefused()
+        {
+            string name, other;
+            Client client = Member(out name);
+            client.Post("/Blog/Edit.aspx", "Title", "Mine " + name, "CategoryId", "1", "Content", "First");
+            int id = Convert.ToInt32(Db("select Id from Blog where Title = @p0", "Mine " + name));
+
+            Assert.Contains("Mine " + name, client.GetText("/Blog/Edit.aspx?Id=" + id));
+            Assert.Contains("<h2>DataSaveSuccess</h2>", Client.Body(client.Post("/Blog/Edit.aspx?Id=" + id, "Title", "Mine " + name, "CategoryId", "1", "Content", "Second")));
+            Assert.StartsWith("N" + name + " 最后修改于 ", (string)Db("select Modify from Blog where Id = @p0", id));
+
+            Client intruder = Member(out other);
+            Assert.Contains("<h2>AuthenticationRequest</h2>", intruder.GetText("/Blog/Edit.aspx?Id=" + id));
+            Assert.Contains("<h2>AuthenticationRequest</h2>", Client.Body(intruder.Post("/Blog/Edit.aspx?Id=" + id, "Title", "Taken", "CategoryId", "1")));
+            Assert.Contains("<h2>AuthenticationRequest</h2>", intruder.GetText("/Blog/Edit.aspx?Action=Delete&Id=" + id));
+            Assert.Equal("Mine " + name, Db("select Title from Blog where Id = @p0", id));
+
+            client.Post("/Blog/Blog.aspx?Action=Update&Id=" + id, "BlogId", id.ToString(), "Content", "A comment to remove");
+            Assert.Equal(1L, Count("select count(*) from Comment where BlogId = @p0", id));
+            var delete = new HttpRequestMessage(HttpMethod.Get, site.Url("/Blog/Edit.aspx?Action=Delete&Id=" + id));
+            delete.Headers.Referrer = new Uri(site.Url("/User/Default.aspx"));
+            HttpResponseMessage back = client.Send(delete);
+            Assert.Equal(HttpStatusCode.Found, back.StatusCode);
+            Assert.EndsWith("/User/Default.aspx", back.Headers.Location.ToString());
+            Assert.Equal(0L, Count("select count(*) from Blog where Id = @p0", id));
+            Assert.Equal(0L, Count("select count(*) from Comment where BlogId = @p0", id));
+        }
+
+        [Fact]
+        public void Upload_GuestSentHome_MemberStoresImageWithThumb_WrongExtensionOrSizeRefused()
+        {
+            HttpResponseMessage guest = site.NewClient().Get("/Upload.aspx");
+            Assert.Equal(HttpStatusCode.Found, guest.StatusCode);
+            Assert.EndsWith("/", guest.Headers.Location.ToString());
+
+            string name;
+            Client client = Member(out name);
+            Assert.Matches("name=\"GUID\" value=\"[0-9a-f-]{36}\"", client.GetText("/Upload.aspx"));
+
+            string saved = Client.Body(PostFile(client, "/Upload.aspx", "dot.png", Convert.FromBase64String(Png1x1)));
+            var match = System.Text.RegularExpressions.Regex.Match(saved, "Saved: <a href=\"(/Upload/\\d{6}/\\w+)\\.png\">dot.png</a>");
+            Assert.True(match.Success, saved);
+            Assert.True(File.Exists(site.SiteDir + match.Groups[1].Value + ".png"));
+            Assert.True(File.Exists(site.SiteDir + match.Groups[1].Value + "_400_500.png"));
+            Assert.Equal(HttpStatusCode.OK, client.Get(match.Groups[1].Value + ".png").StatusCode);
+
+            Assert.Contains("ExtensionDenied: <a href=\"\">run.exe</a>", Client.Body(PostFile(client, "/Upload.aspx", "run.exe", new byte[10])));
+            Assert.Contains("TooLarge: <a href=\"\">big.zip</a>", Client.Body(PostFile(client, "/Upload.aspx", "big.zip", new byte[2001 * 1024])));
+        }
+
+        [Fact]
+        public void IUserXml_AnswersAjaxMessageWithCodes()
+        {
+            string name;
+            Member(out name);
+            HttpResponseMessage response = site.NewClient().Get("/IService/IUserXml.aspx?username=" + name);
+            Assert.Equal("text/xml", response.Content.Headers.ContentType.MediaType);
+            Assert.Contains("Name=\"CheckUserName\"", Client.Body(response));
+            Assert.Contains("Value=\"1\"", Client.Body(response));
+
+            Func<string, string> ask = q => site.NewClient().GetText("/IService/IUserXml.aspx?" + q);
+            Assert.Contains("Value=\"0\"", ask("username=" + NewName()));
+            Assert.Contains("Value=\"-1\"", ask("username=vip" + name));
+            Assert.Contains("Value=\"-1\"", ask("username=9" + name));
+            Assert.Contains("Value=\"1\"", ask("nickname=N" + name));
+            Assert.Contains("Value=\"0\"", ask("nickname=Z" + name));
+            Assert.Contains("Value=\"1\"", ask("email=" + name + "@mail.test"));
+            Assert.Contains("Value=\"-1\"", ask("email=nomail"));
+            Assert.Contains("Value=\"-1\"", ask("password=abc"));
+            Assert.Contains("Name=\"CheckPassword\" Title=\"密码检查\" Message=\"\" Value=\"\"", ask("password=secret123"));
+            Assert.Contains("Name=\"AskServerTime\"", ask("time=now"));
+        }
+
+        [Fact]
+        public void Validator_AnswersWhetherNicknameOrEmailExists()
+        {
+            string name;
+            Member(out name);
+            Client client = site.NewClient();
+            Assert.Equal("True", client.GetText("/Validator.ashx?nickname=N" + name));
+            Assert.Equal("False", client.GetText("/Validator.ashx?nickname=Z" + name));
+            Assert.Equal("True", client.GetText("/Validator.ashx?email=" + name + "@mail.test"));
+            Assert.Equal("False", client.GetText("/Validator.ashx?email=z" + name + "@mail.test"));
+        }
+
+        [Fact]
+        public void UploadHandler_SavesPostedFileAndReportsIt()
+        {
+            byte[] data = Encoding.ASCII.GetBytes("GIF89a" + Guid.NewGuid());
+            string body = Client.Body(PostFile(site.NewClient(), "/UploadHandler.ashx", "pic.gif", data));
+            Assert.Contains("Size" + data.Length + " ", body);
+            Assert.EndsWith("success;File pic.gif uploaded successfully.", body);
+            Assert.Equal(data, File.ReadAllBytes(Path.Combine(site.SiteDir, "Upload/000.gif")));
+        }
+    }
+}
