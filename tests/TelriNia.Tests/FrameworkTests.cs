@@ -2,6 +2,8 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Web;
 using TelriNia.Core;
 using TelriNia.Core.Business;
@@ -20,9 +22,23 @@ namespace TelriNia.Tests
     [Collection("Database")]
     public class FrameworkTests : IDisposable
     {
-        private static HttpParamHelper Request(string query)
+        /// <summary>
+        /// A new request with cookies given as name, value pairs (Mono's HttpCookie constructor
+        /// reads the current request's config, so they are made before it).
+        /// </summary>
+        private static HttpParamHelper Request(string query, params string[] cookies)
         {
+            HttpContext.Current = null;
+            HttpCookie[] made = new HttpCookie[cookies.Length / 2];
+            for (int i = 0; i < made.Length; i++)
+            {
+                made[i] = new HttpCookie(cookies[2 * i], cookies[2 * i + 1]);
+            }
             HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/t.aspx", query), new HttpResponse(TextWriter.Null));
+            foreach (HttpCookie cookie in made)
+            {
+                HttpContext.Current.Request.Cookies.Add(cookie);
+            }
             return ServerContext.Current.Params;
         }
 
@@ -183,29 +199,22 @@ namespace TelriNia.Tests
         public void SsoCookieRoundTrip()
         {
             Assert.Equal("1admin127.0.0.1 名", SSO.Decrypt(SSO.Encrypt("1admin127.0.0.1 名")));
-            Request("");
             UserAccount admin = UserAccountBiz.Loadunsafe(1);
+            Request("", "TelriNia_Id", "", "TelriNia_Auth", "");
             UserAccountBiz.AddSSOCookie(admin, DateTime.Now.AddDays(1));
-            HttpCookieCollection sent = HttpContext.Current.Response.Cookies;
-            string id = sent["TelriNia_Id"].Value, auth = sent["TelriNia_Auth"].Value;
+            string id = HttpContext.Current.Response.Cookies["TelriNia_Id"].Value, auth = HttpContext.Current.Response.Cookies["TelriNia_Auth"].Value;
+            Request("", "TelriNia_Id", "", "TelriNia_Auth", "");
             UserAccountBiz.AddSSOCookie(admin.Id, admin.TempTicket, "10.0.0.9", DateTime.Now.AddDays(1));
-            string otherIp = HttpContext.Current.Response.Cookies["TelriNia_Auth"].Value;
+            string other = HttpContext.Current.Response.Cookies["TelriNia_Auth"].Value;
 
-            Assert.Equal(1, LoadFromCookie(id, auth).Id);
-            Assert.Null(LoadFromCookie(id, otherIp));
-            Assert.Null(LoadFromCookie(id, "ABCDEF12"));
-            Assert.Null(LoadFromCookie(id, null));
-        }
-
-        private static UserAccount LoadFromCookie(string id, string auth)
-        {
-            Request("");
-            HttpContext.Current.Request.Cookies.Add(new HttpCookie("TelriNia_Id", id));
-            if (auth != null)
-            {
-                HttpContext.Current.Request.Cookies.Add(new HttpCookie("TelriNia_Auth", auth));
-            }
-            return UserAccountBiz.LoadFromCookie();
+            Request("", "TelriNia_Id", id, "TelriNia_Auth", auth);
+            Assert.Equal(1, UserAccountBiz.LoadFromCookie().Id);
+            Request("", "TelriNia_Id", id, "TelriNia_Auth", other);
+            Assert.Null(UserAccountBiz.LoadFromCookie());
+            Request("", "TelriNia_Id", id, "TelriNia_Auth", "ABCDEF12");
+            Assert.Null(UserAccountBiz.LoadFromCookie());
+            Request("", "TelriNia_Id", id);
+            Assert.Null(UserAccountBiz.LoadFromCookie());
         }
 
         [Fact]

@@ -13,6 +13,8 @@ namespace TelriNia.Tests
     public class SiteTests
     {
         private static readonly string[] CacheFiles = { "BlogHotRank.xml", "BlogCommentLastRank.xml", "Links.xml", "WebSite.config", "BlogCategorys.xml" };
+        // Newest posts first (other tests add posts, so the seeded welcome post may be on a later page).
+        private const string MainPost = "<div id=\"main\">\\s*<div>\\s*<h3><a href=\"/Blog/Blog.aspx\\?Id=\\d+\">";
         private readonly Site site;
         private readonly Client client;
 
@@ -30,7 +32,7 @@ namespace TelriNia.Tests
             foreach (string file in CacheFiles) File.Delete(Path.Combine(cache, file));
             HttpResponseMessage before = client.Get("/");
             Assert.Equal(HttpStatusCode.OK, before.StatusCode);
-            Assert.Contains("Welcome", Client.Body(before));
+            Assert.Matches(MainPost, Client.Body(before));
             Assert.DoesNotContain("CSBlog官方网站", Client.Body(before));
 
             Assert.Contains("站点安装成功", client.GetText("/Tools/Install.aspx"));
@@ -39,7 +41,7 @@ namespace TelriNia.Tests
         }
 
         [Fact]
-        public void Home_ShowsWelcomePostInLayoutWithSidebar()
+        public void Home_ShowsLatestPostsInLayoutWithSidebar()
         {
             string body = client.GetText("/");
             Assert.Contains("<h1><a href=\"/\">CSBlog官方网站_示例在线</a></h1>", body);
@@ -48,8 +50,7 @@ namespace TelriNia.Tests
             Assert.Contains("<h3>Hot posts</h3>", body);
             Assert.Contains("<h3>Latest comments</h3>", body);
             Assert.Contains("<h3>Links</h3>", body);
-            Assert.Contains("<h3><a href=\"/Blog/Blog.aspx?Id=1\">Welcome</a></h3>", body);
-            Assert.Contains("The site is running.", body);
+            Assert.Matches(MainPost, body);
         }
 
         [Fact]
@@ -92,7 +93,7 @@ namespace TelriNia.Tests
             HttpResponseMessage response = client.Send(request);
             Assert.Contains("gzip", response.Content.Headers.ContentEncoding);
             using (var gzip = new GZipStream(Client.Stream(response), CompressionMode.Decompress))
-                Assert.Contains("Welcome", new StreamReader(gzip).ReadToEnd());
+                Assert.Contains("<h3>Hot posts</h3>", new StreamReader(gzip).ReadToEnd());
             Assert.Empty(client.Get("/Default.aspx").Content.Headers.ContentEncoding);
         }
 

@@ -157,6 +157,7 @@ namespace TelriNia.Core.Business
             // One list is reused for every tree, so it is cleared after each join to keep one
             // tree's ids out of the next.
             List<int> temp = new List<int>();
+            Clear();
             ComponentCollection<Category> categorys = LoadAll();
 
             // Each category is saved one by one with its rebuilt comma-separated parent and child

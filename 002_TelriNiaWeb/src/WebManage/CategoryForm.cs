@@ -110,6 +110,7 @@ namespace TelriNia.Web.WebManage
 
                 CategoryBiz.UpdateTree();
                 CategoryBiz.Clear();
+                CategoryBiz.SaveCacheToFile();
 
                 HttpUtility.Redirect("?");
             }

@@ -64,16 +64,47 @@ namespace TelriNia.Web.WebManage
         private void Backup()
         {
             HasPermission(ManageTaskType.DatabaseBackup);
+            File.Copy(LiveDatabase, BackupFile("TelriNia_" + DateTime.Now.ToString("yyyyMMdd_HHmmss_fff") + ".db"));
+            HttpUtility.Redirect("?");
         }
 
         private void Restore()
         {
             HasPermission(ManageTaskType.DatabaseRestore);
+            string file = RequestedBackup();
+            SettingBiz.CloseBlogData();
+            File.Copy(file, LiveDatabase, true);
+            HttpUtility.Redirect("?");
         }
 
         private void Delete()
         {
             HasPermission(ManageTaskType.DatabaseDelete);
+            File.Delete(RequestedBackup());
+            HttpUtility.Redirect("?");
+        }
+
+        private static string LiveDatabase
+        {
+            get { return PathUtility.RootPath + "App_Data/TelriNia.db"; }
+        }
+
+        private static string BackupFile(string name)
+        {
+            return PathUtility.RootPath + "App_Data/Backup/" + Path.GetFileName(name);
+        }
+
+        /// <summary>
+        /// The backup named by the File query, taken as a name inside App_Data/Backup; a missing one is refused.
+        /// </summary>
+        private string RequestedBackup()
+        {
+            string file = BackupFile(Request.QueryString["File"] ?? string.Empty);
+            if (!File.Exists(file))
+            {
+                EXM.Throw(ErrorType.ContentNotFound, true);
+            }
+            return file;
         }
 
         private void Download()

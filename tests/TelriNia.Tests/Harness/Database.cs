@@ -1,5 +1,9 @@
 using System;
+using System.Configuration;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Web;
 using Mono.Data.Sqlite;
 using Xunit;
 
@@ -25,6 +29,12 @@ namespace TelriNia.Tests.Harness
                 }
             }
             AppDomain.CurrentDomain.SetData("DataDirectory", dir);
+            // Mono's System.Web swaps in a configuration system that maps the current request's
+            // path to a hosted Web.config, which fails outside a host; the test process keeps its own.
+            RuntimeHelpers.RunClassConstructor(typeof(HttpRuntime).TypeHandle);
+            Type client = typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem");
+            typeof(ConfigurationManager).GetMethod("ChangeConfigurationSystem", BindingFlags.Static | BindingFlags.NonPublic)
+                .Invoke(null, new[] { Activator.CreateInstance(client, true) });
         }
     }
 

@@ -71,7 +71,7 @@
         <td>
           <xsl:choose>
             <xsl:when test="$k = 'b'">
-              <select name="{$n}"><option value="true">是</option><option value="false"><xsl:if test="$v != 'true'"><xsl:attribute name="selected">selected</xsl:attribute></xsl:if>否</option></select>
+              <select name="{$n}"><option value="true"><xsl:if test="$v = 'true'"><xsl:attribute name="selected">selected</xsl:attribute></xsl:if>是</option><option value="false"><xsl:if test="$v != 'true'"><xsl:attribute name="selected">selected</xsl:attribute></xsl:if>否</option></select>
             </xsl:when>
             <xsl:when test="$k = 'a'"><textarea name="{$n}" rows="4" cols="60"><xsl:value-of select="$v"/></textarea></xsl:when>
             <xsl:when test="$k = 'p'"><input type="password" name="{$n}"/></xsl:when>
