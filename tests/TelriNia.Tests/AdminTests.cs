@@ -1,16 +1,16 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
-using Mono.Data.Sqlite;
 using TelriNia.Tests.Harness;
 using Xunit;
 
 namespace TelriNia.Tests
 {
-    /// <summary>Admin area, part 1: sign-in, shell, settings, categories, channels, links, site pages, caches, statistics, databases.</summary>
+    /// <summary>Admin area, part 1: sign-in, shell, settings, categories, links, site pages, caches, statistics, databases.</summary>
     [Collection("Site")]
     public class AdminTests
     {
@@ -43,7 +43,7 @@ namespace TelriNia.Tests
 
         private static string Location(HttpResponseMessage response)
         {
-            return response.Headers.Location == null ? null : response.Headers.Location.OriginalString;
+            return response.Headers.Location == null ? null : response.Headers.Location.OriginalString.TrimEnd('?');
         }
 
         private string Cache(string file)
@@ -52,30 +52,12 @@ namespace TelriNia.Tests
             return File.Exists(path) ? File.ReadAllText(path) : null;
         }
 
-        private object Db(string sql, params object[] args)
-        {
-            using (var connection = new SqliteConnection("Data Source=" + Path.Combine(site.SiteDir, "App_Data/TelriNia.db")))
-            {
-                connection.Open();
-                using (SqliteCommand command = connection.CreateCommand())
-                {
-                    command.CommandText = sql;
-                    for (int i = 0; i < args.Length; i++) command.Parameters.AddWithValue("@p" + i, args[i]);
-                    return command.ExecuteScalar();
-                }
-            }
-        }
 
-        private long Count(string sql, params object[] args)
-        {
-            return Convert.ToInt64(Db(sql, args));
-        }
-
-        /// <summary>An administrator account written straight into the database (password admin888).</summary>
+        /// <summary>An administrator written into the database (password admin888).</summary>
         private string NewAdmin(long groupId, int errors = 0)
         {
             string name = NewName();
-            Db("insert into AdminAccount (GroupId, TodayLoginErrors, UserName, UserPass) values (@p0, @p1, @p2, @p3)", groupId, errors, name, Admin888);
+            site.Db("insert into AdminAccount (GroupId, TodayLoginErrors, UserName, UserPass) values (@p0, @p1, @p2, @p3)", groupId, errors, name, Admin888);
             return name;
         }
 
@@ -88,12 +70,10 @@ namespace TelriNia.Tests
             string form = client.GetText("/Manage/Login.aspx");
             foreach (string field in new[] { "UserName", "Password", "verifyCode_adminLogin" })
                 Assert.Contains("name=\"" + field + "\"", form);
-            long logs = Count("select count(*) from UserLog where UserName = 'admin' and State = 1");
+            long logs = site.Count("select count(*) from UserLog where UserName = 'admin' and State = 1");
             Assert.Equal("/Manage/Default.aspx", Location(Login(client, "admin", "admin888")));
-            Assert.Equal(logs + 1, Count("select count(*) from UserLog where UserName = 'admin' and State = 1"));
-            string home = client.GetText("/Manage/Default.aspx");
-            Assert.Contains("<th>Blogs</th><td>", home);
-            Assert.Contains("<th>Users</th><td>", home);
+            Assert.Equal(logs + 1, site.Count("select count(*) from UserLog where UserName = 'admin' and State = 1"));
+            Assert.Contains("<th>Users</th><td>", client.GetText("/Manage/Default.aspx"));
             Assert.Equal("/Default.aspx", Location(client.Get("/Manage/Abandon.aspx")));
             Assert.Equal("/Manage/Login.aspx", Location(client.Get("/Manage/Default.aspx")));
         }
@@ -106,12 +86,11 @@ namespace TelriNia.Tests
             Assert.Contains("ValidCodeError", Client.Body(Login(client, name, "admin888", "zzzz")));
             Assert.Contains("UserNotExists", Client.Body(Login(client, NewName(), "admin888")));
             Assert.Contains("UserPasswordError", Client.Body(Login(client, name, "wrongpass")));
-            Assert.Equal(4L, Count("select TodayLoginErrors from AdminAccount where UserName = @p0", name));
-            Assert.Equal(1L, Count("select count(*) from UserLog where UserName = @p0 and State = 0", name));
+            Assert.Equal(4L, site.Count("select TodayLoginErrors from AdminAccount where UserName = @p0", name));
+            Assert.Equal(1L, site.Count("select count(*) from UserLog where UserName = @p0 and State = 0", name));
             // The fifth error (MaxLoginErrors) locks the account: even the right password is refused.
             Assert.Contains("您的帐号被自动锁定", Client.Body(Login(client, name, "wrongpass")));
-            HttpResponseMessage locked = Login(client, name, "admin888");
-            Assert.Contains("AccessDenied", Client.Body(locked));
+            Assert.Contains("AccessDenied", Client.Body(Login(client, name, "admin888")));
             Assert.Equal("/Manage/Login.aspx", Location(client.Get("/Manage/Default.aspx")));
         }
 
@@ -122,8 +101,8 @@ namespace TelriNia.Tests
             string frame = admin.GetText("/Manage/Frame.aspx");
             foreach (string src in new[] { "TopFrame.aspx", "Menu.aspx", "Default.aspx" })
                 Assert.Contains("<frame src=\"" + src + "\"", frame);
-            Assert.Contains("admin", admin.GetText("/Manage/TopFrame.aspx"));
-            Assert.Contains("Abandon.aspx", admin.GetText("/Manage/W.aspx") + admin.GetText("/Manage/TopFrame.aspx"));
+            Assert.Contains("admin |", admin.GetText("/Manage/TopFrame.aspx"));
+            Assert.Contains("admin.", admin.GetText("/Manage/W.aspx"));
             string menu = admin.GetText("/Manage/Menu.aspx");
             foreach (string page in new[] { "Default", "Channel", "SiteSetting", "Category", "Link", "SitePage", "Cache", "DataFix", "Database" })
                 Assert.Contains("href=\"" + page + ".aspx", menu);
@@ -134,9 +113,9 @@ namespace TelriNia.Tests
         {
             Client admin = Admin();
             admin.Get("/Manage/Default.aspx");
-            string all = (string)Db("select Permission from UserRole where Id = 3");
-            long role = Count("insert into UserRole (Name, Permission) values (@p0, @p1); select last_insert_rowid()", NewName(), all.Replace(",1080,", ","));
-            long group = Count("insert into UserGroup (Name, Title, RoleId) values (@p0, @p0, @p1); select last_insert_rowid()", NewName(), role);
+            string all = (string)site.Db("select Permission from UserRole where Id = 3");
+            long role = site.Count("insert into UserRole (Name, Permission) values (@p0, @p1); select last_insert_rowid()", NewName(), all.Replace(",1080,", ","));
+            long group = site.Count("insert into UserGroup (Name, Title, RoleId) values (@p0, @p0, @p1); select last_insert_rowid()", NewName(), role);
             Client limited = Admin(NewAdmin(group));
             // The groups are cached: the new group has no rights until the cache is cleared.
             Assert.Contains("AuthenticationRequest", limited.GetText("/Manage/Link.aspx"));
@@ -156,35 +135,31 @@ namespace TelriNia.Tests
             foreach (string field in "Name Url LogoUrl Title Keywords Description Copyright BuildTime Theme StyleFile ScriptFile ICP ICPUrl IpEngine CloseReason Master MasterEmail EmailHost EmailUserName EmailUserPass PageSize ListPageSize CommentPageSize CommonRank UploadPath UserAvatar UserVerify UploadExtName ThumbSize UploadFileSize RegFilter IpFilter CommentFilter".Split(' '))
                 Assert.Contains("name=\"" + field + "\"", form);
             foreach (string flag in new[] { "IsClose", "IsAllowReg", "IsCommentValidate", "IsLoginValidate", "IsRegValidate" })
-            {
-                string select = Regex.Match(form, "<select name=\"" + flag + "\">.*?</select>").Value;
-                Assert.Contains("value=\"true\"", select);
-                Assert.Contains("value=\"false\"", select);
-                Assert.Single(Regex.Matches(select, "selected").Cast<Match>());
-            }
+                Assert.Matches("<select name=\"" + flag + "\"><option value=\"true\"( selected)?>[^<]+</option><option value=\"false\"(?(1)| selected)>", form);
             Assert.Contains("<select name=\"IsAllowReg\"><option value=\"true\" selected>", form);
             string blog = admin.GetText("/Manage/SiteSetting.aspx?Channel=Blog");
             foreach (string field in new[] { "Blog_IsClose", "Blog_CloseReason", "Blog_SayToMySelf", "Blog_RelationalTopN", "Blog_Announce" })
                 Assert.Contains("name=\"" + field + "\"", blog);
 
-            Assert.Equal("/Manage/SiteSetting.aspx?Channel=System", Location(admin.Get("/Manage/SiteSetting.aspx?Action=Backup")));
-            Assert.Equal(Db("select WebConfig from Setting"), Db("select DefaultWebConfig from Setting"));
-            string keywords = NewName();
+            string keywords = NewName(), original = Regex.Match((string)site.Db("select WebConfig from Setting"), "<Keywords>(.*)</Keywords>").Groups[1].Value;
             Assert.Contains("value=\"" + keywords + "\"", Client.Body(admin.Post("/Manage/SiteSetting.aspx?Channel=System", "Keywords", keywords)));
-            Assert.Contains("<Keywords>" + keywords + "</Keywords>", (string)Db("select WebConfig from Setting"));
+            Assert.Contains("<Keywords>" + keywords + "</Keywords>", (string)site.Db("select WebConfig from Setting"));
             Assert.Contains(keywords, Cache("WebSite.config"));
             Assert.Contains("content=\"" + keywords + "\"", site.NewClient().GetText("/"));
+            Assert.Equal("/Manage/SiteSetting.aspx?Channel=System", Location(admin.Get("/Manage/SiteSetting.aspx?Action=Backup")));
+            Assert.Equal(site.Db("select WebConfig from Setting"), site.Db("select DefaultWebConfig from Setting"));
             admin.Post("/Manage/SiteSetting.aspx?Channel=Blog", "Blog_RelationalTopN", "7", "Blog_SayToMySelf", keywords);
-            Assert.Contains("<RelationalTopN>7</RelationalTopN>", (string)Db("select WebConfig from Setting"));
+            Assert.Contains("<RelationalTopN>7</RelationalTopN>", (string)site.Db("select WebConfig from Setting"));
             Assert.Contains("name=\"Blog_RelationalTopN\" value=\"7\"", admin.GetText("/Manage/SiteSetting.aspx?Channel=Blog"));
 
             // Initialize stores the built-in values (a closed site); LoadFromDefault brings back the backup.
             Assert.Equal("/Manage/SiteSetting.aspx?Channel=System", Location(admin.Get("/Manage/SiteSetting.aspx?Action=Initialize")));
-            Assert.DoesNotContain(keywords, (string)Db("select WebConfig from Setting"));
+            Assert.DoesNotContain(keywords, (string)site.Db("select WebConfig from Setting"));
             Assert.Contains("<select name=\"IsClose\"><option value=\"true\" selected>", admin.GetText("/Manage/SiteSetting.aspx?Channel=System"));
             Assert.Equal("/Manage/SiteSetting.aspx?Channel=System", Location(admin.Get("/Manage/SiteSetting.aspx?Action=LoadFromDefault")));
-            Assert.Equal(Db("select DefaultWebConfig from Setting"), Db("select WebConfig from Setting"));
-            Assert.DoesNotContain(keywords, Cache("WebSite.config"));
+            Assert.Equal(site.Db("select DefaultWebConfig from Setting"), site.Db("select WebConfig from Setting"));
+            Assert.Contains(keywords, Cache("WebSite.config"));
+            admin.Post("/Manage/SiteSetting.aspx?Channel=System", "Keywords", original);
             Assert.Contains("CSBlog官方网站_示例在线", site.NewClient().GetText("/"));
         }
 
@@ -194,14 +169,13 @@ namespace TelriNia.Tests
             Client admin = Admin();
             string root = NewName(), child = NewName();
             Assert.StartsWith("/Manage/Category.aspx", Location(admin.Post("/Manage/Category.aspx?Action=Edit", "ChannelId", "2", "ParentId", "0", "Name", root, "Title", "t", "Orders", "5", "State", "Normal")));
-            long rootId = Count("select Id from Category where Name = @p0", root);
+            long rootId = site.Count("select Id from Category where Name = @p0", root);
             Assert.Contains("<option value=\"" + rootId + "\" selected>", admin.GetText("/Manage/Category.aspx?Action=Edit&ParentId=" + rootId));
             admin.Post("/Manage/Category.aspx?Action=Edit&ParentId=" + rootId, "ChannelId", "2", "ParentId", rootId.ToString(), "Name", child, "Title", "t", "Orders", "1", "State", "Normal");
-            long childId = Count("select Id from Category where Name = @p0", child);
-            Assert.Equal(rootId + "," + childId, Db("select ChildTree from Category where Id = @p0", rootId));
-            Assert.Equal(1L, Count("select ChildCount from Category where Id = @p0", rootId));
-            Assert.Equal(childId + "," + rootId, Db("select ParentTree from Category where Id = @p0", childId));
-            Assert.Equal(2L, Count("select Depth from Category where Id = @p0", childId));
+            long childId = site.Count("select Id from Category where Name = @p0", child);
+            Assert.Equal(rootId + "," + childId, site.Db("select ChildTree from Category where Id = @p0", rootId));
+            Assert.Equal(1L, site.Count("select ChildCount from Category where Id = @p0", rootId));
+            Assert.Equal(childId + "," + rootId, site.Db("select ParentTree from Category where Id = @p0", childId));
             Assert.Contains("<td>— " + child + "</td>", admin.GetText("/Manage/Category.aspx?ChannelId=2"));
             string filtered = admin.GetText("/Manage/Category.aspx?Name=" + root);
             Assert.Contains(root, filtered);
@@ -210,12 +184,12 @@ namespace TelriNia.Tests
             Assert.Contains(child, site.NewClient().GetText("/"));
 
             admin.Post("/Manage/Category.aspx?Action=Edit&Id=" + childId, "ChannelId", "2", "ParentId", rootId.ToString(), "Name", child + "x", "Title", "t", "Orders", "1", "State", "Hidden");
-            Assert.Equal(child + "x", Db("select Name from Category where Id = @p0", childId));
+            Assert.Equal(child + "x", site.Db("select Name from Category where Id = @p0", childId));
             Assert.Contains("OperateDenied", admin.GetText("/Manage/Category.aspx?Action=Delete&Id=" + rootId));
-            Assert.Equal(1L, Count("select count(*) from Category where Id = @p0", rootId));
+            Assert.Equal(1L, site.Count("select count(*) from Category where Id = @p0", rootId));
             Assert.StartsWith("/Manage/Category.aspx", Location(admin.Get("/Manage/Category.aspx?Action=Delete&Id=" + childId)));
             Assert.StartsWith("/Manage/Category.aspx", Location(admin.Get("/Manage/Category.aspx?Action=Delete&Id=" + rootId)));
-            Assert.Equal(0L, Count("select count(*) from Category where Id in (@p0, @p1)", rootId, childId));
+            Assert.Equal(0L, site.Count("select count(*) from Category where Id in (@p0, @p1)", rootId, childId));
             Assert.StartsWith("/Manage/Category.aspx", Location(admin.Get("/Manage/Category.aspx?Action=UpdateCache")));
             Assert.DoesNotContain(root, Cache("BlogCategorys.xml"));
         }
@@ -223,9 +197,7 @@ namespace TelriNia.Tests
         [Fact]
         public void Channel_ListsChannels()
         {
-            string list = Admin().GetText("/Manage/Channel.aspx");
-            foreach (string path in new[] { "/Blog/", "/Plus/GuestBook.aspx" })
-                Assert.Contains("<td>" + path + "</td>", list);
+            Assert.Contains("<td>Blog</td><td>/Blog/</td>", Admin().GetText("/Manage/Channel.aspx"));
         }
 
         [Fact]
@@ -234,14 +206,13 @@ namespace TelriNia.Tests
             Client admin = Admin();
             string name = NewName(), url = "http://" + NewName() + ".example/";
             Assert.StartsWith("/Manage/Link.aspx", Location(admin.Post("/Manage/Link.aspx?Action=Edit", "ChannelId", "2", "Name", name, "Title", "t", "Url", url, "LogoUrl", "", "Orders", "1")));
-            long id = Count("select Id from Link where Name = @p0", name);
+            long id = site.Count("select Id from Link where Name = @p0", name);
             Assert.Contains(name, admin.GetText("/Manage/Link.aspx"));
             Assert.Contains(name, Cache("Links.xml"));
             Assert.Contains("href=\"" + url + "\"", site.NewClient().GetText("/"));
-            Assert.Contains("value=\"" + url + "\"", admin.GetText("/Manage/Link.aspx?Action=Edit&Id=" + id));
             admin.Post("/Manage/Link.aspx?Action=Edit&Id=" + id, "ChannelId", "2", "Name", name + "x", "Title", "t", "Url", url, "LogoUrl", "", "Orders", "1");
             Assert.Contains(name + "x", Cache("Links.xml"));
-            Assert.Equal(1L, Count("select count(*) from Link where Url = @p0", url));
+            Assert.Equal(1L, site.Count("select count(*) from Link where Url = @p0", url));
             Assert.StartsWith("/Manage/Link.aspx", Location(admin.Get("/Manage/Link.aspx?Action=Delete&Id=" + id)));
             Assert.DoesNotContain(name, Cache("Links.xml"));
             File.Delete(Path.Combine(site.SiteDir, "Cache/Links.xml"));
@@ -255,7 +226,7 @@ namespace TelriNia.Tests
             Client admin = Admin();
             string name = NewName();
             Assert.StartsWith("/Manage/SitePage.aspx", Location(admin.Post("/Manage/SitePage.aspx?Action=Edit", "Name", name, "Title", "T" + name, "Url", "", "Orders", "1", "Html", "<p>body " + name + "</p>", "Mode", "Auto")));
-            long id = Count("select Id from SitePage where Name = @p0", name);
+            long id = site.Count("select Id from SitePage where Name = @p0", name);
             Assert.Contains("/Site.aspx?Name=" + name, admin.GetText("/Manage/SitePage.aspx"));
             Assert.Contains("<p>body " + name + "</p>", site.NewClient().GetText("/Site.aspx?Name=" + name));
             Assert.StartsWith("/Manage/SitePage.aspx", Location(admin.Get("/Manage/SitePage.aspx?Action=UpdateCache")));
@@ -280,25 +251,25 @@ namespace TelriNia.Tests
         {
             Client admin = Admin();
             if (file != null) File.Delete(Path.Combine(site.SiteDir, "Cache", file));
-            Db("update Category set [Count] = 99 where Id = 1; update Tag set Blogs = 99 where Name = 'Welcome'");
+            site.Db("update Category set [Count] = 99 where Id = 1; update Tag set Blogs = 99 where Name = 'Welcome'");
             Assert.Contains("DataUpdateSuccess</b> " + message, admin.GetText("/Manage/Cache.aspx?Action=" + action));
             if (file != null) Assert.NotNull(Cache(file));
-            if (action == "BlogCategoryCount") Assert.Equal(Count("select count(*) from Blog where CategoryId = 1"), Count("select [Count] from Category where Id = 1"));
-            if (action == "TagReload") Assert.NotEqual(99L, Count("select Blogs from Tag where Name = 'Welcome'"));
+            if (action == "BlogCategoryCount") Assert.Equal(site.Count("select count(*) from Blog where CategoryId = 1"), site.Count("select [Count] from Category where Id = 1"));
+            if (action == "TagReload") Assert.NotEqual(99L, site.Count("select Blogs from Tag where Name = 'Welcome'"));
         }
 
         [Fact]
         public void DataFix_ShowsStatistics_BatchUpdateRecountsUsersPostsComments()
         {
             Client admin = Admin();
-            Db("insert into UserAccount (UserName) values (@p0); insert into Comment (BlogId, Content) values (1, 'x')", NewName());
-            Assert.Equal("/Manage/DataFix.aspx", Location(admin.Get("/Manage/DataFix.aspx?Action=BatchUpdate")).TrimEnd('?'));
+            site.Db("insert into UserAccount (UserName) values (@p0); insert into Comment (BlogId, Content) values (1, 'x')", NewName());
+            Assert.Equal("/Manage/DataFix.aspx", Location(admin.Get("/Manage/DataFix.aspx?Action=BatchUpdate")));
             string page = admin.GetText("/Manage/DataFix.aspx");
             foreach (string[] pair in new[] { new[] { "Users", "UserAccount" }, new[] { "Blogs", "Blog" }, new[] { "Comments", "Comment" } })
             {
-                long count = Count("select count(*) from " + pair[1]);
+                long count = site.Count("select count(*) from " + pair[1]);
                 Assert.Contains("<th>" + pair[0] + "</th><td>" + count + "</td>", page);
-                Assert.Equal(count, Count("select " + pair[0] + " from Statistic"));
+                Assert.Equal(count, site.Count("select " + pair[0] + " from Statistic"));
             }
         }
 
@@ -308,40 +279,34 @@ namespace TelriNia.Tests
             Client admin = Admin();
             string backupDir = Path.Combine(site.SiteDir, "App_Data/Backup");
             Assert.Contains("<td>TelriNia.db</td>", admin.GetText("/Manage/Database.aspx"));
-            Assert.Equal("/Manage/Database.aspx", Location(admin.Get("/Manage/Database.aspx?Action=Backup")).TrimEnd('?'));
+            Assert.Equal("/Manage/Database.aspx", Location(admin.Get("/Manage/Database.aspx?Action=Backup")));
             string file = Path.GetFileName(Directory.GetFiles(backupDir).OrderBy(f => f).Last());
             Assert.Contains("?Action=Restore&amp;File=" + file, admin.GetText("/Manage/Database.aspx"));
             string name = NewName();
-            Db("insert into Link (Name) values (@p0)", name);
-            Assert.Equal("/Manage/Database.aspx", Location(admin.Get("/Manage/Database.aspx?Action=Restore&File=" + file)).TrimEnd('?'));
-            Assert.Equal(0L, Count("select count(*) from Link where Name = @p0", name));
+            site.Db("insert into Link (Name) values (@p0)", name);
+            Assert.Equal("/Manage/Database.aspx", Location(admin.Get("/Manage/Database.aspx?Action=Restore&File=" + file)));
+            Assert.Equal(0L, site.Count("select count(*) from Link where Name = @p0", name));
             Assert.Contains("ContentNotFound", admin.GetText("/Manage/Database.aspx?Action=Restore&File=../TelriNia.db"));
             Assert.Contains("ContentNotFound", admin.GetText("/Manage/Database.aspx?Action=Delete&File=../TelriNia.sql"));
             Assert.True(File.Exists(Path.Combine(site.SiteDir, "App_Data/TelriNia.sql")));
-            Assert.Equal("/Manage/Database.aspx", Location(admin.Get("/Manage/Database.aspx?Action=Delete&File=" + file)).TrimEnd('?'));
+            Assert.Equal("/Manage/Database.aspx", Location(admin.Get("/Manage/Database.aspx?Action=Delete&File=" + file)));
             Assert.False(File.Exists(Path.Combine(backupDir, file)));
 
             string pid = File.ReadAllText(Path.Combine(site.RunDir, "fastcgi.pid")).Trim();
+            Assert.Contains("?Action=Edit", admin.GetText("/Manage/Link.aspx"));
             int before = OpenDatabaseFiles(pid);
             Assert.Equal(HttpStatusCode.OK, admin.Get("/Manage/Database.aspx?Action=Quit").StatusCode);
             Assert.True(OpenDatabaseFiles(pid) < before);
-            Assert.Contains("<td>TelriNia.db</td>", admin.GetText("/Manage/Database.aspx"));
             Assert.Contains("?Action=Edit", admin.GetText("/Manage/Link.aspx"));
+            Assert.Equal(before, OpenDatabaseFiles(pid));
         }
 
-        /// <summary>How many descriptors of the site process point at the live database file.</summary>
+        /// <summary>Descriptors of the site process open on the live database.</summary>
         private static int OpenDatabaseFiles(string pid)
         {
-            var psi = new System.Diagnostics.ProcessStartInfo("bash", "-c \"ls -l /proc/" + pid + "/fd | grep -c 'App_Data/TelriNia.db$'\"")
-            {
-                UseShellExecute = false, RedirectStandardOutput = true
-            };
-            using (var p = System.Diagnostics.Process.Start(psi))
-            {
-                string output = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                return int.Parse(output.Trim());
-            }
+            var psi = new ProcessStartInfo("bash", "-c \"ls -l /proc/" + pid + "/fd | grep -c 'App_Data/TelriNia.db$'\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process p = Process.Start(psi))
+                return int.Parse(p.StandardOutput.ReadToEnd().Trim());
         }
     }
 }

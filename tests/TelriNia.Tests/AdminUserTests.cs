@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
-using Mono.Data.Sqlite;
 using TelriNia.Tests.Harness;
 using Xunit;
 
@@ -41,27 +40,9 @@ namespace TelriNia.Tests
             Client client = site.NewClient();
             Assert.Contains("<h2>RegisterSuccess</h2>", Client.Body(client.Post("/User/Register.aspx", "UserName", name, "Nickname", "N" + name,
                 "Email", name + "@mail.test", "Password", "secret1", "RePassword", "secret1", "Sex", "Male", "ValidCode", client.Captcha())));
-            return Convert.ToInt32(Db("select Id from UserAccount where UserName = @p0", name));
+            return Convert.ToInt32(site.Db("select Id from UserAccount where UserName = @p0", name));
         }
 
-        private object Db(string sql, params object[] args)
-        {
-            using (var connection = new SqliteConnection("Data Source=" + Path.Combine(site.SiteDir, "App_Data/TelriNia.db")))
-            {
-                connection.Open();
-                using (SqliteCommand command = connection.CreateCommand())
-                {
-                    command.CommandText = sql;
-                    for (int i = 0; i < args.Length; i++) command.Parameters.AddWithValue("@p" + i, args[i]);
-                    return command.ExecuteScalar();
-                }
-            }
-        }
-
-        private long Count(string sql, params object[] args)
-        {
-            return Convert.ToInt64(Db(sql, args));
-        }
 
         private static string Location(HttpResponseMessage response)
         {
@@ -82,10 +63,10 @@ namespace TelriNia.Tests
             string role = NewName("r");
             name = NewName("lm");
             Location(admin.Post("/Manage/UserRole.aspx?Action=Update", "Name", role, "Memo", "limited", "Permission", permission));
-            int roleId = Convert.ToInt32(Db("select Id from UserRole where Name = @p0", role));
+            int roleId = Convert.ToInt32(site.Db("select Id from UserRole where Name = @p0", role));
             string title = NewName("g");
             Location(admin.Post("/Manage/UserGroup.aspx?Action=Update", "ParentId", "1", "Title", title, "Description", "", "Dedication", "0", "Orders", "9", "RoleId", roleId.ToString()));
-            groupId = Convert.ToInt32(Db("select Id from UserGroup where Title = @p0", title));
+            groupId = Convert.ToInt32(site.Db("select Id from UserGroup where Title = @p0", title));
             Location(admin.Post("/Manage/Manager.aspx?Action=Update", "UserName", name, "UserPass", "limpass99", "CreateDate", "", "GroupId", groupId.ToString()));
             return roleId;
         }
@@ -146,15 +127,15 @@ namespace TelriNia.Tests
 
             string saved = Client.Body(EditMember(admin, id, renamed, "UserPass", "newpass9", "Sex", "Female", "Status", "Locked", "GroupId", "3", "Logins", "7", "TodayLoginErrors", "3"));
             Assert.Contains("Message: DataSaveSuccess", saved);
-            Assert.Equal(1L, Count("select count(*) from UserAccount where Id = @p0 and UserName = @p1 and Nickname = @p2 and Email = @p3 and UserPass = '6AABDBF94964FABDF5B248BC4EB556BD'"
+            Assert.Equal(1L, site.Count("select count(*) from UserAccount where Id = @p0 and UserName = @p1 and Nickname = @p2 and Email = @p3 and UserPass = '6AABDBF94964FABDF5B248BC4EB556BD'"
                 + " and Sex = 0 and Status = 1 and GroupId = 3 and Logins = 7 and TodayLoginErrors = 3", id, renamed, "N" + renamed, renamed + "@mail.test"));
-            Assert.Equal(1L, Count("select count(*) from UserLog where EventStyle = 4 and EventId = @p0 and UserName = 'admin' and Memo like @p1", id, "%" + renamed + "%" + name + "%"));
+            Assert.Equal(1L, site.Count("select count(*) from UserLog where EventStyle = 4 and EventId = @p0 and UserName = 'admin' and Memo like @p1", id, "%" + renamed + "%" + name + "%"));
 
             Assert.Contains("Error: UserNotExists</b> 不存在的用户", admin.GetText("/Manage/User.aspx?Action=Edit&Id=999999"));
             Assert.Contains("存在相同的用户登录名", Client.Body(EditMember(admin, id, "admin")));
 
             Assert.Equal("/Manage/User.aspx", Location(admin.Get("/Manage/User.aspx?Action=Delete&Id=" + id)));
-            Assert.Equal(255L, Count("select Status from UserAccount where Id = @p0", id));
+            Assert.Equal(255L, site.Count("select Status from UserAccount where Id = @p0", id));
             Assert.DoesNotContain(renamed, admin.GetText("/Manage/User.aspx?Id=" + id));
         }
 
@@ -170,20 +151,20 @@ namespace TelriNia.Tests
 
             Assert.StartsWith("/Manage/UserGroup.aspx", Location(admin.Post("/Manage/UserGroup.aspx?Action=Update",
                 "ParentId", "2", "Name", "x", "Title", title, "TitleImage", "", "Description", "d", "Dedication", "5", "Orders", "9", "RoleId", "2")));
-            long id = Count("select Id from UserGroup where Title = @p0 and Name = 'Members' and ParentId = 2 and RoleId = 2 and Dedication = 5", title);
+            long id = site.Count("select Id from UserGroup where Title = @p0 and Name = 'Members' and ParentId = 2 and RoleId = 2 and Dedication = 5", title);
             string form = admin.GetText("/Manage/UserGroup.aspx?Action=Update&Id=" + id);
             Assert.Contains("value=\"" + title + "\"", form);
             Assert.Contains("<td>" + title + "</td><td>Members</td><td>Member</td>", form);
 
             Location(admin.Post("/Manage/UserGroup.aspx?Action=Update&Id=" + id, "ParentId", "3", "Title", retitled, "Description", "", "Dedication", "6", "Orders", "1", "RoleId", "3"));
-            Assert.Equal(1L, Count("select count(*) from UserGroup where Id = @p0 and Title = @p1 and Name = 'Administrators' and RoleId = 3", id, retitled));
+            Assert.Equal(1L, site.Count("select count(*) from UserGroup where Id = @p0 and Title = @p1 and Name = 'Administrators' and RoleId = 3", id, retitled));
             // A new group needs a parent.
             Assert.Contains("您不能填加系统组", Client.Body(admin.Post("/Manage/UserGroup.aspx?Action=Update", "ParentId", "0", "Title", title)));
 
             Assert.StartsWith("/Manage/UserGroup.aspx", Location(admin.Get("/Manage/UserGroup.aspx?Action=Delete&Id=" + id)));
-            Assert.Equal(0L, Count("select count(*) from UserGroup where Id = @p0", id));
+            Assert.Equal(0L, site.Count("select count(*) from UserGroup where Id = @p0", id));
             Assert.Contains("Error: OperateDenied", admin.GetText("/Manage/UserGroup.aspx?Action=Delete&Id=1"));
-            Assert.Equal(1L, Count("select count(*) from UserGroup where Id = 1"));
+            Assert.Equal(1L, site.Count("select count(*) from UserGroup where Id = 1"));
         }
 
         [Fact]
@@ -195,16 +176,16 @@ namespace TelriNia.Tests
             Assert.Contains("name=\"Memo\"", admin.GetText("/Manage/UserRole.aspx?Action=Update"));
 
             Assert.StartsWith("/Manage/UserRole.aspx", Location(admin.Post("/Manage/UserRole.aspx?Action=Update", "Name", name, "Memo", "m", "Permission", ",1026,")));
-            long id = Count("select Id from UserRole where Name = @p0 and Memo = 'm' and Permission = ',1026,'", name);
+            long id = site.Count("select Id from UserRole where Name = @p0 and Memo = 'm' and Permission = ',1026,'", name);
             // The edit form carries the rights, so renaming keeps them.
             string form = admin.GetText("/Manage/UserRole.aspx?Action=Update&Id=" + id);
             Assert.Contains("name=\"Permission\" value=\",1026,\"", form);
             Location(admin.Post("/Manage/UserRole.aspx?Action=Update&Id=" + id, "Name", renamed, "Memo", "n", "Permission", ",1026,"));
-            Assert.Equal(1L, Count("select count(*) from UserRole where Id = @p0 and Name = @p1 and Memo = 'n' and Permission = ',1026,'", id, renamed));
+            Assert.Equal(1L, site.Count("select count(*) from UserRole where Id = @p0 and Name = @p1 and Memo = 'n' and Permission = ',1026,'", id, renamed));
             Assert.Contains("角色必须要有一个名称", Client.Body(admin.Post("/Manage/UserRole.aspx?Action=Update&Id=" + id, "Name", "")));
 
             Assert.Equal("/Manage/UserRole.aspx", Location(admin.Get("/Manage/UserRole.aspx?Action=Delete&Id=" + id)));
-            Assert.Equal(0L, Count("select count(*) from UserRole where Id = @p0", id));
+            Assert.Equal(0L, site.Count("select count(*) from UserRole where Id = @p0", id));
         }
 
         [Fact]
@@ -225,7 +206,7 @@ namespace TelriNia.Tests
 
             Assert.Equal("/Manage/UserPermission.aspx?Id=" + roleId, Location(admin.Post("/Manage/UserPermission.aspx?Id=" + roleId,
                 "Permission", "1025", "Permission", "1026", "Permission", "1060")));
-            Assert.Equal(",1025,1026,1060,", Db("select Permission from UserRole where Id = @p0", roleId));
+            Assert.Equal(",1025,1026,1060,", site.Db("select Permission from UserRole where Id = @p0", roleId));
             Assert.Contains("<title>会员</title>", limited.GetText("/Manage/User.aspx"));
             Assert.Contains("Error: AuthenticationRequest", limited.GetText("/Manage/UserLog.aspx"));
 
@@ -246,21 +227,21 @@ namespace TelriNia.Tests
             Assert.Contains("name=\"UserPass\"", admin.GetText("/Manage/Manager.aspx?Action=Update"));
 
             Assert.StartsWith("/Manage/Manager.aspx", Location(admin.Post("/Manage/Manager.aspx?Action=Update", "UserName", name, "UserPass", "admin888", "GroupId", "3")));
-            long id = Count("select Id from AdminAccount where UserName = @p0 and UserPass = '7FEF6171469E80D32C0559F88B377245' and GroupId = 3 and CreateUser = 'admin'", name);
-            Assert.Equal(1L, Count("select count(*) from UserLog where EventStyle = 10005 and EventId = 0 and Memo like @p0", "%" + name + "%"));
+            long id = site.Count("select Id from AdminAccount where UserName = @p0 and UserPass = '7FEF6171469E80D32C0559F88B377245' and GroupId = 3 and CreateUser = 'admin'", name);
+            Assert.Equal(1L, site.Count("select count(*) from UserLog where EventStyle = 10005 and EventId = 0 and Memo like @p0", "%" + name + "%"));
             Assert.Contains("value=\"" + name + "\"", admin.GetText("/Manage/Manager.aspx?Action=Update&Id=" + id));
             SignIn(name, "admin888");
 
             // No password keeps the stored one.
             Location(admin.Post("/Manage/Manager.aspx?Action=Update&Id=" + id, "UserName", renamed, "UserPass", "", "GroupId", "2"));
-            Assert.Equal(1L, Count("select count(*) from AdminAccount where Id = @p0 and UserName = @p1 and GroupId = 2 and UserPass = '7FEF6171469E80D32C0559F88B377245'", id, renamed));
-            Assert.Equal(1L, Count("select count(*) from UserLog where EventStyle = 10005 and EventId = @p0 and Memo like @p1", id, "%" + renamed + "%"));
+            Assert.Equal(1L, site.Count("select count(*) from AdminAccount where Id = @p0 and UserName = @p1 and GroupId = 2 and UserPass = '7FEF6171469E80D32C0559F88B377245'", id, renamed));
+            Assert.Equal(1L, site.Count("select count(*) from UserLog where EventStyle = 10005 and EventId = @p0 and Memo like @p1", id, "%" + renamed + "%"));
 
             Assert.Contains("新增管理员的密码必须为8~40位的字符串", Client.Body(admin.Post("/Manage/Manager.aspx?Action=Update", "UserName", NewName("p"), "UserPass", "", "GroupId", "3")));
             Assert.Contains("登录户名必须为3~20位", Client.Body(admin.Post("/Manage/Manager.aspx?Action=Update&Id=" + id, "UserName", "ab", "GroupId", "3")));
 
             Assert.StartsWith("/Manage/Manager.aspx", Location(admin.Get("/Manage/Manager.aspx?Action=Delete&Id=" + id)));
-            Assert.Equal(0L, Count("select count(*) from AdminAccount where Id = @p0", id));
+            Assert.Equal(0L, site.Count("select count(*) from AdminAccount where Id = @p0", id));
         }
 
         [Fact]
@@ -287,11 +268,11 @@ namespace TelriNia.Tests
 
             string old = NewName("old");
             foreach (string row in new[] { "2,-121", "2,-100", "10001,-200" })
-                Db("insert into UserLog (CreateDate, EventStyle, UserName, Memo) values (datetime('now', 'localtime', @p0 || ' days'), @p1, @p2, @p3)",
+                site.Db("insert into UserLog (CreateDate, EventStyle, UserName, Memo) values (datetime('now', 'localtime', @p0 || ' days'), @p1, @p2, @p3)",
                     row.Split(',')[1], int.Parse(row.Split(',')[0]), old, row);
             Assert.Equal("/Manage/UserLog.aspx", Location(admin.Get("/Manage/UserLog.aspx?Action=Delete")));
-            Assert.Equal(0L, Count("select count(*) from UserLog where UserName = @p0 and Memo = '2,-121'", old));
-            Assert.Equal(2L, Count("select count(*) from UserLog where UserName = @p0", old));
+            Assert.Equal(0L, site.Count("select count(*) from UserLog where UserName = @p0 and Memo = '2,-121'", old));
+            Assert.Equal(2L, site.Count("select count(*) from UserLog where UserName = @p0", old));
         }
     }
 }

@@ -4,7 +4,6 @@ using System.Net;
 using System.Net.Http;
 using System.Security.Cryptography;
 using System.Text;
-using Mono.Data.Sqlite;
 using TelriNia.Tests.Harness;
 using Xunit;
 
@@ -49,24 +48,6 @@ namespace TelriNia.Tests
             return Client.Body(client.Post("/User/Login.aspx", "UserName", name, "Password", password, "verifyCode_login", client.Captcha()));
         }
 
-        private object Db(string sql, params object[] args)
-        {
-            using (var connection = new SqliteConnection("Data Source=" + Path.Combine(site.SiteDir, "App_Data/TelriNia.db")))
-            {
-                connection.Open();
-                using (SqliteCommand command = connection.CreateCommand())
-                {
-                    command.CommandText = sql;
-                    for (int i = 0; i < args.Length; i++) command.Parameters.AddWithValue("@p" + i, args[i]);
-                    return command.ExecuteScalar();
-                }
-            }
-        }
-
-        private long Count(string sql, params object[] args)
-        {
-            return Convert.ToInt64(Db(sql, args));
-        }
 
         private HttpResponseMessage PostFile(Client client, string path, string fileName, byte[] data)
         {
@@ -87,10 +68,10 @@ namespace TelriNia.Tests
             string name = NewName();
             Assert.Contains("<h2>RegisterSuccess</h2>", Client.Body(Register(client, name, name + "@mail.test", "secret1", "secret1")));
             string md5 = BitConverter.ToString(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("secret1"))).Replace("-", "");
-            Assert.Equal(md5, Db("select UserPass from UserAccount where UserName = @p0", name));
-            Assert.Equal(2L, Count("select GroupId from UserAccount where UserName = @p0", name));
-            Assert.Equal(1L, Count("select count(*) from UserLog where UserName = @p0 and State = 1", name));
-            Assert.Equal(Count("select count(*) from UserAccount"), Count("select Users from Statistic"));
+            Assert.Equal(md5, site.Db("select UserPass from UserAccount where UserName = @p0", name));
+            Assert.Equal(2L, site.Count("select GroupId from UserAccount where UserName = @p0", name));
+            Assert.Equal(1L, site.Count("select count(*) from UserLog where UserName = @p0 and State = 1", name));
+            Assert.Equal(site.Count("select count(*) from UserAccount"), site.Count("select Users from Statistic"));
         }
 
         [Fact]
@@ -106,7 +87,7 @@ namespace TelriNia.Tests
             Assert.Contains("<h2>UserExists</h2>", Client.Body(Register(client, "vip" + name, name + "@mail.test", "secret1", "secret1")));
             client.Captcha();
             Assert.Contains("<h2>ValidCodeError</h2>", Client.Body(Register(client, name, name + "@mail.test", "secret1", "secret1", "0000")));
-            Assert.Equal(0L, Count("select count(*) from UserAccount where UserName like '%' || @p0", name));
+            Assert.Equal(0L, site.Count("select count(*) from UserAccount where UserName like '%' || @p0", name));
         }
 
         [Fact]
@@ -121,7 +102,7 @@ namespace TelriNia.Tests
                 Assert.Contains("<h2>UserRegisterIsClosed</h2>", client.GetText("/User/Register.aspx"));
                 string name = NewName();
                 Assert.Contains("<h2>UserRegisterIsClosed</h2>", Client.Body(Register(client, name, name + "@mail.test", "secret1", "secret1")));
-                Assert.Equal(0L, Count("select count(*) from UserAccount where UserName = @p0", name));
+                Assert.Equal(0L, site.Count("select count(*) from UserAccount where UserName = @p0", name));
             }
             finally
             {
@@ -139,8 +120,8 @@ namespace TelriNia.Tests
             Assert.Contains("name=\"verifyCode_login\"", client.GetText("/User/Login.aspx"));
 
             Assert.Contains("<h2>UserPasswordError</h2>", Login(client, name, "wrong99"));
-            Assert.Equal(1L, Count("select TodayLoginErrors from UserAccount where UserName = @p0", name));
-            Assert.Equal(1L, Count("select count(*) from UserLog where UserName = @p0 and State = 0", name));
+            Assert.Equal(1L, site.Count("select TodayLoginErrors from UserAccount where UserName = @p0", name));
+            Assert.Equal(1L, site.Count("select count(*) from UserLog where UserName = @p0 and State = 0", name));
             Assert.Contains("<h2>ContentNotFound</h2>", client.GetText("/User/Default.aspx"));
 
             Assert.Contains("<h2>UserLoginSucceed</h2>", Login(client, name, "secret1"));
@@ -187,12 +168,12 @@ namespace TelriNia.Tests
                 "TopLevel", "TopLevel1", "IsComment", "true", "Mood", "happy", "Weather", "sunny"));
             Assert.Contains("<h2>DataSaveSuccess</h2>", body);
 
-            Assert.Equal(1L, Count("select count(*) from Blog where Title = @p0 and Content = 'Body text' and Summary = 'Short' and Mode = 2 and [From] = 2"
+            Assert.Equal(1L, site.Count("select count(*) from Blog where Title = @p0 and Content = 'Body text' and Summary = 'Short' and Mode = 2 and [From] = 2"
                 + " and FromUrl = 'http://x.test/' and TopLevel = 1 and IsComment = 1 and Mood = 'happy' and Weather = 'sunny' and Nickname = @p1", title, "N" + name));
-            Assert.Equal(2L, Count("select count(*) from Tag where Blogs = 1 and Name in (@p0, @p1)", "t" + name, "u" + name));
-            long inCategory = Count("select count(*) from Blog where CategoryId = 1");
-            Assert.Equal(inCategory, Count("select Count from Category where Id = 1"));
-            Assert.Equal(Count("select count(*) from Blog"), Count("select Blogs from Statistic"));
+            Assert.Equal(2L, site.Count("select count(*) from Tag where Blogs = 1 and Name in (@p0, @p1)", "t" + name, "u" + name));
+            long inCategory = site.Count("select count(*) from Blog where CategoryId = 1");
+            Assert.Equal(inCategory, site.Count("select Count from Category where Id = 1"));
+            Assert.Equal(site.Count("select count(*) from Blog"), site.Count("select Blogs from Statistic"));
             Assert.Contains("Count=\"" + inCategory + "\"", File.ReadAllText(Path.Combine(site.SiteDir, "Cache/BlogCategorys.xml")));
         }
 
@@ -202,27 +183,27 @@ namespace TelriNia.Tests
             string name, other;
             Client client = Member(out name);
             client.Post("/Blog/Edit.aspx", "Title", "Mine " + name, "CategoryId", "1", "Content", "First");
-            int id = Convert.ToInt32(Db("select Id from Blog where Title = @p0", "Mine " + name));
+            int id = Convert.ToInt32(site.Db("select Id from Blog where Title = @p0", "Mine " + name));
 
             Assert.Contains("Mine " + name, client.GetText("/Blog/Edit.aspx?Id=" + id));
             Assert.Contains("<h2>DataSaveSuccess</h2>", Client.Body(client.Post("/Blog/Edit.aspx?Id=" + id, "Title", "Mine " + name, "CategoryId", "1", "Content", "Second")));
-            Assert.StartsWith("N" + name + " 最后修改于 ", (string)Db("select Modify from Blog where Id = @p0", id));
+            Assert.StartsWith("N" + name + " 最后修改于 ", (string)site.Db("select Modify from Blog where Id = @p0", id));
 
             Client intruder = Member(out other);
             Assert.Contains("<h2>AuthenticationRequest</h2>", intruder.GetText("/Blog/Edit.aspx?Id=" + id));
             Assert.Contains("<h2>AuthenticationRequest</h2>", Client.Body(intruder.Post("/Blog/Edit.aspx?Id=" + id, "Title", "Taken", "CategoryId", "1")));
             Assert.Contains("<h2>AuthenticationRequest</h2>", intruder.GetText("/Blog/Edit.aspx?Action=Delete&Id=" + id));
-            Assert.Equal("Mine " + name, Db("select Title from Blog where Id = @p0", id));
+            Assert.Equal("Mine " + name, site.Db("select Title from Blog where Id = @p0", id));
 
             client.Post("/Blog/Blog.aspx?Action=Update&Id=" + id, "BlogId", id.ToString(), "Content", "A comment to remove");
-            Assert.Equal(1L, Count("select count(*) from Comment where BlogId = @p0", id));
+            Assert.Equal(1L, site.Count("select count(*) from Comment where BlogId = @p0", id));
             var delete = new HttpRequestMessage(HttpMethod.Get, site.Url("/Blog/Edit.aspx?Action=Delete&Id=" + id));
             delete.Headers.Referrer = new Uri(site.Url("/User/Default.aspx"));
             HttpResponseMessage back = client.Send(delete);
             Assert.Equal(HttpStatusCode.Found, back.StatusCode);
             Assert.EndsWith("/User/Default.aspx", back.Headers.Location.ToString());
-            Assert.Equal(0L, Count("select count(*) from Blog where Id = @p0", id));
-            Assert.Equal(0L, Count("select count(*) from Comment where BlogId = @p0", id));
+            Assert.Equal(0L, site.Count("select count(*) from Blog where Id = @p0", id));
+            Assert.Equal(0L, site.Count("select count(*) from Comment where BlogId = @p0", id));
         }
 
         [Fact]

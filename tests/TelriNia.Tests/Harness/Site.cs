@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
+using Mono.Data.Sqlite;
 using Xunit;
 
 namespace TelriNia.Tests.Harness
@@ -41,6 +42,26 @@ namespace TelriNia.Tests.Harness
         public string Url(string path)
         {
             return "http://127.0.0.1:" + Port + path;
+        }
+
+        /// <summary>Runs sql (parameters @p0, @p1, …) on this site's database; the first value.</summary>
+        public object Db(string sql, params object[] args)
+        {
+            using (var connection = new SqliteConnection("Data Source=" + Path.Combine(SiteDir, "App_Data/TelriNia.db")))
+            {
+                connection.Open();
+                using (SqliteCommand command = connection.CreateCommand())
+                {
+                    command.CommandText = sql;
+                    for (int i = 0; i < args.Length; i++) command.Parameters.AddWithValue("@p" + i, args[i]);
+                    return command.ExecuteScalar();
+                }
+            }
+        }
+
+        public long Count(string sql, params object[] args)
+        {
+            return Convert.ToInt64(Db(sql, args));
         }
 
         /// <summary>A new visitor: its own cookies, redirects not followed.</summary>
