@@ -9,24 +9,13 @@ namespace System.Data.OleDb
 {
     /// <summary>
     /// Rewrites the Jet SQL that the providers use into SQLite and binds the parameters. Each @name
-    /// or ? placeholder, in order of appearance, takes the next parameter; "select top N" becomes a
-    /// limit on its (sub)query; + beside a string literal or string parameter becomes ||; now() is
+    /// placeholder, in order of appearance, takes the next parameter; "select top N" becomes a
+    /// limit at the end (the SQL has no subqueries); + beside a string literal becomes ||; now() is
     /// the local time; datediff('d', a, b) is the number of day boundaries from a to b.
     /// </summary>
     internal static class JetSql
     {
-        private static readonly Regex Token = new Regex(@"'(?:[^']|'')*'|\[[^\]]*\]|[@?]\w*|\w+|\s+|.", RegexOptions.Compiled);
-
-        /// <summary>
-        /// One parenthesis level: the text that closes it, the text for its first comma (datediff)
-        /// and the limit of a "select top" written at this level.
-        /// </summary>
-        private class Level
-        {
-            public string Close = ")";
-            public string Comma;
-            public string Limit;
-        }
+        private static readonly Regex Token = new Regex(@"'(?:[^']|'')*'|\[[^\]]*\]|@\w*|\w+|\s+|.", RegexOptions.Compiled);
 
         public static string Rewrite(string sql, OleDbParameterCollection given, SqliteParameterCollection bound)
         {
@@ -36,8 +25,9 @@ namespace System.Data.OleDb
                 t.Add(m.Value);
             }
             StringBuilder s = new StringBuilder();
-            Stack<Level> levels = new Stack<Level>();
-            levels.Push(new Level { Close = "" });
+            string limit = null;
+            // Inside datediff: 1 before the comma between a and b, 2 after it (a and b hold no parentheses).
+            int diff = 0;
             int p = 0;
             for (int i = 0; i < t.Count; i++)
             {
@@ -45,19 +35,19 @@ namespace System.Data.OleDb
                 string word = w.ToLowerInvariant();
                 int j = Next(t, i);
                 int k = Next(t, j);
-                if (w[0] == '@' || w[0] == '?')
+                if (w[0] == '@')
                 {
                     object value = p < given.Count ? Bind(given[p].Value) : DBNull.Value;
                     bound.AddWithValue("@p" + p, value);
                     s.Append("@p").Append(p++);
                 }
-                else if (w == "+" && (IsText(t, Previous(t, i), p - 1, given) || IsText(t, j, p, given)))
+                else if (w == "+" && (IsText(t, Previous(t, i)) || IsText(t, j)))
                 {
                     s.Append("||");
                 }
                 else if (word == "select" && Is(t, j, "top") && k > 0 && char.IsDigit(t[k][0]))
                 {
-                    levels.Peek().Limit = t[k];
+                    limit = t[k];
                     s.Append(w);
                     i = k;
                 }
@@ -69,35 +59,30 @@ namespace System.Data.OleDb
                 else if (word == "datediff" && Is(t, j, "(") && Is(t, k, "'d'") && Is(t, Next(t, k), ","))
                 {
                     // b - a is written as -(a - b), so both arguments are copied in the order they are read.
-                    levels.Push(new Level { Comma = ")) - julianday(date(", Close = "))) as integer)" });
                     s.Append("cast(-(julianday(date(");
+                    diff = 1;
                     i = Next(t, k);
                 }
-                else if (w == "(")
+                else if (w == "," && diff == 1)
                 {
-                    levels.Push(new Level());
-                    s.Append(w);
+                    s.Append(")) - julianday(date(");
+                    diff = 2;
                 }
-                else if (w == ")")
+                else if (w == ")" && diff == 2)
                 {
-                    s.Append(End(levels.Pop()));
-                }
-                else if (w == "," && levels.Peek().Comma != null)
-                {
-                    s.Append(levels.Peek().Comma);
-                    levels.Peek().Comma = null;
+                    s.Append("))) as integer)");
+                    diff = 0;
                 }
                 else
                 {
                     s.Append(w);
                 }
             }
-            return s.Append(End(levels.Pop())).ToString();
-        }
-
-        private static string End(Level level)
-        {
-            return (level.Limit == null ? "" : " limit " + level.Limit) + level.Close;
+            if (limit != null)
+            {
+                s.Append(" limit ").Append(limit);
+            }
+            return s.ToString();
         }
 
         /// <summary>
@@ -129,14 +114,9 @@ namespace System.Data.OleDb
             return value;
         }
 
-        private static bool IsText(List<string> t, int i, int parameter, OleDbParameterCollection given)
+        private static bool IsText(List<string> t, int i)
         {
-            if (i < 0)
-            {
-                return false;
-            }
-            char c = t[i][0];
-            return c == '\'' || (c == '@' || c == '?') && parameter >= 0 && parameter < given.Count && given[parameter].Value is string;
+            return i >= 0 && t[i][0] == '\'';
         }
 
         private static bool Is(List<string> t, int i, string text)

@@ -8,7 +8,7 @@ namespace System.Data.OleDb
     /// Opens the SQLite file named by the Jet connection string's Data Source. |DataDirectory| is the
     /// AppDomain's "DataDirectory" when set, else the site's App_Data folder.
     /// </summary>
-    public sealed class OleDbConnection : IDisposable
+    public sealed class OleDbConnection
     {
         internal SqliteConnection Sqlite;
 
@@ -48,11 +48,6 @@ namespace System.Data.OleDb
             {
                 Sqlite.Close();
             }
-        }
-
-        public void Dispose()
-        {
-            Close();
         }
     }
 }

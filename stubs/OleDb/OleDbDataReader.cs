@@ -9,14 +9,13 @@ namespace System.Data.OleDb
     /// <summary>
     /// Holds every row of the result, read when the command ran, so an unclosed reader keeps no
     /// lock on the database. Values have the CLR types Jet gives: Mono.Data.Sqlite already returns
-    /// them by declared column type except for whole numbers, which it gives as Int64; those become
-    /// Byte for BYTE columns and Int32 otherwise (INTEGER, COUNTER, count(*), sums).
+    /// them by declared column type except for INTEGER columns and whole-number results (count(*),
+    /// sums), which it gives as Int64 and which become Int32. Column types, byte/char streams and
+    /// enumeration, which no caller uses, are not supported.
     /// </summary>
     public sealed class OleDbDataReader : DbDataReader
     {
         private readonly string[] names;
-        private readonly string[] typeNames;
-        private readonly Type[] types;
         private readonly List<object[]> rows = new List<object[]>();
         private readonly int recordsAffected;
         private int row = -1;
@@ -26,41 +25,21 @@ namespace System.Data.OleDb
         {
             int count = reader.FieldCount;
             names = new string[count];
-            typeNames = new string[count];
-            types = new Type[count];
             for (int i = 0; i < count; i++)
             {
                 names[i] = reader.GetName(i);
-                typeNames[i] = reader.GetDataTypeName(i) ?? "";
             }
             while (reader.Read())
             {
                 object[] values = new object[count];
                 for (int i = 0; i < count; i++)
                 {
-                    values[i] = Jet(reader.GetValue(i), typeNames[i]);
+                    object value = reader.GetValue(i);
+                    values[i] = value is long ? (object)Convert.ToInt32(value) : value;
                 }
                 rows.Add(values);
             }
-            for (int i = 0; i < count; i++)
-            {
-                types[i] = rows.Count > 0 && !(rows[0][i] is DBNull) ? rows[0][i].GetType() : Jet(reader.GetFieldType(i), typeNames[i]);
-            }
             recordsAffected = reader.RecordsAffected;
-        }
-
-        private static object Jet(object value, string typeName)
-        {
-            if (!(value is long))
-            {
-                return value;
-            }
-            return typeName.Equals("BYTE", StringComparison.OrdinalIgnoreCase) ? (object)Convert.ToByte(value) : Convert.ToInt32(value);
-        }
-
-        private static Type Jet(Type type, string typeName)
-        {
-            return type == typeof(long) ? Jet(0L, typeName).GetType() : type;
         }
 
         public override int Depth
@@ -153,12 +132,12 @@ namespace System.Data.OleDb
 
         public override string GetDataTypeName(int ordinal)
         {
-            return typeNames[ordinal];
+            throw new NotSupportedException();
         }
 
         public override Type GetFieldType(int ordinal)
         {
-            return types[ordinal];
+            throw new NotSupportedException();
         }
 
         public override bool IsDBNull(int ordinal)
@@ -202,7 +181,7 @@ namespace System.Data.OleDb
 
         public override IEnumerator GetEnumerator()
         {
-            return new DbEnumerator(this);
+            throw new NotSupportedException();
         }
     }
 }

@@ -21,15 +21,11 @@ namespace System.Data.OleDb
             get { return items[index]; }
         }
 
-        public OleDbParameter Add(OleDbParameter parameter)
-        {
-            items.Add(parameter);
-            return parameter;
-        }
-
         public OleDbParameter Add(string name, OleDbType type)
         {
-            return Add(new OleDbParameter(name, type));
+            OleDbParameter parameter = new OleDbParameter(name, type);
+            items.Add(parameter);
+            return parameter;
         }
     }
 }

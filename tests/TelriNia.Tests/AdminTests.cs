@@ -1,12 +1,11 @@
-using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Http;
 using System.Text.RegularExpressions;
 using TelriNia.Tests.Harness;
 using Xunit;
+using static TelriNia.Tests.Harness.Client;
 
 namespace TelriNia.Tests
 {
@@ -20,30 +19,7 @@ namespace TelriNia.Tests
         public AdminTests(Site site)
         {
             this.site = site;
-            site.NewClient().Get("/Tools/Install.aspx");
-        }
-
-        private static string NewName()
-        {
-            return "ad" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
-        private static HttpResponseMessage Login(Client client, string name, string password, string code = null)
-        {
-            string captcha = client.Captcha();
-            return client.Post("/Manage/Login.aspx", "UserName", name, "Password", password, "verifyCode_adminLogin", code ?? captcha);
-        }
-
-        private Client Admin(string name = "admin")
-        {
-            Client client = site.NewClient();
-            Assert.Equal("/Manage/Default.aspx", Location(Login(client, name, "admin888")));
-            return client;
-        }
-
-        private static string Location(HttpResponseMessage response)
-        {
-            return response.Headers.Location == null ? null : response.Headers.Location.OriginalString.TrimEnd('?');
+            site.Install();
         }
 
         private string Cache(string file)
@@ -56,7 +32,7 @@ namespace TelriNia.Tests
         /// <summary>An administrator written into the database (password admin888).</summary>
         private string NewAdmin(long groupId, int errors = 0)
         {
-            string name = NewName();
+            string name = Site.NewName("ad");
             site.Db("insert into AdminAccount (GroupId, TodayLoginErrors, UserName, UserPass) values (@p0, @p1, @p2, @p3)", groupId, errors, name, Admin888);
             return name;
         }
@@ -71,7 +47,7 @@ namespace TelriNia.Tests
             foreach (string field in new[] { "UserName", "Password", "verifyCode_adminLogin" })
                 Assert.Contains("name=\"" + field + "\"", form);
             long logs = site.Count("select count(*) from UserLog where UserName = 'admin' and State = 1");
-            Assert.Equal("/Manage/Default.aspx", Location(Login(client, "admin", "admin888")));
+            Assert.Equal("/Manage/Default.aspx", Location(client.AdminLogin("admin", "admin888")));
             Assert.Equal(logs + 1, site.Count("select count(*) from UserLog where UserName = 'admin' and State = 1"));
             Assert.Contains("<th>Users</th><td>", client.GetText("/Manage/Default.aspx"));
             Assert.Equal("/Default.aspx", Location(client.Get("/Manage/Abandon.aspx")));
@@ -83,21 +59,21 @@ namespace TelriNia.Tests
         {
             Client client = site.NewClient();
             string name = NewAdmin(3, 3);
-            Assert.Contains("ValidCodeError", Client.Body(Login(client, name, "admin888", "zzzz")));
-            Assert.Contains("UserNotExists", Client.Body(Login(client, NewName(), "admin888")));
-            Assert.Contains("UserPasswordError", Client.Body(Login(client, name, "wrongpass")));
+            Assert.Contains("ValidCodeError", Client.Body(client.AdminLogin(name, "admin888", "zzzz")));
+            Assert.Contains("UserNotExists", Client.Body(client.AdminLogin(Site.NewName("ad"), "admin888")));
+            Assert.Contains("UserPasswordError", Client.Body(client.AdminLogin(name, "wrongpass")));
             Assert.Equal(4L, site.Count("select TodayLoginErrors from AdminAccount where UserName = @p0", name));
             Assert.Equal(1L, site.Count("select count(*) from UserLog where UserName = @p0 and State = 0", name));
             // The fifth error (MaxLoginErrors) locks the account: even the right password is refused.
-            Assert.Contains("您的帐号被自动锁定", Client.Body(Login(client, name, "wrongpass")));
-            Assert.Contains("AccessDenied", Client.Body(Login(client, name, "admin888")));
+            Assert.Contains("您的帐号被自动锁定", Client.Body(client.AdminLogin(name, "wrongpass")));
+            Assert.Contains("AccessDenied", Client.Body(client.AdminLogin(name, "admin888")));
             Assert.Equal("/Manage/Login.aspx", Location(client.Get("/Manage/Default.aspx")));
         }
 
         [Fact]
         public void Shell_FramesTopMenuAndWelcome()
         {
-            Client admin = Admin();
+            Client admin = site.Admin();
             string frame = admin.GetText("/Manage/Frame.aspx");
             foreach (string src in new[] { "TopFrame.aspx", "Menu.aspx", "Default.aspx" })
                 Assert.Contains("<frame src=\"" + src + "\"", frame);
@@ -111,12 +87,12 @@ namespace TelriNia.Tests
         [Fact]
         public void MissingPermission_HidesMenuEntryAndShowsAuthenticationRequest_UntilCacheUserSettingItIsUnknown()
         {
-            Client admin = Admin();
+            Client admin = site.Admin();
             admin.Get("/Manage/Default.aspx");
             string all = (string)site.Db("select Permission from UserRole where Id = 3");
-            long role = site.Count("insert into UserRole (Name, Permission) values (@p0, @p1); select last_insert_rowid()", NewName(), all.Replace(",1080,", ","));
-            long group = site.Count("insert into UserGroup (Name, Title, RoleId) values (@p0, @p0, @p1); select last_insert_rowid()", NewName(), role);
-            Client limited = Admin(NewAdmin(group));
+            long role = site.Count("insert into UserRole (Name, Permission) values (@p0, @p1); select last_insert_rowid()", Site.NewName("ad"), all.Replace(",1080,", ","));
+            long group = site.Count("insert into UserGroup (Name, Title, RoleId) values (@p0, @p0, @p1); select last_insert_rowid()", Site.NewName("ad"), role);
+            Client limited = site.Admin(NewAdmin(group));
             // The groups are cached: the new group has no rights until the cache is cleared.
             Assert.Contains("AuthenticationRequest", limited.GetText("/Manage/Link.aspx"));
             Assert.Contains("用户组和角色缓存已清除", admin.GetText("/Manage/Cache.aspx?Action=UserSetting"));
@@ -130,7 +106,7 @@ namespace TelriNia.Tests
         [Fact]
         public void SiteSetting_SavesBothChannels_RebuildsWebSiteConfig_InitializeBackupAndLoadFromDefault()
         {
-            Client admin = Admin();
+            Client admin = site.Admin();
             string form = admin.GetText("/Manage/SiteSetting.aspx?Channel=System");
             foreach (string field in "Name Url LogoUrl Title Keywords Description Copyright BuildTime Theme StyleFile ScriptFile ICP ICPUrl IpEngine CloseReason Master MasterEmail EmailHost EmailUserName EmailUserPass PageSize ListPageSize CommentPageSize CommonRank UploadPath UserAvatar UserVerify UploadExtName ThumbSize UploadFileSize RegFilter IpFilter CommentFilter".Split(' '))
                 Assert.Contains("name=\"" + field + "\"", form);
@@ -141,7 +117,7 @@ namespace TelriNia.Tests
             foreach (string field in new[] { "Blog_IsClose", "Blog_CloseReason", "Blog_SayToMySelf", "Blog_RelationalTopN", "Blog_Announce" })
                 Assert.Contains("name=\"" + field + "\"", blog);
 
-            string keywords = NewName(), original = Regex.Match((string)site.Db("select WebConfig from Setting"), "<Keywords>(.*)</Keywords>").Groups[1].Value;
+            string keywords = Site.NewName("ad"), original = Regex.Match((string)site.Db("select WebConfig from Setting"), "<Keywords>(.*)</Keywords>").Groups[1].Value;
             Assert.Contains("value=\"" + keywords + "\"", Client.Body(admin.Post("/Manage/SiteSetting.aspx?Channel=System", "Keywords", keywords)));
             Assert.Contains("<Keywords>" + keywords + "</Keywords>", (string)site.Db("select WebConfig from Setting"));
             Assert.Contains(keywords, Cache("WebSite.config"));
@@ -166,8 +142,8 @@ namespace TelriNia.Tests
         [Fact]
         public void Category_AddsRootAndChild_ListsTree_EditsRefusesDeletingParent_UpdatesCache()
         {
-            Client admin = Admin();
-            string root = NewName(), child = NewName();
+            Client admin = site.Admin();
+            string root = Site.NewName("ad"), child = Site.NewName("ad");
             Assert.StartsWith("/Manage/Category.aspx", Location(admin.Post("/Manage/Category.aspx?Action=Edit", "ChannelId", "2", "ParentId", "0", "Name", root, "Title", "t", "Orders", "5", "State", "Normal")));
             long rootId = site.Count("select Id from Category where Name = @p0", root);
             Assert.Contains("<option value=\"" + rootId + "\" selected>", admin.GetText("/Manage/Category.aspx?Action=Edit&ParentId=" + rootId));
@@ -197,14 +173,14 @@ namespace TelriNia.Tests
         [Fact]
         public void Channel_ListsChannels()
         {
-            Assert.Contains("<td>Blog</td><td>/Blog/</td>", Admin().GetText("/Manage/Channel.aspx"));
+            Assert.Contains("<td>Blog</td><td>/Blog/</td>", site.Admin().GetText("/Manage/Channel.aspx"));
         }
 
         [Fact]
         public void Link_AddEditDelete_FollowedByLinksXmlAndFront()
         {
-            Client admin = Admin();
-            string name = NewName(), url = "http://" + NewName() + ".example/";
+            Client admin = site.Admin();
+            string name = Site.NewName("ad"), url = "http://" + Site.NewName("ad") + ".example/";
             Assert.StartsWith("/Manage/Link.aspx", Location(admin.Post("/Manage/Link.aspx?Action=Edit", "ChannelId", "2", "Name", name, "Title", "t", "Url", url, "LogoUrl", "", "Orders", "1")));
             long id = site.Count("select Id from Link where Name = @p0", name);
             Assert.Contains(name, admin.GetText("/Manage/Link.aspx"));
@@ -223,8 +199,8 @@ namespace TelriNia.Tests
         [Fact]
         public void SitePage_AddOpensAtSiteName_EditDelete_UpdateCacheNavigation()
         {
-            Client admin = Admin();
-            string name = NewName();
+            Client admin = site.Admin();
+            string name = Site.NewName("ad");
             Assert.StartsWith("/Manage/SitePage.aspx", Location(admin.Post("/Manage/SitePage.aspx?Action=Edit", "Name", name, "Title", "T" + name, "Url", "", "Orders", "1", "Html", "<p>body " + name + "</p>", "Mode", "Auto")));
             long id = site.Count("select Id from SitePage where Name = @p0", name);
             Assert.Contains("/Site.aspx?Name=" + name, admin.GetText("/Manage/SitePage.aspx"));
@@ -249,7 +225,7 @@ namespace TelriNia.Tests
         [InlineData("TagReload", null, "Blog的Tags已经重新计算并更新")]
         public void Cache_ActionDoesItsWorkAndShowsItsMessage(string action, string file, string message)
         {
-            Client admin = Admin();
+            Client admin = site.Admin();
             if (file != null) File.Delete(Path.Combine(site.SiteDir, "Cache", file));
             site.Db("update Category set [Count] = 99 where Id = 1; update Tag set Blogs = 99 where Name = 'Welcome'");
             Assert.Contains("DataUpdateSuccess</b> " + message, admin.GetText("/Manage/Cache.aspx?Action=" + action));
@@ -261,8 +237,8 @@ namespace TelriNia.Tests
         [Fact]
         public void DataFix_ShowsStatistics_BatchUpdateRecountsUsersPostsComments()
         {
-            Client admin = Admin();
-            site.Db("insert into UserAccount (UserName) values (@p0); insert into Comment (BlogId, Content) values (1, 'x')", NewName());
+            Client admin = site.Admin();
+            site.Db("insert into UserAccount (UserName) values (@p0); insert into Comment (BlogId, Content) values (1, 'x')", Site.NewName("ad"));
             Assert.Equal("/Manage/DataFix.aspx", Location(admin.Get("/Manage/DataFix.aspx?Action=BatchUpdate")));
             string page = admin.GetText("/Manage/DataFix.aspx");
             foreach (string[] pair in new[] { new[] { "Users", "UserAccount" }, new[] { "Blogs", "Blog" }, new[] { "Comments", "Comment" } })
@@ -276,13 +252,13 @@ namespace TelriNia.Tests
         [Fact]
         public void Database_ListsBacksUpRestoresDeletes_NamesStayInBackup_QuitReopens()
         {
-            Client admin = Admin();
+            Client admin = site.Admin();
             string backupDir = Path.Combine(site.SiteDir, "App_Data/Backup");
             Assert.Contains("<td>TelriNia.db</td>", admin.GetText("/Manage/Database.aspx"));
             Assert.Equal("/Manage/Database.aspx", Location(admin.Get("/Manage/Database.aspx?Action=Backup")));
             string file = Path.GetFileName(Directory.GetFiles(backupDir).OrderBy(f => f).Last());
             Assert.Contains("?Action=Restore&amp;File=" + file, admin.GetText("/Manage/Database.aspx"));
-            string name = NewName();
+            string name = Site.NewName("ad");
             site.Db("insert into Link (Name) values (@p0)", name);
             Assert.Equal("/Manage/Database.aspx", Location(admin.Get("/Manage/Database.aspx?Action=Restore&File=" + file)));
             Assert.Equal(0L, site.Count("select count(*) from Link where Name = @p0", name));

@@ -1,11 +1,10 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using TelriNia.Tests.Harness;
 using Xunit;
+using static TelriNia.Tests.Harness.Client;
 
 namespace TelriNia.Tests
 {
@@ -18,36 +17,14 @@ namespace TelriNia.Tests
         public AdminUserTests(Site site)
         {
             this.site = site;
-            site.NewClient().Get("/Tools/Install.aspx");
-        }
-
-        private static string NewName(string prefix)
-        {
-            return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
-        private Client SignIn(string name = "admin", string password = "admin888")
-        {
-            Client client = site.NewClient();
-            HttpResponseMessage response = client.Post("/Manage/Login.aspx", "UserName", name, "Password", password, "verifyCode_adminLogin", client.Captcha());
-            Assert.Equal(HttpStatusCode.Found, response.StatusCode);
-            return client;
+            site.Install();
         }
 
         /// <summary>Registers a member through the front form and returns its Id.</summary>
         private int Register(string name)
         {
-            Client client = site.NewClient();
-            Assert.Contains("<h2>RegisterSuccess</h2>", Client.Body(client.Post("/User/Register.aspx", "UserName", name, "Nickname", "N" + name,
-                "Email", name + "@mail.test", "Password", "secret1", "RePassword", "secret1", "Sex", "Male", "ValidCode", client.Captcha())));
+            Assert.Contains("<h2>RegisterSuccess</h2>", Client.Body(site.NewClient().Register(name, name + "@mail.test", "secret1", "secret1")));
             return Convert.ToInt32(site.Db("select Id from UserAccount where UserName = @p0", name));
-        }
-
-
-        private static string Location(HttpResponseMessage response)
-        {
-            Assert.Equal(HttpStatusCode.Found, response.StatusCode);
-            return response.Headers.Location.OriginalString;
         }
 
         private static HttpResponseMessage EditMember(Client admin, int id, string name, params string[] more)
@@ -60,11 +37,11 @@ namespace TelriNia.Tests
         /// <summary>A role with the given rights, a group (under Guests) holding it and an administrator in that group, all made through the admin pages.</summary>
         private int LimitedManager(Client admin, string permission, out string name, out int groupId)
         {
-            string role = NewName("r");
-            name = NewName("lm");
+            string role = Site.NewName("r");
+            name = Site.NewName("lm");
             Location(admin.Post("/Manage/UserRole.aspx?Action=Update", "Name", role, "Memo", "limited", "Permission", permission));
             int roleId = Convert.ToInt32(site.Db("select Id from UserRole where Name = @p0", role));
-            string title = NewName("g");
+            string title = Site.NewName("g");
             Location(admin.Post("/Manage/UserGroup.aspx?Action=Update", "ParentId", "1", "Title", title, "Description", "", "Dedication", "0", "Orders", "9", "RoleId", roleId.ToString()));
             groupId = Convert.ToInt32(site.Db("select Id from UserGroup where Title = @p0", title));
             Location(admin.Post("/Manage/Manager.aspx?Action=Update", "UserName", name, "UserPass", "limpass99", "CreateDate", "", "GroupId", groupId.ToString()));
@@ -79,12 +56,12 @@ namespace TelriNia.Tests
         [Fact]
         public void User_ListShowsMembersWithGroupsAndRoles_FiltersAndPages()
         {
-            Client admin = SignIn();
-            string a = NewName("ua"), b = NewName("ub");
+            Client admin = site.Admin();
+            string a = Site.NewName("ua"), b = Site.NewName("ub");
             int idA = Register(a);
             Register(b);
             string last = null;
-            for (int i = 0; i < 10; i++) Register(last = NewName("uc"));
+            for (int i = 0; i < 10; i++) Register(last = Site.NewName("uc"));
             Assert.Contains("DataSaveSuccess", Client.Body(EditMember(admin, idA, a, "Sex", "Female", "Status", "Locked", "GroupId", "3", "Logins", "7", "TodayLoginErrors", "3")));
 
             string list = admin.GetText("/Manage/User.aspx");
@@ -115,8 +92,8 @@ namespace TelriNia.Tests
         [Fact]
         public void User_EditShowsAndStoresEveryFieldAndLogs_UnknownIdRefused_DeleteHidesMember()
         {
-            Client admin = SignIn();
-            string name = NewName("ue"), renamed = NewName("uf");
+            Client admin = site.Admin();
+            string name = Site.NewName("ue"), renamed = Site.NewName("uf");
             int id = Register(name);
 
             string form = admin.GetText("/Manage/User.aspx?Action=Edit&Id=" + id);
@@ -142,8 +119,8 @@ namespace TelriNia.Tests
         [Fact]
         public void UserGroup_UpdateAddsAndEditsGroup_DeleteRemovesIt_SystemGroupsKept()
         {
-            Client admin = SignIn();
-            string title = NewName("g"), retitled = NewName("h");
+            Client admin = site.Admin();
+            string title = Site.NewName("g"), retitled = Site.NewName("h");
             string list = admin.GetText("/Manage/UserGroup.aspx");
             Assert.Contains("<td>Members</td><td>Members</td><td></td><td>Member</td>", list);
             Assert.DoesNotContain("name=\"RoleId\"", list);
@@ -170,8 +147,8 @@ namespace TelriNia.Tests
         [Fact]
         public void UserRole_UpdateAddsAndEditsRole_DeleteRemovesIt()
         {
-            Client admin = SignIn();
-            string name = NewName("r"), renamed = NewName("s");
+            Client admin = site.Admin();
+            string name = Site.NewName("r"), renamed = Site.NewName("s");
             Assert.Contains("<td>Administrator</td><td>Every right</td>", admin.GetText("/Manage/UserRole.aspx"));
             Assert.Contains("name=\"Memo\"", admin.GetText("/Manage/UserRole.aspx?Action=Update"));
 
@@ -191,11 +168,11 @@ namespace TelriNia.Tests
         [Fact]
         public void UserPermission_ChecksEveryRight_SavingChangesRightsAtOnce_MissingPermissionAndIdRefused()
         {
-            Client admin = SignIn();
+            Client admin = site.Admin();
             string name;
             int groupId;
             int roleId = LimitedManager(admin, ",1025,1026,", out name, out groupId);
-            Client limited = SignIn(name, "limpass99");
+            Client limited = site.Admin(name, "limpass99");
             Assert.Contains("Error: AuthenticationRequest", limited.GetText("/Manage/User.aspx"));
 
             string form = admin.GetText("/Manage/UserPermission.aspx?Id=" + roleId);
@@ -220,8 +197,8 @@ namespace TelriNia.Tests
         [Fact]
         public void Manager_UpdateAddsAndEditsAdministratorAndLogs_NewOneNeedsPassword_DeleteRemovesIt()
         {
-            Client admin = SignIn();
-            string name = NewName("m"), renamed = NewName("n");
+            Client admin = site.Admin();
+            string name = Site.NewName("m"), renamed = Site.NewName("n");
             string list = admin.GetText("/Manage/Manager.aspx");
             Assert.Contains("<td>admin</td><td>Administrators</td><td>Administrator</td>", list);
             Assert.Contains("name=\"UserPass\"", admin.GetText("/Manage/Manager.aspx?Action=Update"));
@@ -230,14 +207,14 @@ namespace TelriNia.Tests
             long id = site.Count("select Id from AdminAccount where UserName = @p0 and UserPass = '7FEF6171469E80D32C0559F88B377245' and GroupId = 3 and CreateUser = 'admin'", name);
             Assert.Equal(1L, site.Count("select count(*) from UserLog where EventStyle = 10005 and EventId = 0 and Memo like @p0", "%" + name + "%"));
             Assert.Contains("value=\"" + name + "\"", admin.GetText("/Manage/Manager.aspx?Action=Update&Id=" + id));
-            SignIn(name, "admin888");
+            site.Admin(name, "admin888");
 
             // No password keeps the stored one.
             Location(admin.Post("/Manage/Manager.aspx?Action=Update&Id=" + id, "UserName", renamed, "UserPass", "", "GroupId", "2"));
             Assert.Equal(1L, site.Count("select count(*) from AdminAccount where Id = @p0 and UserName = @p1 and GroupId = 2 and UserPass = '7FEF6171469E80D32C0559F88B377245'", id, renamed));
             Assert.Equal(1L, site.Count("select count(*) from UserLog where EventStyle = 10005 and EventId = @p0 and Memo like @p1", id, "%" + renamed + "%"));
 
-            Assert.Contains("新增管理员的密码必须为8~40位的字符串", Client.Body(admin.Post("/Manage/Manager.aspx?Action=Update", "UserName", NewName("p"), "UserPass", "", "GroupId", "3")));
+            Assert.Contains("新增管理员的密码必须为8~40位的字符串", Client.Body(admin.Post("/Manage/Manager.aspx?Action=Update", "UserName", Site.NewName("p"), "UserPass", "", "GroupId", "3")));
             Assert.Contains("登录户名必须为3~20位", Client.Body(admin.Post("/Manage/Manager.aspx?Action=Update&Id=" + id, "UserName", "ab", "GroupId", "3")));
 
             Assert.StartsWith("/Manage/Manager.aspx", Location(admin.Get("/Manage/Manager.aspx?Action=Delete&Id=" + id)));
@@ -247,8 +224,8 @@ namespace TelriNia.Tests
         [Fact]
         public void UserLog_ListsPagedFilteredEntries_PasswordsOnlyWithRight_DeleteClearsOldOnes()
         {
-            Client admin = SignIn();
-            string member = NewName("ul");
+            Client admin = site.Admin();
+            string member = Site.NewName("ul");
             int id = Register(member);
             for (int i = 0; i < 11; i++) Assert.Contains("DataSaveSuccess", Client.Body(EditMember(admin, id, member)));
             string page1 = admin.GetText("/Manage/UserLog.aspx?EventId=" + id + "&EventStyle=UserChange");
@@ -262,11 +239,11 @@ namespace TelriNia.Tests
             string name;
             int groupId;
             LimitedManager(admin, ",1025,1071,", out name, out groupId);
-            Client limited = SignIn(name, "limpass99");
+            Client limited = site.Admin(name, "limpass99");
             Assert.Contains("<td>" + member + "</td><td>[N/A]</td><td>Register</td>", limited.GetText("/Manage/UserLog.aspx?UserName=" + member));
             Assert.Contains("Error: AuthenticationRequest", limited.GetText("/Manage/UserLog.aspx?Action=Delete"));
 
-            string old = NewName("old");
+            string old = Site.NewName("old");
             foreach (string row in new[] { "2,-121", "2,-100", "10001,-200" })
                 site.Db("insert into UserLog (CreateDate, EventStyle, UserName, Memo) values (datetime('now', 'localtime', @p0 || ' days'), @p1, @p2, @p3)",
                     row.Split(',')[1], int.Parse(row.Split(',')[0]), old, row);

@@ -19,42 +19,7 @@ namespace TelriNia.Tests
         public MemberTests(Site site)
         {
             this.site = site;
-            site.NewClient().Get("/Tools/Install.aspx");
-        }
-
-        private static string NewName()
-        {
-            return "mb" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
-        private HttpResponseMessage Register(Client client, string name, string email, string password, string rePassword, string code = null)
-        {
-            return client.Post("/User/Register.aspx", "UserName", name, "Nickname", "N" + name, "Email", email,
-                "Password", password, "RePassword", rePassword, "Sex", "Male", "ValidCode", code ?? client.Captcha());
-        }
-
-        /// <summary>A registered and signed-in member.</summary>
-        private Client Member(out string name)
-        {
-            name = NewName();
-            Client client = site.NewClient();
-            Assert.Contains("<h2>RegisterSuccess</h2>", Client.Body(Register(client, name, name + "@mail.test", "secret1", "secret1")));
-            Assert.Contains("<h2>UserLoginSucceed</h2>", Login(client, name, "secret1"));
-            return client;
-        }
-
-        private static string Login(Client client, string name, string password)
-        {
-            return Client.Body(client.Post("/User/Login.aspx", "UserName", name, "Password", password, "verifyCode_login", client.Captcha()));
-        }
-
-
-        private HttpResponseMessage PostFile(Client client, string path, string fileName, byte[] data)
-        {
-            var form = new MultipartFormDataContent();
-            form.Add(new StringContent(""), "__VIEWSTATE");
-            form.Add(new ByteArrayContent(data), "fileUpload", fileName);
-            return client.Send(new HttpRequestMessage(HttpMethod.Post, site.Url(path)) { Content = form });
+            site.Install();
         }
 
         [Fact]
@@ -65,8 +30,8 @@ namespace TelriNia.Tests
             foreach (string field in new[] { "UserName", "Nickname", "Email", "Password", "RePassword", "Sex", "ValidCode" })
                 Assert.Contains("name=\"" + field + "\"", form);
 
-            string name = NewName();
-            Assert.Contains("<h2>RegisterSuccess</h2>", Client.Body(Register(client, name, name + "@mail.test", "secret1", "secret1")));
+            string name = Site.NewName("mb");
+            Assert.Contains("<h2>RegisterSuccess</h2>", Client.Body(client.Register(name, name + "@mail.test", "secret1", "secret1")));
             string md5 = BitConverter.ToString(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("secret1"))).Replace("-", "");
             Assert.Equal(md5, site.Db("select UserPass from UserAccount where UserName = @p0", name));
             Assert.Equal(2L, site.Count("select GroupId from UserAccount where UserName = @p0", name));
@@ -78,30 +43,29 @@ namespace TelriNia.Tests
         public void Register_RefusesMismatchTakenNameOrEmailFilteredNameAndWrongCaptcha()
         {
             Client client = site.NewClient();
-            string taken = NewName();
-            Register(client, taken, taken + "@mail.test", "secret1", "secret1");
-            string name = NewName();
-            Assert.Contains("<h2>UserRePasswordError</h2>", Client.Body(Register(client, name, name + "@mail.test", "secret1", "secret2")));
-            Assert.Contains("<h2>UserExists</h2>", Client.Body(Register(client, taken, name + "@mail.test", "secret1", "secret1")));
-            Assert.Contains("<h2>UserExists</h2>", Client.Body(Register(client, name, taken + "@mail.test", "secret1", "secret1")));
-            Assert.Contains("<h2>UserExists</h2>", Client.Body(Register(client, "vip" + name, name + "@mail.test", "secret1", "secret1")));
+            string taken = Site.NewName("mb");
+            client.Register(taken, taken + "@mail.test", "secret1", "secret1");
+            string name = Site.NewName("mb");
+            Assert.Contains("<h2>UserRePasswordError</h2>", Client.Body(client.Register(name, name + "@mail.test", "secret1", "secret2")));
+            Assert.Contains("<h2>UserExists</h2>", Client.Body(client.Register(taken, name + "@mail.test", "secret1", "secret1")));
+            Assert.Contains("<h2>UserExists</h2>", Client.Body(client.Register(name, taken + "@mail.test", "secret1", "secret1")));
+            Assert.Contains("<h2>UserExists</h2>", Client.Body(client.Register("vip" + name, name + "@mail.test", "secret1", "secret1")));
             client.Captcha();
-            Assert.Contains("<h2>ValidCodeError</h2>", Client.Body(Register(client, name, name + "@mail.test", "secret1", "secret1", "0000")));
+            Assert.Contains("<h2>ValidCodeError</h2>", Client.Body(client.Register(name, name + "@mail.test", "secret1", "secret1", "0000")));
             Assert.Equal(0L, site.Count("select count(*) from UserAccount where UserName like '%' || @p0", name));
         }
 
         [Fact]
         public void Register_ClosedInSettings_IsRefused()
         {
-            Client admin = site.NewClient();
-            Assert.Equal(HttpStatusCode.Found, admin.Post("/Manage/Login.aspx", "UserName", "admin", "Password", "admin888", "verifyCode_adminLogin", admin.Captcha()).StatusCode);
+            Client admin = site.Admin();
             admin.Post("/Manage/SiteSetting.aspx?Channel=System", "IsAllowReg", "false");
             try
             {
                 Client client = site.NewClient();
                 Assert.Contains("<h2>UserRegisterIsClosed</h2>", client.GetText("/User/Register.aspx"));
-                string name = NewName();
-                Assert.Contains("<h2>UserRegisterIsClosed</h2>", Client.Body(Register(client, name, name + "@mail.test", "secret1", "secret1")));
+                string name = Site.NewName("mb");
+                Assert.Contains("<h2>UserRegisterIsClosed</h2>", Client.Body(client.Register(name, name + "@mail.test", "secret1", "secret1")));
                 Assert.Equal(0L, site.Count("select count(*) from UserAccount where UserName = @p0", name));
             }
             finally
@@ -115,16 +79,16 @@ namespace TelriNia.Tests
         public void Login_WrongPasswordCountedAndLogged_RightOneSignsIn_QuitSignsOut()
         {
             Client client = site.NewClient();
-            string name = NewName();
-            Register(client, name, name + "@mail.test", "secret1", "secret1");
+            string name = Site.NewName("mb");
+            client.Register(name, name + "@mail.test", "secret1", "secret1");
             Assert.Contains("name=\"verifyCode_login\"", client.GetText("/User/Login.aspx"));
 
-            Assert.Contains("<h2>UserPasswordError</h2>", Login(client, name, "wrong99"));
+            Assert.Contains("<h2>UserPasswordError</h2>", client.Login(name, "wrong99"));
             Assert.Equal(1L, site.Count("select TodayLoginErrors from UserAccount where UserName = @p0", name));
             Assert.Equal(1L, site.Count("select count(*) from UserLog where UserName = @p0 and State = 0", name));
             Assert.Contains("<h2>ContentNotFound</h2>", client.GetText("/User/Default.aspx"));
 
-            Assert.Contains("<h2>UserLoginSucceed</h2>", Login(client, name, "secret1"));
+            Assert.Contains("<h2>UserLoginSucceed</h2>", client.Login(name, "secret1"));
             Assert.Contains("<a href=\"/User/Login.aspx?Action=Quit\">", client.GetText("/User/Default.aspx"));
 
             HttpResponseMessage quit = client.Get("/User/Login.aspx?Action=Quit");
@@ -137,7 +101,7 @@ namespace TelriNia.Tests
         public void UserHome_ShowsAccountGroupRoleAndLog_EditTabShowsOnePart_MyAccountRenders()
         {
             string name;
-            Client client = Member(out name);
+            Client client = site.NewMember(out name);
             string home = client.GetText("/User/Default.aspx");
             Assert.Contains("<td>" + name + "</td>", home);
             Assert.Contains("Group: Members", home);
@@ -160,7 +124,7 @@ namespace TelriNia.Tests
             Assert.Contains("<h2>OperateDenied</h2>", site.NewClient().GetText("/Blog/Edit.aspx"));
 
             string name;
-            Client client = Member(out name);
+            Client client = site.NewMember(out name);
             Assert.Contains("<option value=\"1\">General</option>", client.GetText("/Blog/Edit.aspx"));
             string title = "Post " + name;
             string body = Client.Body(client.Post("/Blog/Edit.aspx", "Title", title, "CategoryId", "1", "Content", "Body text",
@@ -181,7 +145,7 @@ namespace TelriNia.Tests
         public void Edit_OwnPostEditedWithStampAndDeletedWithComments_OtherMemberRefused()
         {
             string name, other;
-            Client client = Member(out name);
+            Client client = site.NewMember(out name);
             client.Post("/Blog/Edit.aspx", "Title", "Mine " + name, "CategoryId", "1", "Content", "First");
             int id = Convert.ToInt32(site.Db("select Id from Blog where Title = @p0", "Mine " + name));
 
@@ -189,7 +153,7 @@ namespace TelriNia.Tests
             Assert.Contains("<h2>DataSaveSuccess</h2>", Client.Body(client.Post("/Blog/Edit.aspx?Id=" + id, "Title", "Mine " + name, "CategoryId", "1", "Content", "Second")));
             Assert.StartsWith("N" + name + " 最后修改于 ", (string)site.Db("select Modify from Blog where Id = @p0", id));
 
-            Client intruder = Member(out other);
+            Client intruder = site.NewMember(out other);
             Assert.Contains("<h2>AuthenticationRequest</h2>", intruder.GetText("/Blog/Edit.aspx?Id=" + id));
             Assert.Contains("<h2>AuthenticationRequest</h2>", Client.Body(intruder.Post("/Blog/Edit.aspx?Id=" + id, "Title", "Taken", "CategoryId", "1")));
             Assert.Contains("<h2>AuthenticationRequest</h2>", intruder.GetText("/Blog/Edit.aspx?Action=Delete&Id=" + id));
@@ -214,32 +178,32 @@ namespace TelriNia.Tests
             Assert.EndsWith("/", guest.Headers.Location.ToString());
 
             string name;
-            Client client = Member(out name);
+            Client client = site.NewMember(out name);
             Assert.Matches("name=\"GUID\" value=\"[0-9a-f-]{36}\"", client.GetText("/Upload.aspx"));
 
-            string saved = Client.Body(PostFile(client, "/Upload.aspx", "dot.png", Convert.FromBase64String(Png1x1)));
+            string saved = Client.Body(client.PostFile("/Upload.aspx", "dot.png", Convert.FromBase64String(Png1x1)));
             var match = System.Text.RegularExpressions.Regex.Match(saved, "Saved: <a href=\"(/Upload/\\d{6}/\\w+)\\.png\">dot.png</a>");
             Assert.True(match.Success, saved);
             Assert.True(File.Exists(site.SiteDir + match.Groups[1].Value + ".png"));
             Assert.True(File.Exists(site.SiteDir + match.Groups[1].Value + "_400_500.png"));
             Assert.Equal(HttpStatusCode.OK, client.Get(match.Groups[1].Value + ".png").StatusCode);
 
-            Assert.Contains("ExtensionDenied: <a href=\"\">run.exe</a>", Client.Body(PostFile(client, "/Upload.aspx", "run.exe", new byte[10])));
-            Assert.Contains("TooLarge: <a href=\"\">big.zip</a>", Client.Body(PostFile(client, "/Upload.aspx", "big.zip", new byte[2001 * 1024])));
+            Assert.Contains("ExtensionDenied: <a href=\"\">run.exe</a>", Client.Body(client.PostFile("/Upload.aspx", "run.exe", new byte[10])));
+            Assert.Contains("TooLarge: <a href=\"\">big.zip</a>", Client.Body(client.PostFile("/Upload.aspx", "big.zip", new byte[2001 * 1024])));
         }
 
         [Fact]
         public void IUserXml_AnswersAjaxMessageWithCodes()
         {
             string name;
-            Member(out name);
+            site.NewMember(out name);
             HttpResponseMessage response = site.NewClient().Get("/IService/IUserXml.aspx?username=" + name);
             Assert.Equal("text/xml", response.Content.Headers.ContentType.MediaType);
             Assert.Contains("Name=\"CheckUserName\"", Client.Body(response));
             Assert.Contains("Value=\"1\"", Client.Body(response));
 
             Func<string, string> ask = q => site.NewClient().GetText("/IService/IUserXml.aspx?" + q);
-            Assert.Contains("Value=\"0\"", ask("username=" + NewName()));
+            Assert.Contains("Value=\"0\"", ask("username=" + Site.NewName("mb")));
             Assert.Contains("Value=\"-1\"", ask("username=vip" + name));
             Assert.Contains("Value=\"-1\"", ask("username=9" + name));
             Assert.Contains("Value=\"1\"", ask("nickname=N" + name));
@@ -255,7 +219,7 @@ namespace TelriNia.Tests
         public void Validator_AnswersWhetherNicknameOrEmailExists()
         {
             string name;
-            Member(out name);
+            site.NewMember(out name);
             Client client = site.NewClient();
             Assert.Equal("True", client.GetText("/Validator.ashx?nickname=N" + name));
             Assert.Equal("False", client.GetText("/Validator.ashx?nickname=Z" + name));
@@ -267,7 +231,7 @@ namespace TelriNia.Tests
         public void UploadHandler_SavesPostedFileAndReportsIt()
         {
             byte[] data = Encoding.ASCII.GetBytes("GIF89a" + Guid.NewGuid());
-            string body = Client.Body(PostFile(site.NewClient(), "/UploadHandler.ashx", "pic.gif", data));
+            string body = Client.Body(site.NewClient().PostFile("/UploadHandler.ashx", "pic.gif", data));
             Assert.Contains("Size" + data.Length + " ", body);
             Assert.EndsWith("success;File pic.gif uploaded successfully.", body);
             Assert.Equal(data, File.ReadAllBytes(Path.Combine(site.SiteDir, "Upload/000.gif")));

@@ -22,16 +22,16 @@ namespace TelriNia.Tests
         public PublicSiteTests(Site site)
         {
             this.site = site;
-            site.NewClient().Get("/Tools/Install.aspx");
+            site.Install();
         }
 
         [Fact]
         public void PostListPagesWithItsFiltersAndShowsTheSearchWords()
         {
-            Client author = Member();
-            string tag = Unique("pg");
+            Client author = site.Member();
+            string tag = Site.NewName("pg");
             for (int i = 0; i < 11; i++)
-                NewPost(author, Unique("List"), tag);
+                NewPost(author, Site.NewName("List"), tag);
             Client guest = site.NewClient();
 
             Assert.Contains("/Blog/Blog.aspx?Id=", Main(guest.GetText("/Default.aspx")));
@@ -45,32 +45,32 @@ namespace TelriNia.Tests
             string both = guest.GetText("/Blog/Default.aspx?Nickname=admin&Tag=" + tag + "&Title=List");
             Assert.Contains("<title>admin" + tag + "List - ", both);
             Assert.Equal(10, Posts(Main(both)));
-            Assert.Equal("ContentNotFound", Heading(guest.GetText("/Blog/Default.aspx?Tag=" + tag + "&Nickname=" + Unique("nobody"))));
+            Assert.Equal("ContentNotFound", Heading(guest.GetText("/Blog/Default.aspx?Tag=" + tag + "&Nickname=" + Site.NewName("nobody"))));
         }
 
         [Fact]
         public void SearchShowsItsFormAndResults()
         {
-            string title = Unique("Find");
-            NewPost(Member(), title, "");
+            string title = Site.NewName("Find");
+            NewPost(site.Member(), title, "");
             Client guest = site.NewClient();
 
             string found = Main(guest.GetText("/Blog/Search.aspx?Title=" + title));
             Assert.Contains("<input name=\"Title\">", found);
             Assert.Contains("<input name=\"Tag\">", found);
             Assert.Contains(">" + title + "</a>", found);
-            Assert.Equal("ContentNotFound", Heading(guest.GetText("/Blog/Search.aspx?Title=" + Unique("none"))));
+            Assert.Equal("ContentNotFound", Heading(guest.GetText("/Blog/Search.aspx?Title=" + Site.NewName("none"))));
         }
 
         [Fact]
         public void PostModeDecidesWhoMayReadIt()
         {
-            Client author = Member();
-            string tag = Unique("md");
+            Client author = site.Member();
+            string tag = Site.NewName("md");
             var ids = new Dictionary<string, int>();
             foreach (string mode in new[] { "Public", "Member", "Private", "Draft", "Hidden" })
-                ids[mode] = NewPost(author, Unique(mode), tag, mode);
-            Client guest = site.NewClient(), member = NewMember();
+                ids[mode] = NewPost(author, Site.NewName(mode), tag, mode);
+            Client guest = site.NewClient(), member = site.NewMember(out _);
 
             // Lists: guests see Public and Member posts, signed-in readers every mode.
             Assert.Equal(2, Posts(Main(guest.GetText("/Blog/Default.aspx?Tag=" + tag))));
@@ -90,9 +90,9 @@ namespace TelriNia.Tests
         [Fact]
         public void PostPageCountsHitsAndListsRelatedPosts()
         {
-            Client author = Member();
-            string tag = Unique("rl"), title = Unique("First");
-            int first = NewPost(author, title, tag), second = NewPost(author, Unique("Second"), tag);
+            Client author = site.Member();
+            string tag = Site.NewName("rl"), title = Site.NewName("First");
+            int first = NewPost(author, title, tag), second = NewPost(author, Site.NewName("Second"), tag);
             Client guest = site.NewClient();
 
             string page = Main(guest.GetText("/Blog/Blog.aspx?Id=" + first));
@@ -107,9 +107,9 @@ namespace TelriNia.Tests
         [Fact]
         public void CommentIsStoredCountedAndDeleted()
         {
-            Client author = Member();
-            int id = NewPost(author, Unique("Talk"), "");
-            string url = "/Blog/Blog.aspx?Id=" + id, words = Unique("Nice");
+            Client author = site.Member();
+            int id = NewPost(author, Site.NewName("Talk"), "");
+            string url = "/Blog/Blog.aspx?Id=" + id, words = Site.NewName("Nice");
             Client guest = site.NewClient();
             Assert.Contains("<form method=\"post\" action=\"/Blog/Blog.aspx?Action=Update\">", guest.GetText(url));
 
@@ -135,7 +135,7 @@ namespace TelriNia.Tests
         [Fact]
         public void EmptyOrQuoteOnlyCommentIsRefused()
         {
-            int id = NewPost(Member(), Unique("Quiet"), "");
+            int id = NewPost(site.Member(), Site.NewName("Quiet"), "");
             Client guest = site.NewClient();
 
             Assert.Equal("CommentNoContent", Heading(Client.Body(guest.Post("/Blog/Blog.aspx?Action=Update", "BlogId", id.ToString(), "Content", ""))));
@@ -148,10 +148,10 @@ namespace TelriNia.Tests
         [Fact]
         public void TagsAndTagCloudLinkEveryTagByItsCount()
         {
-            Client author = Member();
-            string twice = Unique("tw"), once = Unique("on");
-            NewPost(author, Unique("Tagged"), twice + "," + once);
-            NewPost(author, Unique("Tagged"), twice);
+            Client author = site.Member();
+            string twice = Site.NewName("tw"), once = Site.NewName("on");
+            NewPost(author, Site.NewName("Tagged"), twice + "," + once);
+            NewPost(author, Site.NewName("Tagged"), twice);
             Client guest = site.NewClient();
 
             string tags = guest.GetText("/Blog/Tags.aspx");
@@ -165,8 +165,8 @@ namespace TelriNia.Tests
         [Fact]
         public void FeedIsRssOfTheLatestPostsWithCategories()
         {
-            string title = Unique("Feed");
-            NewPost(Member(), title, "");
+            string title = Site.NewName("Feed");
+            NewPost(site.Member(), title, "");
 
             HttpResponseMessage response = site.NewClient().Get("/Feed.aspx");
             Assert.Equal("text/xml", response.Content.Headers.ContentType.MediaType);
@@ -179,8 +179,8 @@ namespace TelriNia.Tests
         [Fact]
         public void SitePageShowsRefusesOrRedirectsByItsMode()
         {
-            Client admin = Admin();
-            string n = Unique("p");
+            Client admin = site.Admin();
+            string n = Site.NewName("p");
             foreach (string[] p in new[] { new[] { "m", "Manual", "" }, new[] { "c", "Close", "" }, new[] { "l", "Link", "http://example.org/" + n },
                 new[] { "a", "Auto", "/Blog/Tags.aspx" }, new[] { "u", "Manual", "/Blog/Tags.aspx" } })
                 Assert.Equal(HttpStatusCode.Found, admin.Post("/Manage/SitePage.aspx?Action=Edit",
@@ -213,8 +213,8 @@ namespace TelriNia.Tests
         [Fact]
         public void ClosedSiteShowsItsReasonOnFrontPages()
         {
-            Client admin = Admin(), guest = site.NewClient();
-            string reason = Unique("Closed for ");
+            Client admin = site.Admin(), guest = site.NewClient();
+            string reason = Site.NewName("Closed for ");
             Assert.Equal(HttpStatusCode.OK, admin.Post("/Manage/SiteSetting.aspx?Channel=System", "IsClose", "true", "CloseReason", reason).StatusCode);
             try
             {
@@ -230,11 +230,6 @@ namespace TelriNia.Tests
                 admin.Post("/Manage/SiteSetting.aspx?Channel=System", "IsClose", "false");
             }
             Assert.NotEqual("WebSiteIsClosed", Heading(guest.GetText("/Default.aspx")));
-        }
-
-        private static string Unique(string prefix)
-        {
-            return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
         }
 
         private static string Main(string html)
@@ -256,29 +251,6 @@ namespace TelriNia.Tests
         private static string Read(Client reader, int id)
         {
             return Heading(reader.GetText("/Blog/Blog.aspx?Id=" + id));
-        }
-
-        private Client Member(string name = "admin", string password = "admin888")
-        {
-            Client c = site.NewClient();
-            Assert.Contains("UserLoginSucceed", Client.Body(c.Post("/User/Login.aspx", "UserName", name, "Password", password, "verifyCode_login", c.Captcha())));
-            return c;
-        }
-
-        private Client NewMember()
-        {
-            Client c = site.NewClient();
-            string name = Unique("rd");
-            Assert.Contains("RegisterSuccess", Client.Body(c.Post("/User/Register.aspx", "UserName", name, "Nickname", name,
-                "Email", name + "@mail.org", "Password", "secret1", "RePassword", "secret1", "ValidCode", c.Captcha())));
-            return Member(name, "secret1");
-        }
-
-        private Client Admin()
-        {
-            Client c = site.NewClient();
-            Assert.Equal(HttpStatusCode.Found, c.Post("/Manage/Login.aspx", "UserName", "admin", "Password", "admin888", "verifyCode_adminLogin", c.Captcha()).StatusCode);
-            return c;
         }
 
         /// <summary>Writes a post through /Blog/Edit.aspx and finds its Id through the author's title search.</summary>

@@ -22,7 +22,7 @@ namespace TelriNia.Tests
         {
             this.site = site;
             client = site.NewClient();
-            client.Get("/Tools/Install.aspx");
+            site.Install();
         }
 
         [Fact]
@@ -61,7 +61,7 @@ namespace TelriNia.Tests
             Assert.Contains("<title>ContentNotFound", Client.Body(missing));
             Assert.Contains("<h3>Hot posts</h3>", Client.Body(missing));
 
-            string login = Client.Body(client.Post("/User/Login.aspx", "UserName", "admin", "Password", "admin888", "verifyCode_login", client.Captcha()));
+            string login = client.Login("admin", "admin888");
             Assert.Contains("<title>UserLoginSucceed", login);
 
             HttpResponseMessage broken = client.Send(new HttpRequestMessage(HttpMethod.Post, site.Url("/Blog/Blog.aspx?Id=1"))
@@ -120,7 +120,7 @@ namespace TelriNia.Tests
         public void Validator_AnswersWhetherUserNameExists()
         {
             Assert.Equal("True", client.GetText("/Validator.ashx?username=admin"));
-            Assert.Equal("False", client.GetText("/Validator.ashx?username=nobody" + Guid.NewGuid().ToString("N").Substring(0, 6)));
+            Assert.Equal("False", client.GetText("/Validator.ashx?username=" + Site.NewName("nobody")));
         }
     }
 }

@@ -24,6 +24,16 @@ namespace TelriNia.Framework.Component
                 writer.WriteAttributeString("PageCount", Paging.PageCount.ToString());
                 writer.WriteAttributeString("UrlParams", Paging.UrlParams.ToString());
             }
+            WriteItems(writer);
+            writer.WriteEndElement();
+        }
+
+        /// <summary>
+        /// Writes each non-null item, without the Collection element (the page and cache builders
+        /// write their components this way).
+        /// </summary>
+        internal void WriteItems(XmlWriter writer)
+        {
             foreach (T item in this)
             {
                 if (item != null)
@@ -31,7 +41,6 @@ namespace TelriNia.Framework.Component
                     item.WriteXml(writer);
                 }
             }
-            writer.WriteEndElement();
         }
     }
 }

@@ -10,9 +10,6 @@ namespace TelriNia.Framework.Component
     public class HttpParamHelper
     {
         private readonly HttpContext context;
-        private ParamCollection form;
-        private ParamCollection queryString;
-        private CookieCollection cookies;
 
         internal HttpParamHelper(HttpContext context)
         {
@@ -21,38 +18,17 @@ namespace TelriNia.Framework.Component
 
         public ParamCollection Form
         {
-            get
-            {
-                if (form == null)
-                {
-                    form = new ParamCollection(context != null ? context.Request.Unvalidated.Form : null);
-                }
-                return form;
-            }
+            get { return new ParamCollection(context != null ? context.Request.Unvalidated.Form : null); }
         }
 
         public ParamCollection QueryString
         {
-            get
-            {
-                if (queryString == null)
-                {
-                    queryString = new ParamCollection(context != null ? context.Request.Unvalidated.QueryString : null);
-                }
-                return queryString;
-            }
+            get { return new ParamCollection(context != null ? context.Request.Unvalidated.QueryString : null); }
         }
 
         public CookieCollection Cookies
         {
-            get
-            {
-                if (cookies == null)
-                {
-                    cookies = new CookieCollection(context != null ? context.Request.Unvalidated.Cookies : null);
-                }
-                return cookies;
-            }
+            get { return new CookieCollection(context != null ? context.Request.Unvalidated.Cookies : null); }
         }
 
         /// <summary>

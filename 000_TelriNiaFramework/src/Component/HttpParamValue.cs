@@ -37,7 +37,7 @@ namespace TelriNia.Framework.Component
 
         public HttpParam<string> ToString(string defaultValue)
         {
-            return text == null ? Result(defaultValue, HttpParamStateType.None) : Result(text, HttpParamStateType.OK);
+            return ToString(defaultValue, 0, int.MaxValue, null);
         }
 
         public HttpParam<string> ToString(int minLength, int maxLength)

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Xml;
-using TelriNia.Framework.Component;
 using TelriNia.Framework.Utility;
 
 namespace TelriNia.Framework.Provider
@@ -24,7 +23,7 @@ namespace TelriNia.Framework.Provider
             using (XmlWriter writer = XsltFile.CreateWriter(buffer))
             {
                 writer.WriteStartElement("Cache");
-                XsltFile.WriteComponents(writer, context.Components);
+                context.Components.WriteItems(writer);
                 writer.WriteEndElement();
             }
 

@@ -14,7 +14,7 @@ namespace TelriNia.Framework.Provider
 
         public static string GetOleDbConnectionStriong(string name)
         {
-            return ConfigurationManager.ConnectionStrings[name].ConnectionString;
+            return GetCoreDbConnnectionString(name);
         }
     }
 }

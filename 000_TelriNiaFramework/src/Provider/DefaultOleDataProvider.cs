@@ -102,18 +102,7 @@ namespace TelriNia.Framework.Provider
         /// </summary>
         protected ComponentCollection<T> ExecuteBatchReader<T>(string commandText, OleParameterList parameters) where T : DataComponentBase, new()
         {
-            ComponentCollection<T> list = new ComponentCollection<T>();
-            lock (OleDbConnection)
-            {
-                using (OleDbDataReader reader = CreateCommand(commandText, parameters).ExecuteReader())
-                {
-                    while (reader.Read())
-                    {
-                        list.Add(Create<T>(reader));
-                    }
-                }
-            }
-            return list;
+            return ReadRows<T>(commandText, parameters, 0, int.MaxValue);
         }
 
         /// <summary>
@@ -128,22 +117,31 @@ namespace TelriNia.Framework.Provider
             int skip = (page.PageIndex - 1) * page.PageSize;
             string selectText = string.Format("select top {0} * from {1} where {2} order by {3}",
                 skip + page.PageSize, page.Table, page.Condition, page.OrderBy);
-            ComponentCollection<T> result = new ComponentCollection<T>();
+            ComponentCollection<T> result = ReadRows<T>(selectText, page.OleParams, skip, page.PageSize);
+            result.Paging = page;
+            return result;
+        }
+
+        /// <summary>
+        /// Maps at most take rows after skipping the first skip rows.
+        /// </summary>
+        private ComponentCollection<T> ReadRows<T>(string commandText, OleParameterList parameters, int skip, int take) where T : DataComponentBase, new()
+        {
+            ComponentCollection<T> list = new ComponentCollection<T>();
             lock (OleDbConnection)
             {
-                using (OleDbDataReader reader = CreateCommand(selectText, page.OleParams).ExecuteReader())
+                using (OleDbDataReader reader = CreateCommand(commandText, parameters).ExecuteReader())
                 {
-                    for (int row = 0; row < skip + page.PageSize && reader.Read(); row++)
+                    for (int row = 0; list.Count < take && reader.Read(); row++)
                     {
                         if (row >= skip)
                         {
-                            result.Add(Create<T>(reader));
+                            list.Add(Create<T>(reader));
                         }
                     }
                 }
             }
-            result.Paging = page;
-            return result;
+            return list;
         }
     }
 }

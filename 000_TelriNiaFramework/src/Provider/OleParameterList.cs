@@ -10,20 +10,13 @@ namespace TelriNia.Framework.Provider
     /// </summary>
     public class OleParameterList : IEnumerable<OleDbParameter>
     {
-        private class Item
-        {
-            public string Name;
-            public OleDbType Type;
-            public OleDbParameter Parameter;
-        }
-
-        private readonly List<Item> items = new List<Item>();
+        private readonly List<OleDbParameter> items = new List<OleDbParameter>();
 
         public OleDbParameter Add(string name, OleDbType type)
         {
-            Item item = new Item { Name = name, Type = type, Parameter = new OleDbParameter(name, type) };
-            items.Add(item);
-            return item.Parameter;
+            OleDbParameter parameter = new OleDbParameter(name, type);
+            items.Add(parameter);
+            return parameter;
         }
 
         /// <summary>
@@ -32,7 +25,7 @@ namespace TelriNia.Framework.Provider
         public void RemoveAt(string name)
         {
             string key = name.TrimStart('@');
-            items.RemoveAll(i => string.Equals(i.Name.TrimStart('@'), key, System.StringComparison.OrdinalIgnoreCase));
+            items.RemoveAll(p => string.Equals(p.ParameterName.TrimStart('@'), key, System.StringComparison.OrdinalIgnoreCase));
         }
 
         /// <summary>
@@ -40,18 +33,15 @@ namespace TelriNia.Framework.Provider
         /// </summary>
         internal void CopyTo(OleDbCommand command)
         {
-            foreach (Item item in items)
+            foreach (OleDbParameter parameter in items)
             {
-                command.Parameters.Add(item.Name, item.Type).Value = item.Parameter.Value;
+                command.Parameters.Add(parameter.ParameterName, parameter.OleDbType).Value = parameter.Value;
             }
         }
 
         public IEnumerator<OleDbParameter> GetEnumerator()
         {
-            foreach (Item item in items)
-            {
-                yield return item.Parameter;
-            }
+            return items.GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()

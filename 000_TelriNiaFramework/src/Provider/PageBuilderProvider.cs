@@ -44,7 +44,7 @@ namespace TelriNia.Framework.Provider
                     writer.WriteEndElement();
                 }
                 writer.WriteEndElement();
-                XsltFile.WriteComponents(writer, context.Components);
+                context.Components.WriteItems(writer);
                 writer.WriteEndElement();
             }
 

@@ -4,13 +4,12 @@ using System.Text;
 using System.Xml;
 using System.Xml.XPath;
 using System.Xml.Xsl;
-using TelriNia.Framework.Component;
 
 namespace TelriNia.Framework.Provider
 {
     /// <summary>
-    /// Shared steps of the page and cache builders: writing components into an XML document and
-    /// transforming it with a compiled stylesheet, cached per file path until the file changes.
+    /// Shared steps of the page and cache builders: the writer for the XML document and the
+    /// transform with a compiled stylesheet, cached per file path until the file changes.
     /// </summary>
     internal static class XsltFile
     {
@@ -40,17 +39,6 @@ namespace TelriNia.Framework.Provider
         internal static XmlWriter CreateWriter(MemoryStream buffer)
         {
             return XmlWriter.Create(buffer, new XmlWriterSettings { Encoding = new UTF8Encoding(false) });
-        }
-
-        internal static void WriteComponents(XmlWriter writer, IEnumerable<IComponent> components)
-        {
-            foreach (IComponent component in components)
-            {
-                if (component != null)
-                {
-                    component.WriteXml(writer);
-                }
-            }
         }
 
         /// <summary>

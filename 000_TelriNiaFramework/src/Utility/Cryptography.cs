@@ -14,17 +14,19 @@ namespace TelriNia.Framework.Utility
         /// </summary>
         public static string CSMD5(string text)
         {
-            using (MD5 md5 = MD5.Create())
-            {
-                return TypeHelper.ByteArrayToHexString(md5.ComputeHash(Encoding.UTF8.GetBytes(text)));
-            }
+            return Hash(MD5.Create(), text);
         }
 
         public static string SHA1(string text)
         {
-            using (System.Security.Cryptography.SHA1 sha1 = System.Security.Cryptography.SHA1.Create())
+            return Hash(System.Security.Cryptography.SHA1.Create(), text);
+        }
+
+        private static string Hash(HashAlgorithm algorithm, string text)
+        {
+            using (algorithm)
             {
-                return TypeHelper.ByteArrayToHexString(sha1.ComputeHash(Encoding.UTF8.GetBytes(text)));
+                return TypeHelper.ByteArrayToHexString(algorithm.ComputeHash(Encoding.UTF8.GetBytes(text)));
             }
         }
 

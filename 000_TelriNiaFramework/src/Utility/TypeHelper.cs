@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Text;
 
 namespace TelriNia.Framework.Utility
 {
@@ -16,12 +15,7 @@ namespace TelriNia.Framework.Utility
         /// </summary>
         public static string ByteArrayToHexString(byte[] bytes)
         {
-            StringBuilder sb = new StringBuilder(bytes.Length * 2);
-            foreach (byte b in bytes)
-            {
-                sb.Append(b.ToString("X2"));
-            }
-            return sb.ToString();
+            return BitConverter.ToString(bytes).Replace("-", string.Empty);
         }
 
         /// <summary>

@@ -18,10 +18,6 @@ namespace TelriNia.Framework.Utility
         private const int Length = 4;
         private static readonly Random random = new Random();
 
-        public VerifyCode()
-        {
-        }
-
         /// <summary>
         /// Stores a new code in the session and writes its image as the response.
         /// </summary>

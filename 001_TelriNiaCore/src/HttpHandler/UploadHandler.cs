@@ -1,5 +1,6 @@
 using System.Web;
 using TelriNia.Framework.Utility;
+using HttpUtility = System.Web.HttpUtility;
 
 namespace TelriNia.Core.HttpHandler
 {
@@ -17,12 +18,12 @@ namespace TelriNia.Core.HttpHandler
             HttpPostedFile file = context.Request.Files["fileUpload"];
             string path = PathUtility.RootPath + "Upload\\" + "000" + ".gif";
             string temp = "t";
-            context.Response.Write(string.Format("Path:{0} , Size{1} , MIME:{2} , temp:{3}", System.Web.HttpUtility.HtmlEncode(path), file != null ? file.ContentLength : 0, file != null ? System.Web.HttpUtility.HtmlEncode(file. ContentType) : null,temp));
+            context.Response.Write(string.Format("Path:{0} , Size{1} , MIME:{2} , temp:{3}", HttpUtility.HtmlEncode(path), file != null ? file.ContentLength : 0, file != null ? HttpUtility.HtmlEncode(file. ContentType) : null,temp));
             if (file != null)
             {
                 string filename = file.FileName;
                 file.SaveAs(path);
-                context.Response.Write("success;File " + System.Web.HttpUtility.HtmlEncode(filename) + " uploaded successfully.");
+                context.Response.Write("success;File " + HttpUtility.HtmlEncode(filename) + " uploaded successfully.");
             }
         }
 

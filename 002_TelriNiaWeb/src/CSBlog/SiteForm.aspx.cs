@@ -25,7 +25,7 @@ namespace TelriNia.Web.CSBlog
             HttpParamHelper p = ServerContext.Current.Params;
 
             // A missing or invalid Id defaults to 0 and is not used for lookup unless its state is
-            // User.
+            // OK.
             HttpParam<Int32> id = p.QueryString["Id"].ToInt32(0);
 
             // The name must be 1 to 40 characters to count as user input.
@@ -50,7 +50,7 @@ namespace TelriNia.Web.CSBlog
 
             if (!String.IsNullOrEmpty(sitePage.Url))
             {
-                // A page Url redirects only in the Open and CloseEditor modes; other modes render
+                // A page Url redirects only in the Auto and Link modes; other modes render
                 // the page itself.
                 if (sitePage.Mode == PageModeStyle.Auto || sitePage.Mode == PageModeStyle.Link)
                     HttpUtility.Redirect(sitePage.Url);

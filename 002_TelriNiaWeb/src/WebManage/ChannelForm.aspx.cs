@@ -12,7 +12,7 @@ namespace TelriNia.Web.WebManage
         protected void Page_Load(object sender, EventArgs e)
         {
             StyleSheet = "Channel.xslt";
-            // A single list permission covers both the list and edit actions.
+            // A single permission covers both the list and edit actions.
             HasPermission(ManageTaskType.ManageHome);
 
             switch (ServerContext.Action)

@@ -10,7 +10,7 @@ namespace TelriNia.Web.WebManage
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            // Every dashboard request needs the VisitView permission.
+            // Every dashboard request needs the ManageHome permission.
             this.HasPermission(ManageTaskType.ManageHome);
             this.StyleSheet = "Default.xslt";
         }

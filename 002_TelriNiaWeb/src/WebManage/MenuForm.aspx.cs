@@ -11,7 +11,7 @@ namespace TelriNia.Web.WebManage
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            // The menu uses the channel-list permission.
+            // The menu uses the ManageHome permission.
             HasPermission(ManageTaskType.ManageHome);
             StyleSheet = "MUI.Menu.xslt";
         }

@@ -12,7 +12,7 @@ namespace TelriNia.Web.WebManage
         protected void Page_Load(object sender, EventArgs e)
         {
             StyleSheet = "W.xslt";
-            // This page reuses the channel-list permission.
+            // This page reuses the ManageHome permission.
             HasPermission(ManageTaskType.ManageHome);
         }
     }

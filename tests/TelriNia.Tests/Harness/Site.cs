@@ -4,7 +4,6 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
-using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 using Xunit;
 
@@ -68,6 +67,44 @@ namespace TelriNia.Tests.Harness
         public Client NewClient()
         {
             return new Client(this);
+        }
+
+        /// <summary>A name no other test uses: the prefix and eight hex digits.</summary>
+        public static string NewName(string prefix)
+        {
+            return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        /// <summary>Runs /Tools/Install.aspx (writes the cache files, recounts categories); the test classes run it before each test.</summary>
+        public void Install()
+        {
+            NewClient().Get("/Tools/Install.aspx");
+        }
+
+        /// <summary>A new visitor signed in to /Manage.</summary>
+        public Client Admin(string name = "admin", string password = "admin888")
+        {
+            Client client = NewClient();
+            Assert.Equal("/Manage/Default.aspx", Client.Location(client.AdminLogin(name, password)));
+            return client;
+        }
+
+        /// <summary>A new visitor signed in as a member.</summary>
+        public Client Member(string name = "admin", string password = "admin888")
+        {
+            Client client = NewClient();
+            Assert.Contains("<h2>UserLoginSucceed</h2>", client.Login(name, password));
+            return client;
+        }
+
+        /// <summary>A member registered through the front form (password secret1) and signed in.</summary>
+        public Client NewMember(out string name)
+        {
+            name = NewName("mb");
+            Client client = NewClient();
+            Assert.Contains("<h2>RegisterSuccess</h2>", Client.Body(client.Register(name, name + "@mail.test", "secret1", "secret1")));
+            Assert.Contains("<h2>UserLoginSucceed</h2>", client.Login(name, "secret1"));
+            return client;
         }
 
         public void Dispose()
@@ -176,6 +213,35 @@ namespace TelriNia.Tests.Harness
             return http.SendAsync(request).Result;
         }
 
+        /// <summary>Posts one file as the form field fileUpload.</summary>
+        public HttpResponseMessage PostFile(string path, string fileName, byte[] data)
+        {
+            var form = new MultipartFormDataContent();
+            form.Add(new StringContent(""), "__VIEWSTATE");
+            form.Add(new ByteArrayContent(data), "fileUpload", fileName);
+            return Send(new HttpRequestMessage(HttpMethod.Post, site.Url(path)) { Content = form });
+        }
+
+        /// <summary>Posts the /Manage sign-in form with the captcha code, or with code when given.</summary>
+        public HttpResponseMessage AdminLogin(string name, string password, string code = null)
+        {
+            string captcha = Captcha();
+            return Post("/Manage/Login.aspx", "UserName", name, "Password", password, "verifyCode_adminLogin", code ?? captcha);
+        }
+
+        /// <summary>Posts the member sign-in form; the page it answers.</summary>
+        public string Login(string name, string password)
+        {
+            return Body(Post("/User/Login.aspx", "UserName", name, "Password", password, "verifyCode_login", Captcha()));
+        }
+
+        /// <summary>Posts the registration form (nickname "N" + name, sex Male) with the captcha code, or with code when given.</summary>
+        public HttpResponseMessage Register(string name, string email, string password, string rePassword, string code = null)
+        {
+            return Post("/User/Register.aspx", "UserName", name, "Nickname", "N" + name, "Email", email,
+                "Password", password, "RePassword", rePassword, "Sex", "Male", "ValidCode", code ?? Captcha());
+        }
+
         /// <summary>Loads the captcha image and reads its code as a person reads the picture.</summary>
         public string Captcha()
         {
@@ -191,6 +257,13 @@ namespace TelriNia.Tests.Harness
         public static Stream Stream(HttpResponseMessage response)
         {
             return response.Content.ReadAsStreamAsync().Result;
+        }
+
+        /// <summary>The target of a 302 answer, without a trailing '?'.</summary>
+        public static string Location(HttpResponseMessage response)
+        {
+            Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+            return response.Headers.Location.OriginalString.TrimEnd('?');
         }
     }
 }

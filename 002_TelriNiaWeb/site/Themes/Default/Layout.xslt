@@ -3,7 +3,6 @@
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:c="http://cszi.com/XSL/Common/2008" exclude-result-prefixes="c">
   <xsl:output method="html" encoding="utf-8" doctype-public="-//W3C//DTD HTML 4.01//EN"/>
   <xsl:param name="CachePath"/>
-  <xsl:param name="AppPath" select="'/'"/>
   <xsl:variable name="site" select="document(concat($CachePath, 'WebSite.config'))/WebSite"/>
   <xsl:variable name="cats" select="document(concat($CachePath, 'BlogCategorys.xml'))/Categorys/Category"/>
   <xsl:variable name="user" select="(/Page/UserInfo | /Page/UserAccount)[1]"/>
@@ -52,7 +51,7 @@
           <ul><xsl:for-each select="document(concat($CachePath, 'Links.xml'))/Links/Link">
             <li><a href="{@Url}" title="{@Title}"><xsl:value-of select="@Name"/></a></li>
           </xsl:for-each></ul>
-          <xsl:for-each select="c:statistic()/descendant-or-self::Statistic">
+          <xsl:for-each select="c:statistic()">
             <h3>Statistics</h3>
             <p>Posts <xsl:value-of select="@Blogs"/>, comments <xsl:value-of select="@Comments"/>, members <xsl:value-of select="@Users"/>, visits <xsl:value-of select="@Visits"/></p>
           </xsl:for-each>
@@ -79,13 +78,19 @@
     </div>
   </xsl:template>
 
-  <!-- A post in a list. -->
-  <xsl:template match="Blog" mode="list">
-    <div>
-      <h3><a href="/Blog/Blog.aspx?Id={@Id}"><xsl:value-of select="@Title"/></a></h3>
-      <xsl:apply-templates select="." mode="meta"/>
-      <div><xsl:value-of select="@Summary" disable-output-escaping="yes"/></div>
-    </div>
+  <!-- Post list (home, post list, search): the search words, the posts and their paging. -->
+  <xsl:template name="posts">
+    <xsl:for-each select="$var[@Name = 'QTitle']"><h2><xsl:value-of select="."/></h2></xsl:for-each>
+    <xsl:for-each select="/Page/Collection[@Type = 'Blog']">
+      <xsl:for-each select="Blog">
+        <div>
+          <h3><a href="/Blog/Blog.aspx?Id={@Id}"><xsl:value-of select="@Title"/></a></h3>
+          <xsl:apply-templates select="." mode="meta"/>
+          <div><xsl:value-of select="@Summary" disable-output-escaping="yes"/></div>
+        </div>
+      </xsl:for-each>
+      <xsl:apply-templates select="." mode="pager"/>
+    </xsl:for-each>
   </xsl:template>
 
   <xsl:template match="Blog" mode="meta">

@@ -12,9 +12,8 @@
       <xsl:when test="$Action = 'Edit'">
         <xsl:variable name="i" select="Category"/>
         <xsl:variable name="pid" select="string($i/@ParentId | Variables/Variable[@Name='ParentId'][not($i)])"/>
-        <form method="post" action="?{@Query}">
-          <input type="hidden" name="__VIEWSTATE" value=""/>
-          <table>
+        <xsl:call-template name="form">
+          <xsl:with-param name="rows">
             <tr><th>频道</th><td><select name="ChannelId"><xsl:apply-templates select="$channels[@Style != 'None']" mode="o"><xsl:with-param name="v" select="$i/@ChannelId | $all[@Id = $pid]/@ChannelId"/></xsl:apply-templates></select></td></tr>
             <tr><th>上级分类</th><td><select name="ParentId"><option value="0">(顶级)</option><xsl:apply-templates select="$all[not(@ParentId = $all/@Id)]" mode="tree"><xsl:sort select="@ChannelId" data-type="number"/><xsl:sort select="@Orders" data-type="number"/><xsl:with-param name="v" select="$pid"/><xsl:with-param name="x" select="string($i/@Id)"/></xsl:apply-templates></select></td></tr>
             <xsl:call-template name="f">
@@ -22,9 +21,8 @@
               <xsl:with-param name="s" select="$i"/>
             </xsl:call-template>
             <tr><th>状态</th><td><select name="State"><xsl:call-template name="e"><xsl:with-param name="l" select="$states"/><xsl:with-param name="v" select="$i/@State"/></xsl:call-template></select></td></tr>
-          </table>
-          <input type="submit" value="保存"/>
-        </form>
+          </xsl:with-param>
+        </xsl:call-template>
       </xsl:when>
       <xsl:otherwise>
         <xsl:call-template name="sf"><xsl:with-param name="l" select="'Name:名称'"/></xsl:call-template>

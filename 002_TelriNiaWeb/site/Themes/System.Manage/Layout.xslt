@@ -24,8 +24,6 @@
     </html>
   </xsl:template>
 
-  <xsl:template match="Page" mode="body"/>
-
   <xsl:template match="Exception">
     <p class="msg"><b><xsl:value-of select="concat(@Kind, ': ', @Type)"/></b><xsl:text> </xsl:text><xsl:value-of select="@Message"/></p>
   </xsl:template>
@@ -71,7 +69,7 @@
         <td>
           <xsl:choose>
             <xsl:when test="$k = 'b'">
-              <select name="{$n}"><option value="true"><xsl:if test="$v = 'true'"><xsl:attribute name="selected">selected</xsl:attribute></xsl:if>是</option><option value="false"><xsl:if test="$v != 'true'"><xsl:attribute name="selected">selected</xsl:attribute></xsl:if>否</option></select>
+              <select name="{$n}"><xsl:call-template name="e"><xsl:with-param name="l" select="'true:是 false:否'"/><xsl:with-param name="v" select="$v = 'true'"/></xsl:call-template></select>
             </xsl:when>
             <xsl:when test="$k = 'a'"><textarea name="{$n}" rows="4" cols="60"><xsl:value-of select="$v"/></textarea></xsl:when>
             <xsl:when test="$k = 'p'"><input type="password" name="{$n}"/></xsl:when>
@@ -85,6 +83,16 @@
         <xsl:with-param name="p" select="$p"/>
       </xsl:call-template>
     </xsl:if>
+  </xsl:template>
+
+  <!-- The POST form back to this page (__VIEWSTATE marks the post back) around the given table rows. -->
+  <xsl:template name="form">
+    <xsl:param name="rows"/>
+    <form method="post" action="?{/Page/@Query}">
+      <input type="hidden" name="__VIEWSTATE" value=""/>
+      <table><xsl:copy-of select="$rows"/></table>
+      <input type="submit" value="保存"/>
+    </form>
   </xsl:template>
 
   <!-- One GET search form per text filter "Field:Label ..." (an empty text would filter on ''). -->

@@ -7,17 +7,15 @@
     <p><a href="Link.aspx">列表</a> | <a href="?Action=Edit">新增链接</a> | <a href="?Action=UpdateCache">更新缓存</a></p>
     <xsl:choose>
       <xsl:when test="$Action = 'Edit'">
-        <form method="post" action="?{@Query}">
-          <input type="hidden" name="__VIEWSTATE" value=""/>
-          <table>
+        <xsl:call-template name="form">
+          <xsl:with-param name="rows">
             <tr><th>频道</th><td><select name="ChannelId"><option value="0">(无)</option><xsl:apply-templates select="$channels" mode="o"><xsl:with-param name="v" select="Link/@ChannelId"/></xsl:apply-templates></select></td></tr>
             <xsl:call-template name="f">
               <xsl:with-param name="l" select="'Name:名称 Title:说明 Url:网址 LogoUrl:Logo地址 Orders:排序'"/>
               <xsl:with-param name="s" select="Link"/>
             </xsl:call-template>
-          </table>
-          <input type="submit" value="保存"/>
-        </form>
+          </xsl:with-param>
+        </xsl:call-template>
       </xsl:when>
       <xsl:otherwise>
         <table>

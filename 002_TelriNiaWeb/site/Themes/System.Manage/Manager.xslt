@@ -15,17 +15,15 @@
     </table>
     <xsl:apply-templates select="Collection[@Type='AdminAccount']" mode="paging"/>
     <xsl:if test="contains($q, '&amp;Action=Update&amp;')">
-      <form method="post" action="?{@Query}">
-        <input type="hidden" name="__VIEWSTATE" value=""/>
-        <table>
+      <xsl:call-template name="form">
+        <xsl:with-param name="rows">
           <xsl:call-template name="f">
             <xsl:with-param name="l" select="'UserName:用户名 UserPass:密码:p CreateDate:创建时间'"/>
             <xsl:with-param name="s" select="AdminAccount"/>
           </xsl:call-template>
           <tr><th>会员组</th><td><select name="GroupId"><xsl:apply-templates select="$groups" mode="o"><xsl:with-param name="v" select="AdminAccount/@GroupId"/></xsl:apply-templates></select></td></tr>
-        </table>
-        <input type="submit" value="保存"/>
-      </form>
+        </xsl:with-param>
+      </xsl:call-template>
     </xsl:if>
   </xsl:template>
 </xsl:stylesheet>

@@ -6,17 +6,15 @@
     <p><a href="SitePage.aspx">列表</a> | <a href="?Action=Edit">新增页面</a> | <a href="?Action=UpdateCache">更新缓存</a></p>
     <xsl:choose>
       <xsl:when test="$Action = 'Edit'">
-        <form method="post" action="?{@Query}">
-          <input type="hidden" name="__VIEWSTATE" value=""/>
-          <table>
+        <xsl:call-template name="form">
+          <xsl:with-param name="rows">
             <xsl:call-template name="f">
               <xsl:with-param name="l" select="'Name:页名 Title:显示名 Url:链接 Orders:排序 Html:内容:a'"/>
               <xsl:with-param name="s" select="SitePage"/>
             </xsl:call-template>
             <tr><th>模式</th><td><select name="Mode"><xsl:call-template name="e"><xsl:with-param name="l" select="'Auto:自动导航 Manual:手动 Link:链接 Close:关闭'"/><xsl:with-param name="v" select="SitePage/@Mode"/></xsl:call-template></select></td></tr>
-          </table>
-          <input type="submit" value="保存"/>
-        </form>
+          </xsl:with-param>
+        </xsl:call-template>
       </xsl:when>
       <xsl:otherwise>
         <table>

@@ -7,9 +7,8 @@
     <p><a href="User.aspx">会员列表</a></p>
     <xsl:for-each select="User">
       <p><xsl:value-of select="concat('Id ', @Id, ', 注册 ', @RegTime, ' ', @RegIp, ', 最后登录 ', @LastLoginTime, ' ', @LastLoginIp)"/></p>
-      <form method="post" action="?{/Page/@Query}">
-        <input type="hidden" name="__VIEWSTATE" value=""/>
-        <table>
+      <xsl:call-template name="form">
+        <xsl:with-param name="rows">
           <xsl:call-template name="f">
             <xsl:with-param name="l" select="'UserName:用户名 Nickname:昵称 Email:邮箱 UserPass:新密码:p Logins:登录次数 TodayLoginErrors:今日登录错误'"/>
             <xsl:with-param name="s" select="."/>
@@ -17,9 +16,8 @@
           <tr><th>性别</th><td><select name="Sex"><xsl:call-template name="e"><xsl:with-param name="l" select="'Female:女 Male:男 Secrecy:保密'"/><xsl:with-param name="v" select="@Sex"/></xsl:call-template></select></td></tr>
           <tr><th>状态</th><td><select name="Status"><xsl:call-template name="e"><xsl:with-param name="l" select="'Default:正常 Locked:锁定 Deleted:删除'"/><xsl:with-param name="v" select="@Status"/></xsl:call-template></select></td></tr>
           <tr><th>会员组</th><td><select name="GroupId"><xsl:apply-templates select="$groups" mode="o"><xsl:with-param name="v" select="@GroupId"/></xsl:apply-templates></select></td></tr>
-        </table>
-        <input type="submit" value="保存"/>
-      </form>
+        </xsl:with-param>
+      </xsl:call-template>
     </xsl:for-each>
   </xsl:template>
 </xsl:stylesheet>

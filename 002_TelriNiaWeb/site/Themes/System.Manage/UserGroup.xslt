@@ -12,18 +12,16 @@
       </xsl:for-each>
     </table>
     <xsl:if test="contains($q, '&amp;Action=Update&amp;')">
-      <form method="post" action="?{@Query}">
-        <input type="hidden" name="__VIEWSTATE" value=""/>
-        <table>
+      <xsl:call-template name="form">
+        <xsl:with-param name="rows">
           <tr><th>上级组</th><td><select name="ParentId"><option value="0">(无)</option><xsl:apply-templates select="$groups" mode="o"><xsl:with-param name="v" select="UserGroup/@ParentId"/></xsl:apply-templates></select></td></tr>
           <xsl:call-template name="f">
             <xsl:with-param name="l" select="'Name:名称 Title:头衔 TitleImage:头衔图片 Description:描述:a Dedication:贡献值 Orders:排序'"/>
             <xsl:with-param name="s" select="UserGroup"/>
           </xsl:call-template>
           <tr><th>角色</th><td><select name="RoleId"><xsl:apply-templates select="$roles" mode="o"><xsl:with-param name="v" select="UserGroup/@RoleId"/></xsl:apply-templates></select></td></tr>
-        </table>
-        <input type="submit" value="保存"/>
-      </form>
+        </xsl:with-param>
+      </xsl:call-template>
     </xsl:if>
   </xsl:template>
 </xsl:stylesheet>

@@ -78,7 +78,7 @@ namespace TelriNia.Web.CSBlog.WebBlog
                 }
             }
 
-            // Comments are loaded only when the reader has the CommentExist permission; otherwise
+            // Comments are loaded only when the reader has the CommentRead permission; otherwise
             // none are rendered.
             if (HasPermission(UserTaskType.CommentRead))
             {
@@ -168,7 +168,7 @@ namespace TelriNia.Web.CSBlog.WebBlog
             Comment comment = null;
             HttpParam<Int32> id = ServerContext.Id("CommentId");
 
-            // Only an Id in the User state is looked up.
+            // Only an Id in the OK state is looked up.
             if (id.State == HttpParamStateType.OK)
             {
                 // 用户选择的ID
@@ -183,7 +183,7 @@ namespace TelriNia.Web.CSBlog.WebBlog
             Blog item = null;
             HttpParam<Int32> id = ServerContext.Id("Id");
 
-            // Only an Id in the User state is looked up.
+            // Only an Id in the OK state is looked up.
             if (id.State == HttpParamStateType.OK)
             {
                 // 用户选择的ID

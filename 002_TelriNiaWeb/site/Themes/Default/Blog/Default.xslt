@@ -4,10 +4,6 @@
   <xsl:import href="../Layout.xslt"/>
   <xsl:template name="title"><xsl:value-of select="$var[@Name = 'QTitle']"/></xsl:template>
   <xsl:template name="main">
-    <xsl:for-each select="$var[@Name = 'QTitle']"><h2><xsl:value-of select="."/></h2></xsl:for-each>
-    <xsl:for-each select="/Page/Collection[@Type = 'Blog']">
-      <xsl:apply-templates select="Blog" mode="list"/>
-      <xsl:apply-templates select="." mode="pager"/>
-    </xsl:for-each>
+    <xsl:call-template name="posts"/>
   </xsl:template>
 </xsl:stylesheet>

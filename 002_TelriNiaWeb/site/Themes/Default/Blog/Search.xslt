@@ -7,10 +7,6 @@
     <form method="get" action="/Blog/Search.aspx">
       <p>Title <input name="Title"/> Tag <input name="Tag"/> <input type="submit" value="Search"/></p>
     </form>
-    <xsl:for-each select="$var[@Name = 'QTitle']"><h2><xsl:value-of select="."/></h2></xsl:for-each>
-    <xsl:for-each select="/Page/Collection[@Type = 'Blog']">
-      <xsl:apply-templates select="Blog" mode="list"/>
-      <xsl:apply-templates select="." mode="pager"/>
-    </xsl:for-each>
+    <xsl:call-template name="posts"/>
   </xsl:template>
 </xsl:stylesheet>
