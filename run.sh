@@ -8,7 +8,7 @@ set -e
 ROOT="$(cd "$(dirname "$0")" && pwd)"
 SITE_DIR="${SITE_DIR:-$ROOT/002_TelriNiaWeb/site}"
 RUN_DIR="${RUN_DIR:-$ROOT/run}"
-PORT="${2:-${PORT:-8080}}"
+PORT="${2:-8080}"
 FCGI_PORT=$((PORT + 1000))
 
 stop() {
@@ -35,6 +35,7 @@ fi
 mkdir -p "$RUN_DIR/tmp" "$SITE_DIR/Cache" "$SITE_DIR/Upload" "$SITE_DIR/App_Data/Backup"
 cat > "$RUN_DIR/nginx.conf" <<CONF
 worker_processes 1;
+user $(id -un) $(id -gn);
 pid $RUN_DIR/nginx.pid;
 error_log $RUN_DIR/nginx-error.log;
 events { worker_connections 64; }

@@ -25,6 +25,8 @@ namespace TelriNia.Tests.Harness
             SiteDir = Path.Combine(dir, "site");
             RunDir = Path.Combine(dir, "run");
             Directory.CreateDirectory(RunDir);
+            // Owner-only, as a checkout in a home folder is: the site must serve from there too.
+            Process.Start("chmod", "700 " + dir).WaitForExit();
             Copy(Path.Combine(Root, "002_TelriNiaWeb/site"), SiteDir);
             File.Delete(Path.Combine(SiteDir, "App_Data/TelriNia.db"));
             foreach (string sub in new[] { "Cache", "Upload", "App_Data/Backup" })
