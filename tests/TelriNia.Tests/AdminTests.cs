@@ -171,9 +171,18 @@ namespace TelriNia.Tests
         }
 
         [Fact]
-        public void Channel_ListsChannels()
+        public void Channel_EditShowsValues_SavesTitle_UnknownIdNotFound()
         {
-            Assert.Contains("<td>Blog</td><td>/Blog/</td>", site.Admin().GetText("/Manage/Channel.aspx"));
+            Client admin = site.Admin();
+            string form = admin.GetText("/Manage/Channel.aspx?Action=Update&Id=2");
+            foreach (string field in new[] { "name=\"Name\" value=\"Blog\"", "name=\"Url\" value=\"/Blog/\"", "<option value=\"1\" selected>", "name=\"Id\" value=\"2\"" })
+                Assert.Contains(field, form);
+            string date = Regex.Match(form, "name=\"CreateDate\" value=\"([^\"]+)\"").Groups[1].Value, title = Site.NewName("ch");
+            Assert.Equal("/Manage/Channel.aspx", Location(admin.Post("/Manage/Channel.aspx?Action=Update&Id=2",
+                "Name", "Blog", "Title", title, "Url", "/Blog/", "Icon", "", "CreateDate", date, "Status", "1", "Id", "2")));
+            Assert.Contains("<td>Blog</td><td>" + title + "</td><td>/Blog/</td>", admin.GetText("/Manage/Channel.aspx"));
+            Assert.Equal(title, site.Db("select Title from Channel where Id = 2 and Model = 30 and Style = 3"));
+            Assert.Contains("ContentNotFound", admin.GetText("/Manage/Channel.aspx?Action=Update&Id=99"));
         }
 
         [Fact]

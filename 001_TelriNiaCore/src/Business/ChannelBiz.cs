@@ -64,7 +64,16 @@ namespace TelriNia.Core.Business
             string title = param.Form["Title"].ToString();
             string url = param.Form["Url"].ToString();
 
-            
+            channel.CreateDate = createDate;
+            channel.Icon = icon;
+            channel.Id = id;
+            channel.Name = name;
+            channel.Status = (ChannelStatusType) status;
+            channel.Title = title;
+            channel.Url = url;
+
+            ChannelDao.UpdateById(channel);
+            Clear();
 		}
 		
         #endregion

@@ -4,6 +4,7 @@ using TelriNia.Core;
 using TelriNia.Core.Business;
 using TelriNia.Core.Component;
 using TelriNia.Core.UI;
+using TelriNia.Framework.Utility;
 
 namespace TelriNia.Web.WebManage
 {
@@ -35,11 +36,18 @@ namespace TelriNia.Web.WebManage
         }
 
         /// <summary>
-        /// Edit renders nothing, so an update request returns only the stylesheet.
+        /// 编辑频道: shows the channel that Id names; a post back saves it and returns to the list.
         /// </summary>
         private void Edit()
         {
+            Channel channel = ChannelBiz.Load(ServerContext.Id("Id").Value);
+            Render(channel);
 
+            if (IsPostBack)
+            {
+                ChannelBiz.Change(channel);
+                HttpUtility.Redirect("?");
+            }
         }
     }
 }
