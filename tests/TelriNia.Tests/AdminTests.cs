@@ -156,6 +156,7 @@ namespace TelriNia.Tests
             string filtered = admin.GetText("/Manage/Category.aspx?Name=" + root);
             Assert.Contains(root, filtered);
             Assert.DoesNotContain("General", filtered);
+            Assert.StartsWith("/Manage/Category.aspx", Location(admin.Get("/Manage/Category.aspx?Action=UpdateCache")));
             Assert.Contains(child, Cache("BlogCategorys.xml"));
             Assert.Contains(child, site.NewClient().GetText("/"));
 

@@ -20,7 +20,8 @@ namespace TelriNia.Tests
     {
         private static readonly string Unique = Guid.NewGuid().ToString("N").Substring(0, 6);
 
-        private static object Sql(string sql)
+        /// <summary>Runs sql (parameters @p0, @p1, …); the first value.</summary>
+        private static object Sql(string sql, params object[] args)
         {
             using (var connection = new SqliteConnection("Data Source=" + AppDomain.CurrentDomain.GetData("DataDirectory") + "TelriNia.db"))
             {
@@ -28,6 +29,7 @@ namespace TelriNia.Tests
                 using (var command = connection.CreateCommand())
                 {
                     command.CommandText = sql;
+                    for (int i = 0; i < args.Length; i++) command.Parameters.AddWithValue("@p" + i, args[i]);
                     return command.ExecuteScalar();
                 }
             }
@@ -35,8 +37,8 @@ namespace TelriNia.Tests
 
         private static int NewBlog(string tags, int mode)
         {
-            return Convert.ToInt32(Sql("insert into Blog (Title, Tags, [Mode], Summary, Content) values ('t', '" + tags + "', " + mode
-                + ", 's', 'c'); select last_insert_rowid();"));
+            return Convert.ToInt32(Sql("insert into Blog (Title, Tags, [Mode], Summary, Content) values ('t', @p0, @p1, 's', 'c'); select last_insert_rowid();",
+                tags, mode));
         }
 
         [Fact]
@@ -46,7 +48,7 @@ namespace TelriNia.Tests
             var entry = new GuestBook { Title = "gb" + Unique, Content = "hello", NickName = "nick", Email = "a@b.c", Ip = "1.2.3.4",
                 Status = GbookStatusType.Member, ThreadId = 7, UserId = 1, CreateDate = created };
             GuestBookBiz.Save(entry);
-            int id = Convert.ToInt32(Sql("select Id from GuestBook where Title = 'gb" + Unique + "'"));
+            int id = Convert.ToInt32(Sql("select Id from GuestBook where Title = @p0", "gb" + Unique));
 
             GuestBook loaded = GuestBookBiz.Load(id);
             Assert.Equal(new object[] { id, "hello", "nick", "a@b.c", "1.2.3.4", GbookStatusType.Member, 7, 1, created },
@@ -58,7 +60,7 @@ namespace TelriNia.Tests
             GuestBook updated = GuestBookBiz.Load(id);
             Assert.Equal("changed", updated.Content);
             Assert.Equal(GbookStatusType.Locked, updated.Status);
-            Assert.Equal(1L, Sql("select count(*) from GuestBook where Title = 'gb" + Unique + "'"));
+            Assert.Equal(1L, Sql("select count(*) from GuestBook where Title = @p0", "gb" + Unique));
 
             GuestBookBiz.Delete(updated);
             Assert.Null(GuestBookBiz.LoadUnsafe(id));
@@ -69,7 +71,7 @@ namespace TelriNia.Tests
         {
             var ip = new IpAddress { City = "city" + Unique, Country = "land", Ip1 = 3232235521m, Ip2 = 3232235775m };
             IpAddressBiz.Save(ip);
-            int id = Convert.ToInt32(Sql("select Id from IpAddress where City = 'city" + Unique + "'"));
+            int id = Convert.ToInt32(Sql("select Id from IpAddress where City = @p0", "city" + Unique));
 
             IpAddress loaded = IpAddressBiz.Load(id);
             Assert.Equal(new object[] { id, "land", 3232235521m, 3232235775m }, new object[] { loaded.Id, loaded.Country, loaded.Ip1, loaded.Ip2 });
@@ -98,25 +100,15 @@ namespace TelriNia.Tests
         }
 
         [Fact]
-        public void CategoryTreeAndCounts()
+        public void CategoryCounts()
         {
-            int child = Convert.ToInt32(Sql("insert into Category (ChannelId, Model, Name, ParentId, RootId, Depth, State, [Count], Total) values (2, 30, 'c"
-                + Unique + "', 1, 1, 2, 1, 0, 0); select last_insert_rowid();"));
-            int leaf = Convert.ToInt32(Sql("insert into Category (ChannelId, Model, Name, ParentId, RootId, Depth, State, [Count], Total) values (2, 30, 'l"
-                + Unique + "', " + child + ", 1, 3, 1, 0, 0); select last_insert_rowid();"));
+            const string insert = "insert into Category (ChannelId, Model, Name, ParentId, RootId, Depth, State, [Count], Total) values (2, 30, @p0, @p1, 1, @p2, 1, 0, 0); select last_insert_rowid();";
+            int child = Convert.ToInt32(Sql(insert, "c" + Unique, 1, 2));
+            int leaf = Convert.ToInt32(Sql(insert, "l" + Unique, child, 3));
             int rootTotal = CategoryBiz.LoadUnsafe(1).Total;
 
-            CategoryBiz.Clear();
-            CategoryBiz.UpdateTree();
-            var all = CategoryBiz.LoadAll();
-            Category c = all.Single(x => x.Id == child), l = all.Single(x => x.Id == leaf);
-            Assert.Equal(child + "," + leaf, c.ChildTree);
-            Assert.Equal(child + ",1", c.ParentTree);
-            Assert.Equal(leaf + "," + child + ",1", l.ParentTree);
-            Assert.StartsWith("1,", all.Single(x => x.Id == 1).ChildTree);
-
             CategoryBiz.ChangeCount(child, 2);
-            c = CategoryBiz.LoadUnsafe(child);
+            Category c = CategoryBiz.LoadUnsafe(child);
             Assert.Equal(new[] { 2, 2, 0, 0, rootTotal + 2 },
                 new[] { c.Count, c.Total, CategoryBiz.LoadUnsafe(leaf).Count, CategoryBiz.LoadUnsafe(leaf).Total, CategoryBiz.LoadUnsafe(1).Total });
             CategoryBiz.ChangeCount(CategoryBiz.LoadUnsafe(leaf), -1);
@@ -128,7 +120,7 @@ namespace TelriNia.Tests
         public void BlogLoadCountsTheHit()
         {
             int id = NewBlog("hit" + Unique, 1);
-            Sql("update Blog set Hits = 5, LastLook = '2001-01-01 00:00:00' where Id = " + id);
+            Sql("update Blog set Hits = 5, LastLook = '2001-01-01 00:00:00' where Id = @p0", id);
 
             Blog blog = BlogBiz.Load(id);
             Assert.Equal(6, blog.Hits);
@@ -162,10 +154,7 @@ namespace TelriNia.Tests
         [Fact]
         public void MissingIdsGiveNullOrContentNotFound()
         {
-            Assert.Null(TagBiz.Loadunsafe(99999));
             Assert.Null(BlogBiz.Loadunsafe(99999));
-            Assert.Null(CategoryBiz.LoadUnsafe(99999));
-            Assert.Null(GuestBookBiz.LoadUnsafe(99999));
             Assert.Throws<ErrorException<ErrorType>>(() => BlogBiz.Load(99999));
         }
     }

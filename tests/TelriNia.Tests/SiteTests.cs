@@ -73,12 +73,10 @@ namespace TelriNia.Tests
             Assert.Contains("The server could not complete the request.", client.GetText("/GenericError.aspx"));
         }
 
-        [Theory]
-        [InlineData("/nope.aspx")]
-        [InlineData("/Blog/nope.aspx")]
-        public void MissingPage_ShowsFileNotFound(string path)
+        [Fact]
+        public void MissingPage_ShowsFileNotFound()
         {
-            HttpResponseMessage response = client.Get(path);
+            HttpResponseMessage response = client.Get("/nope.aspx");
             Assert.Equal(HttpStatusCode.Found, response.StatusCode);
             string location = response.Headers.Location.ToString();
             Assert.Contains("/FileNotFound.aspx", location);

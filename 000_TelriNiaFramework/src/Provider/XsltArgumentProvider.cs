@@ -7,7 +7,7 @@ namespace TelriNia.Framework.Provider
 {
     /// <summary>
     /// Supplies the XSLT argument list. The subclass named by ConfigHelper.Core.XsltArgumentProvider
-    /// fills args in Init(); the framework then adds the parameters CachePath and AppPath.
+    /// fills args in Init(); the framework then adds the parameter CachePath.
     /// </summary>
     public abstract class XsltArgumentProvider
     {
@@ -40,7 +40,6 @@ namespace TelriNia.Framework.Provider
                             provider.Init();
                         }
                         args.AddParam("CachePath", string.Empty, new Uri(PathUtility.RootPath + "Cache/").AbsoluteUri);
-                        args.AddParam("AppPath", string.Empty, "/");
                         arguments = args;
                     }
                     return arguments;

@@ -1,7 +1,8 @@
 namespace TelriNia.Framework.Xml.Xsl
 {
     /// <summary>
-    /// XSLT extension object registered for node-set functions; no function is used yet.
+    /// The XSLT extension object that the Core XsltArgumentProvider registers under the NodeSet
+    /// namespace. It has no members, since no stylesheet calls a function of that namespace.
     /// </summary>
     public class XslExtNodeSet
     {

@@ -289,14 +289,6 @@ namespace TelriNia.Core.Business
                 paging.UrlParams.Add(param.Nickname);
             }
 
-            // 根据用户编号查询
-            if (param.UserId != null && param.UserId.State == HttpParamStateType.OK)
-            {
-                condition.Append(" and UserId = @UserId ");
-                paging.OleParams.Add("@UserId", OleDbType.Integer).Value = param.UserId.Value;
-                paging.UrlParams.Add(param.UserId);
-            }
-
             // 查询标签
             if (param.Tag != null && param.Tag.State == HttpParamStateType.OK)
             {

@@ -110,7 +110,6 @@ namespace TelriNia.Web.WebManage
 
                 CategoryBiz.UpdateTree();
                 CategoryBiz.Clear();
-                CategoryBiz.SaveCacheToFile();
 
                 HttpUtility.Redirect("?");
             }

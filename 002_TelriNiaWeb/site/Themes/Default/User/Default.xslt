@@ -9,7 +9,7 @@
     <xsl:variable name="edit" select="$var[@Name = 'Action'] = 'Edit'"/>
     <h2><xsl:value-of select="$a/@Nickname"/></h2>
     <p><a href="?Action=Edit&amp;Tab=Account">Account</a> | <a href="?Action=Edit&amp;Tab=Group">Group</a> | <a href="?Action=Edit&amp;Tab=Role">Role</a> |
-      <a href="/User/Default.aspx">Log</a> | <a href="/Blog/Default.aspx?UserId={$a/@Id}">My posts</a></p>
+      <a href="/User/Default.aspx">Log</a></p>
     <xsl:if test="not($edit) or $tab = '' or $tab = 'Account'"><xsl:apply-templates select="$a" mode="account"/></xsl:if>
     <xsl:for-each select="/Page/UserGroup[not($edit) or $tab = 'Group']">
       <p>Group: <xsl:value-of select="@Title"/> (<xsl:value-of select="@Name"/>) <xsl:value-of select="@Description"/></p>
