@@ -1,12 +1,12 @@
 using System;
 using System.Linq;
-using Mono.Data.Sqlite;
 using TelriNia.Core;
 using TelriNia.Core.Business;
 using TelriNia.Core.Component;
 using TelriNia.Framework;
 using TelriNia.Plus.Business;
 using TelriNia.Plus.Component;
+using TelriNia.Tests.Harness;
 using Xunit;
 
 namespace TelriNia.Tests
@@ -20,19 +20,9 @@ namespace TelriNia.Tests
     {
         private static readonly string Unique = Guid.NewGuid().ToString("N").Substring(0, 6);
 
-        /// <summary>Runs sql (parameters @p0, @p1, …); the first value.</summary>
         private static object Sql(string sql, params object[] args)
         {
-            using (var connection = new SqliteConnection("Data Source=" + AppDomain.CurrentDomain.GetData("DataDirectory") + "TelriNia.db"))
-            {
-                connection.Open();
-                using (var command = connection.CreateCommand())
-                {
-                    command.CommandText = sql;
-                    for (int i = 0; i < args.Length; i++) command.Parameters.AddWithValue("@p" + i, args[i]);
-                    return command.ExecuteScalar();
-                }
-            }
+            return Site.Query(AppDomain.CurrentDomain.GetData("DataDirectory") + "TelriNia.db", sql, args);
         }
 
         private static int NewBlog(string tags, int mode)

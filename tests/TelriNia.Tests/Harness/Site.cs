@@ -48,7 +48,13 @@ namespace TelriNia.Tests.Harness
         /// <summary>Runs sql (parameters @p0, @p1, …) on this site's database; the first value.</summary>
         public object Db(string sql, params object[] args)
         {
-            using (var connection = new SqliteConnection("Data Source=" + Path.Combine(SiteDir, "App_Data/TelriNia.db")))
+            return Query(Path.Combine(SiteDir, "App_Data/TelriNia.db"), sql, args);
+        }
+
+        /// <summary>Runs sql (parameters @p0, @p1, …) on the SQLite file; the first value.</summary>
+        public static object Query(string file, string sql, params object[] args)
+        {
+            using (var connection = new SqliteConnection("Data Source=" + file))
             {
                 connection.Open();
                 using (SqliteCommand command = connection.CreateCommand())
