@@ -68,6 +68,11 @@ namespace TelriNia.Tests
             Assert.Contains("您的帐号被自动锁定", Client.Body(client.AdminLogin(name, "wrongpass")));
             Assert.Contains("AccessDenied", Client.Body(client.AdminLogin(name, "admin888")));
             Assert.Equal("/Manage/Login.aspx", Location(client.Get("/Manage/Default.aspx")));
+
+            // A right password below the limit clears the earlier errors.
+            string other = NewAdmin(3, 4);
+            site.Admin(other, "admin888");
+            Assert.Equal(0L, site.Count("select TodayLoginErrors from AdminAccount where UserName = @p0", other));
         }
 
         [Fact]
@@ -162,6 +167,9 @@ namespace TelriNia.Tests
 
             admin.Post("/Manage/Category.aspx?Action=Edit&Id=" + childId, "ChannelId", "2", "ParentId", rootId.ToString(), "Name", child + "x", "Title", "t", "Orders", "1", "State", "Hidden");
             Assert.Equal(child + "x", site.Db("select Name from Category where Id = @p0", childId));
+            // Moving the root under its own child changes nothing.
+            Location(admin.Post("/Manage/Category.aspx?Action=Edit&Id=" + rootId, "ChannelId", "2", "ParentId", childId.ToString(), "Name", root, "Title", "t", "Orders", "5", "State", "Normal"));
+            Assert.Equal(1L, site.Count("select count(*) from Category where Id = @p0 and ParentId = 0 and Depth = 1", rootId));
             Assert.Contains("OperateDenied", admin.GetText("/Manage/Category.aspx?Action=Delete&Id=" + rootId));
             Assert.Equal(1L, site.Count("select count(*) from Category where Id = @p0", rootId));
             Assert.StartsWith("/Manage/Category.aspx", Location(admin.Get("/Manage/Category.aspx?Action=Delete&Id=" + childId)));

@@ -208,6 +208,10 @@ namespace TelriNia.Tests
             Assert.Equal(1L, site.Count("select count(*) from UserLog where EventStyle = 10005 and EventId = 0 and Memo like @p0", "%" + name + "%"));
             Assert.Contains("value=\"" + name + "\"", admin.GetText("/Manage/Manager.aspx?Action=Update&Id=" + id));
             site.Admin(name, "admin888");
+            // A name and a password longer than 16 characters, which this form allows, sign in.
+            string longName = Site.NewName("longadmin01");
+            Location(admin.Post("/Manage/Manager.aspx?Action=Update", "UserName", longName, "UserPass", "longpassword20chars!", "GroupId", "3"));
+            site.Admin(longName, "longpassword20chars!");
 
             // No password keeps the stored one.
             Location(admin.Post("/Manage/Manager.aspx?Action=Update&Id=" + id, "UserName", renamed, "UserPass", "", "GroupId", "2"));
@@ -231,9 +235,12 @@ namespace TelriNia.Tests
             string page1 = admin.GetText("/Manage/UserLog.aspx?EventId=" + id + "&EventStyle=UserChange");
             Assert.Contains("<p>1/2 (11)", page1);
             Assert.Contains("href=\"?EventStyle=UserChange&amp;EventId=" + id + "&amp;PageIndex=2\"", page1);
-            // The oldest change, on page 2, logged the password the member registered with.
-            Assert.Contains("<td>admin</td><td>secret1</td><td>UserChange</td>", admin.GetText("/Manage/UserLog.aspx?EventId=" + id + "&EventStyle=UserChange&PageIndex=2"));
-            Assert.Contains("<td>" + member + "</td><td>secret1</td><td>Register</td>", admin.GetText("/Manage/UserLog.aspx?UserName=" + member + "&EventStyle=Register&State=Success"));
+            // The oldest change, on page 2, and the registration logged the member's ticket, not the password.
+            string oldest = admin.GetText("/Manage/UserLog.aspx?EventId=" + id + "&EventStyle=UserChange&PageIndex=2");
+            Assert.Matches("<td>admin</td><td>[0-9A-F]{32}</td><td>UserChange</td>", oldest);
+            string registered = admin.GetText("/Manage/UserLog.aspx?UserName=" + member + "&EventStyle=Register&State=Success");
+            Assert.Matches("<td>" + member + "</td><td>[0-9A-F]{32}</td><td>Register</td>", registered);
+            Assert.DoesNotContain("secret1", oldest + registered);
             Assert.DoesNotContain(member, admin.GetText("/Manage/UserLog.aspx?UserName=" + member + "&State=Failure"));
 
             string name;

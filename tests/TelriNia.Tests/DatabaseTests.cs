@@ -104,6 +104,14 @@ namespace TelriNia.Tests
             CategoryBiz.ChangeCount(CategoryBiz.LoadUnsafe(leaf), -1);
             Assert.Equal(new[] { -1, 1, rootTotal + 1 },
                 new[] { CategoryBiz.LoadUnsafe(leaf).Count, CategoryBiz.LoadUnsafe(child).Total, CategoryBiz.LoadUnsafe(1).Total });
+            // Root and depth 0 are read from the row.
+            CategoryBiz.ChangeCount(new Category { Id = child }, 1);
+            Assert.Equal(new[] { 3, 2, rootTotal + 2 },
+                new[] { CategoryBiz.LoadUnsafe(child).Count, CategoryBiz.LoadUnsafe(child).Total, CategoryBiz.LoadUnsafe(1).Total });
+
+            // A new child category has no children yet.
+            Category made = Category.Child(CategoryBiz.LoadUnsafe(leaf));
+            Assert.Equal(new[] { 0, 0 }, new[] { made.ChildCount, made.ChildCollection.Count });
         }
 
         [Fact]
@@ -139,6 +147,11 @@ namespace TelriNia.Tests
             Sql("update Statistic set Visits = 4321 where BuildVersion = 20080605");
             Statistic statistic = StatisticBiz.LoadDefault();
             Assert.Equal(new[] { 1, 20080605, 4321 }, new[] { statistic.Id, statistic.BuildVersion, statistic.Visits });
+
+            // One recount is one read of the counter: one visit.
+            StatisticBiz.Clear();
+            StatisticBiz.ManualUpdateStatistic();
+            Assert.Equal(4322, Convert.ToInt32(Sql("select Visits from Statistic where BuildVersion = 20080605")));
         }
 
         [Fact]

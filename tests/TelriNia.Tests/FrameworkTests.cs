@@ -181,6 +181,14 @@ namespace TelriNia.Tests
         }
 
         [Fact]
+        public void PermissionCompareMatchesListedFlags_NoListGrantsNothing()
+        {
+            Assert.True(TelriNia.Core.Security.Authentication.PermissionCompare(new UserRole { Permission = ",3,12," }, 12));
+            Assert.False(TelriNia.Core.Security.Authentication.PermissionCompare(new UserRole { Permission = ",3,12," }, 1));
+            Assert.False(TelriNia.Core.Security.Authentication.PermissionCompare(new UserRole(), 3));
+        }
+
+        [Fact]
         public void CSMD5KnownDigest()
         {
             Assert.Equal("7FEF6171469E80D32C0559F88B377245", TelriNia.Framework.Utility.Cryptography.CSMD5("admin888"));

@@ -37,6 +37,12 @@ namespace TelriNia.Tests
             Assert.Equal(2L, site.Count("select GroupId from UserAccount where UserName = @p0", name));
             Assert.Equal(1L, site.Count("select count(*) from UserLog where UserName = @p0 and State = 1", name));
             Assert.Equal(site.Count("select count(*) from UserAccount"), site.Count("select Users from Statistic"));
+            Assert.Equal(0L, site.Count("select count(*) from UserAccount where TempTicket = 'secret1'"));
+
+            // A password longer than 16 characters, which registration allows, signs in.
+            string longName = Site.NewName("mb");
+            client.Register(longName, longName + "@mail.test", "secret1secret1secret1", "secret1secret1secret1");
+            Assert.Contains("<h2>UserLoginSucceed</h2>", site.NewClient().Login(longName, "secret1secret1secret1"));
         }
 
         [Fact]
@@ -89,12 +95,17 @@ namespace TelriNia.Tests
             Assert.Contains("<h2>ContentNotFound</h2>", client.GetText("/User/Default.aspx"));
 
             Assert.Contains("<h2>UserLoginSucceed</h2>", client.Login(name, "secret1"));
+            Assert.Equal(0L, site.Count("select TodayLoginErrors from UserAccount where UserName = @p0", name));
             Assert.Contains("<a href=\"/User/Login.aspx?Action=Quit\">", client.GetText("/User/Default.aspx"));
 
             HttpResponseMessage quit = client.Get("/User/Login.aspx?Action=Quit");
             Assert.Equal(HttpStatusCode.Found, quit.StatusCode);
             Assert.EndsWith("/Default.aspx", quit.Headers.Location.ToString());
             Assert.Contains("<h2>ContentNotFound</h2>", client.GetText("/User/Default.aspx"));
+
+            // Five wrong passwords lock the account, even against the right one.
+            for (int i = 0; i < 5; i++) client.Login(name, "wrong99");
+            Assert.Contains("<h2>AccessDenied</h2>", client.Login(name, "secret1"));
         }
 
         [Fact]
@@ -230,11 +241,15 @@ namespace TelriNia.Tests
         [Fact]
         public void UploadHandler_SavesPostedFileAndReportsIt()
         {
-            byte[] data = Encoding.ASCII.GetBytes("GIF89a" + Guid.NewGuid());
+            byte[] data = Encoding.ASCII.GetBytes("GIF89a" + Guid.NewGuid()), other = Encoding.ASCII.GetBytes("GIF89a" + Guid.NewGuid());
             string body = Client.Body(site.NewClient().PostFile("/UploadHandler.ashx", "pic.gif", data));
             Assert.Contains("Size" + data.Length + " ", body);
             Assert.EndsWith("success;File pic.gif uploaded successfully.", body);
-            Assert.Equal(data, File.ReadAllBytes(Path.Combine(site.SiteDir, "Upload/000.gif")));
+            Func<string, string> saved = text => Path.Combine(site.SiteDir, "Upload", text.Substring(text.IndexOf("Upload\\") + 7).Split(' ')[0]);
+            string otherBody = Client.Body(site.NewClient().PostFile("/UploadHandler.ashx", "other.gif", other));
+            // Each upload keeps its own file.
+            Assert.Equal(data, File.ReadAllBytes(saved(body)));
+            Assert.Equal(other, File.ReadAllBytes(saved(otherBody)));
         }
     }
 }

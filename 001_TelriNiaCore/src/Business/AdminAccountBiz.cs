@@ -114,8 +114,8 @@ namespace TelriNia.Core.Business
         {
             HttpParamHelper ph = ServerContext.Current.Params;
 
-            HttpParam<string> userName = ph.Form["UserName"].ToString(3, 16);
-            HttpParam<string> password = ph.Form["Password"].ToString(6, 16);
+            HttpParam<string> userName = ph.Form["UserName"].ToString(3, 20);
+            HttpParam<string> password = ph.Form["Password"].ToString(6, 50);
             HttpParam<string> validCode = ph.Form["verifyCode_adminLogin"].ToString(4, 4);
 
             if (userName.State != HttpParamStateType.OK)
@@ -174,6 +174,10 @@ namespace TelriNia.Core.Business
                 if (user.TodayLoginErrors >= maxErrors)
                 {
                     log.Memo += " ; 尝试的错误登录次数过多,禁止登录";
+                }
+                else
+                {
+                    user.TodayLoginErrors = 0;
                 }
             }
             Save(user);

@@ -185,7 +185,7 @@ namespace TelriNia.Core.Business
             HttpParam<int> id = param.Form["ParentId"].ToId();
 
             // Nothing changes when ParentId is missing or invalid, when it names the category
-            // itself, or when it is 0 or the current parent.
+            // itself or one of its descendants, or when it is 0 or the current parent.
             if (id.State != HttpParamStateType.OK)
             {
                 return;
@@ -203,6 +203,13 @@ namespace TelriNia.Core.Business
 
             // Load stops the request if the new parent does not exist.
             Category newparent = Load(id.Value);
+            for (Category item = newparent; item != null; item = LoadUnsafe(item.ParentId))
+            {
+                if (item.Id == category.Id)
+                {
+                    return;
+                }
+            }
 
             ChangeParent(newparent, category);
         }

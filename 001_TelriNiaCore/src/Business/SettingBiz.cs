@@ -39,11 +39,14 @@ namespace TelriNia.Core.Business
 					{
 						// A null cache means either never loaded or cleared after a save; either
 						// way the stored XML is parsed again.
-						if ( webConfig == null )
+						// The field is read once, so a Clear() from another request cannot make this
+						// return null.
+						WebConfig config = webConfig;
+						if ( config == null )
 						{
-							webConfig = LoadConfig();
+							webConfig = config = LoadConfig();
 						}
-						return webConfig;
+						return config;
 					}
 				}
 

@@ -21,13 +21,20 @@ namespace TelriNia.Core.Business {
         /// </summary>
         public static Statistic Current {
             get {
-                if (statistic == null) {
-                    statistic = LoadDefault();
+                lock (sync) {
+                    if (statistic == null) {
+                        statistic = LoadDefault();
+                    }
+                    statistic.Visits += 1;
+                    return statistic;
                 }
-                statistic.Visits += 1;
-                return statistic;
             }
         }
+
+        /// <summary>
+        /// [静态变量] 统计器的同步锁
+        /// </summary>
+        private static readonly object sync = new object();
 
         /// <summary>
         /// [静态] 清空缓存
@@ -51,8 +58,9 @@ namespace TelriNia.Core.Business {
         /// [静态] 自动同步统计器数据至数据库（适用内存变量的访问统计）
         /// </summary>
         public static void AutoSave() {
-            if (Current.LastUpdate.AddSeconds(intervalSecond) < DateTime.Now) {
-                Save(Current);
+            Statistic current = Current;
+            if (current.LastUpdate.AddSeconds(intervalSecond) < DateTime.Now) {
+                Save(current);
             }
         }
 
@@ -84,10 +92,11 @@ namespace TelriNia.Core.Business {
         /// [静态] 手动更新各类统计参数
         /// </summary>
         public static void ManualUpdateStatistic() {
-            Current.Users = UserAccountBiz.Count;
-            Current.Blogs = BlogBiz.Count;
-            Current.Comments = CommentBiz.Count;
-            Save();
+            Statistic current = Current;
+            current.Users = UserAccountBiz.Count;
+            current.Blogs = BlogBiz.Count;
+            current.Comments = CommentBiz.Count;
+            Save(current);
         }
 
         #region 缓存变量

@@ -118,7 +118,7 @@ namespace TelriNia.Core.Business {
                 userAccount.Email = email.Value;
             }
             if (pass.State == HttpParamStateType.OK) {
-                userAccount.TempTicket = pass.Value;
+                userAccount.TempTicket = Cryptography.CSMD5(string.Format("{0}-{1}-{2}", DateTime.Now, userAccount.Id, appPrefix));
                 userAccount.UserPass = Cryptography.CSMD5(pass.Value);
             }
             userAccount.Sex = gender.Value;
@@ -186,8 +186,8 @@ namespace TelriNia.Core.Business {
             // 检查唯一性
             user.Nickname = nickname.Value;
             user.UserName = username.Value;
-            user.TempTicket = pass.Value;
-            user.UserPass = Cryptography.CSMD5(user.TempTicket);
+            user.TempTicket = Cryptography.CSMD5(string.Format("{0}-{1}-{2}", DateTime.Now, user.UserName, appPrefix));
+            user.UserPass = Cryptography.CSMD5(pass.Value);
             user.Email = email.Value;
             user.Sex = gender.Value;
             user.GroupId = registerGroupId;
@@ -209,8 +209,8 @@ namespace TelriNia.Core.Business {
         /// </summary>
         public static UserAccount Login() {
             HttpParamHelper hp = ServerContext.Current.Params;
-            HttpParam<string> username = hp.Form["UserName"].ToString(3, 16);
-            HttpParam<string> password = hp.Form["Password"].ToString(6, 16);
+            HttpParam<string> username = hp.Form["UserName"].ToString(3, 32);
+            HttpParam<string> password = hp.Form["Password"].ToString(6, 56);
 
             // 参数条件判断
             if (username.State != HttpParamStateType.OK) {
@@ -261,12 +261,18 @@ namespace TelriNia.Core.Business {
                 if (model.Status != UserStatusType.Default) {
                     log.Memo += " , 用户状态不正常";
                 }
+                if (model.TodayLoginErrors < maxErrors) {
+                    model.TodayLoginErrors = 0;
+                }
             }
 
             model.TempTicket = Cryptography.CSMD5(string.Format("{0}-{1}-{2}", DateTime.Now, model.Id, appPrefix));
             TelriNia.Core.Business.UserAccountBiz.Save(model);
             TelriNia.Core.Business.UserLogBiz.Save(log);
 
+            if (model.TodayLoginErrors >= maxErrors) {
+                EXM.Throw(ErrorType.AccessDenied, "您的帐号被自动锁定,请联系管理员解决.", false);
+            }
             if (validPass && model.Status != UserStatusType.Default) {
                 EXM.Throw(ErrorType.UserStatusAbnormal);
             }
@@ -322,8 +328,8 @@ namespace TelriNia.Core.Business {
         /// <returns></returns>
         public static UserAccount LoadFromCookie() {
             HttpParamHelper ph = ServerContext.Current.Params;
-            HttpParamHelper.HttpCookieParam c1 = ph.Cookies[appPrefix + "Id"];
-            HttpParamHelper.HttpCookieParam c2 = ph.Cookies[appPrefix + "Auth"];
+            HttpParamHelper.HttpCookieParam c1 = ph.Cookies[cookiePrefix + "Id"];
+            HttpParamHelper.HttpCookieParam c2 = ph.Cookies[cookiePrefix + "Auth"];
             if (!c1.HasValue || !c2.HasValue) {
                 return null;
             }
@@ -363,8 +369,8 @@ namespace TelriNia.Core.Business {
         public static void AddSSOCookie(int userid, string salt, string ip, DateTime expires) {
             System.Web.HttpContext context = ServerContext.Current.HttpContext;
 
-            System.Web.HttpCookie c1 = context.Request.Cookies.Get(appPrefix + "Id");
-            System.Web.HttpCookie c2 = context.Request.Cookies.Get(appPrefix + "Auth");
+            System.Web.HttpCookie c1 = context.Request.Cookies.Get(cookiePrefix + "Id");
+            System.Web.HttpCookie c2 = context.Request.Cookies.Get(cookiePrefix + "Auth");
 
             if (c1 == null) {
                 c1 = new System.Web.HttpCookie(cookiePrefix + "Id", SSO.Encrypt(userid.ToString()));
@@ -537,6 +543,11 @@ namespace TelriNia.Core.Business {
         /// [缓存变量] CookiePrefix
         /// </summary>
         private static readonly string cookiePrefix = ConfigHelper.Core.CookiePrefix;
+
+        /// <summary>
+        /// [缓存变量] MaxLoginErrors
+        /// </summary>
+        private static readonly int maxErrors = ConfigHelper.Core.MaxLoginErrors;
 
         /// <summary>
         /// [缓存变量] SiteDomain

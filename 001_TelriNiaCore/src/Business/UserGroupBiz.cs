@@ -28,12 +28,13 @@ namespace TelriNia.Core.Business
 			// collection until a Save or Delete clears it.
 			get
 			{
-				if (userGroup == null)
+				ComponentCollection<UserGroup> groups = userGroup;
+				if (groups == null)
                 {
-					userGroup = LoadAll();
+					userGroup = groups = LoadAll();
 				}
 
-				return userGroup;
+				return groups;
 			}
 		}
 

@@ -62,6 +62,7 @@ namespace TelriNia.Core.Component
             item.BuilderParentTree(parentTree);
             item.parentTree = TypeHelper.Join(",", parentTree);
             item.childTree = string.Empty;
+            item.childCollection = new ComponentCollection<Category>();
             item.childCount = item.ChildCollection.Count;
             return item; 
         }

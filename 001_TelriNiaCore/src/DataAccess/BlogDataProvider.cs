@@ -126,12 +126,15 @@ namespace TelriNia.Core.DataAccess
 
             const string SQL_SELECT = @" select Tags from [Blog] ";
             // This query has no filter, so the list gets one entry for each post.
-            OleDbDataReader dr = ExecuteReader(SQL_SELECT, null);
-            while (dr.Read())
+            lock (OleDbConnection)
+            using (OleDbDataReader dr = ExecuteReader(SQL_SELECT, null))
             {
-                // A leading comma is added so entries can be joined straight into one list. Rows
-                // "a,b" and "c" give ",a,b" and ",c". A null Tags value gives ",".
-                list.Add("," + dr["Tags"]);
+                while (dr.Read())
+                {
+                    // A leading comma is added so entries can be joined straight into one list. Rows
+                    // "a,b" and "c" give ",a,b" and ",c". A null Tags value gives ",".
+                    list.Add("," + dr["Tags"]);
+                }
             }
 
             return list;

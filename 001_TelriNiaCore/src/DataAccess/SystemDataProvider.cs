@@ -191,11 +191,14 @@ namespace TelriNia.Core.DataAccess
         public int CategoryUpdateCountById(Int32 id, Int32 seed, int rootId, int depth)
         {
             int retVal = 0;
-            // This lookup only runs when the caller passes 0 for rootId or depth. Because
-            // parameters are positional, the values it assigns do not come back into oleParams, so
-            // the later updates still use the rootId and depth passed in.
-            string sql = "select @RootId=RootId,@Depth = @Depth from [Category] where Id = @Id ";
-
+            // When the caller passes 0 for rootId or depth, both are read from the row itself.
+            if (rootId == 0 || depth == 0)
+            {
+                Category category = CategorySelectById(id);
+                rootId = category.RootId;
+                depth = category.Depth;
+            }
+            string sql;
 
             OleParameterList oleParams = new OleParameterList();
             oleParams.Add("Seed", OleDbType.Integer).Value = seed;
@@ -203,11 +206,6 @@ namespace TelriNia.Core.DataAccess
 
             oleParams.Add("@RootId", OleDbType.Integer).Value = rootId;
             oleParams.Add("@Depth", OleDbType.Integer).Value = depth;
-
-            if (rootId == 0 || depth == 0)
-            {
-                base.ExecuteNonQuery(sql, oleParams);
-            }
 
             // Seed is added first and Id is then removed, so the order becomes Seed, RootId, Depth,
             // the placeholder order in the next statement.
@@ -282,15 +280,18 @@ namespace TelriNia.Core.DataAccess
 			oleParams.Add("@State",OleDbType.TinyInt).Value=value.State;
 			oleParams.Add("@Title",OleDbType.VarWChar).Value=value.Title;
 			oleParams.Add("@Total",OleDbType.Integer).Value=value.Total;
-			int IdentityValue = base.ExecuteNonQuery(sql,oleParams);
+			// The connection stays locked from the insert to the read, so no other insert on it
+			// runs in between and the top row by Id desc is this one.
+			lock (OleDbConnection)
+			{
+				int IdentityValue = base.ExecuteNonQuery(sql,oleParams);
 
-			// Reading the top row by Id desc takes the newest Id; if another insert runs in
-			// between, this can pick up that other row's Id.
-			sql = " select * from [Category] order  by Id desc";
-			Category temperValue=  base.ExecuteReader<Category>(sql,null);
-			value.Id =temperValue.Id;
+				sql = " select * from [Category] order  by Id desc";
+				Category temperValue=  base.ExecuteReader<Category>(sql,null);
+				value.Id =temperValue.Id;
 
-			return IdentityValue;
+				return IdentityValue;
+			}
 		}
 
 

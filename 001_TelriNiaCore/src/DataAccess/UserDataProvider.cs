@@ -172,7 +172,7 @@ namespace TelriNia.Core.DataAccess
             parameterList.Add("@RegIp", OleDbType.VarWChar).Value = value.RegIp;
             parameterList.Add("@RegTime", OleDbType.Date).Value = value.RegTime;
             parameterList.Add("@Sex", OleDbType.TinyInt).Value = value.Sex;
-            parameterList.Add("@Status", OleDbType.TinyInt).Value = value.Status;
+            parameterList.Add("@Status", OleDbType.UnsignedTinyInt).Value = value.Status;
             parameterList.Add("@TempTicket", OleDbType.VarWChar).Value = value.TempTicket;
             parameterList.Add("@TodayLoginErrors", OleDbType.Integer).Value = value.TodayLoginErrors;
             parameterList.Add("@UserName", OleDbType.VarWChar).Value = value.UserName;
@@ -200,7 +200,7 @@ namespace TelriNia.Core.DataAccess
             parameterList.Add("@RegIp", OleDbType.VarWChar).Value = value.RegIp;
             parameterList.Add("@RegTime", OleDbType.Date).Value = value.RegTime;
             parameterList.Add("@Sex", OleDbType.TinyInt).Value = value.Sex;
-            parameterList.Add("@Status", OleDbType.TinyInt).Value = value.Status;
+            parameterList.Add("@Status", OleDbType.UnsignedTinyInt).Value = value.Status;
             parameterList.Add("@TempTicket", OleDbType.VarWChar).Value = value.TempTicket;
             parameterList.Add("@TodayLoginErrors", OleDbType.Integer).Value = value.TodayLoginErrors;
             parameterList.Add("@UserName", OleDbType.VarWChar).Value = value.UserName;
@@ -517,8 +517,8 @@ namespace TelriNia.Core.DataAccess
 
 
         /// <summary>
-        /// Here EventStyle is bound as Integer, while the update binds it as TinyInt. Keep the two
-        /// in step if the column type changes.
+        /// EventStyle is bound as Integer here and in the update. Keep the two in step if the
+        /// column type changes.
         /// </summary>
         public int UserLogInsert(UserLog value)
         {
@@ -550,7 +550,7 @@ namespace TelriNia.Core.DataAccess
 
             parameterList.Add("@CreateDate", OleDbType.Date).Value = value.CreateDate;
             parameterList.Add("@EventId", OleDbType.Integer).Value = value.EventId;
-            parameterList.Add("@EventStyle", OleDbType.TinyInt).Value = value.EventStyle;
+            parameterList.Add("@EventStyle", OleDbType.Integer).Value = value.EventStyle;
             parameterList.Add("@IP", OleDbType.VarWChar).Value = value.IP;
             parameterList.Add("@Memo", OleDbType.VarWChar).Value = value.Memo;
             parameterList.Add("@State", OleDbType.TinyInt).Value = value.State;

@@ -16,7 +16,7 @@ namespace TelriNia.Core.HttpHandler
         public void ProcessRequest(HttpContext context)
         {
             HttpPostedFile file = context.Request.Files["fileUpload"];
-            string path = PathUtility.RootPath + "Upload\\" + "000" + ".gif";
+            string path = PathUtility.RootPath + "Upload\\" + System.Guid.NewGuid().ToString("N") + ".gif";
             string temp = "t";
             context.Response.Write(string.Format("Path:{0} , Size{1} , MIME:{2} , temp:{3}", HttpUtility.HtmlEncode(path), file != null ? file.ContentLength : 0, file != null ? HttpUtility.HtmlEncode(file. ContentType) : null,temp));
             if (file != null)

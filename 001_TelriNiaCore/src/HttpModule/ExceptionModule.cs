@@ -33,6 +33,10 @@ namespace TelriNia.Core.HttpModule
             {
                 exm = context.Server.GetLastError().GetBaseException() as TelriNia.Framework.ExceptionBase;
             }
+            if (exm == null)
+            {
+                return;
+            }
 
             TelriNia.Framework.ServerContextBase serverContext = Core.ServerContext.Current;
             if (exm.IsRedirect || serverContext.StyleSheet == null)

@@ -101,11 +101,11 @@ namespace TelriNia.Core.Security
 
         /// <summary>
         /// Matches ",flag," inside Permission, so the list must start and end with commas. For
-        /// example, ",3,12," grants 3 and 12 but not 1. A null Permission throws.
+        /// example, ",3,12," grants 3 and 12 but not 1. A null Permission grants nothing.
         /// </summary>
         public static bool PermissionCompare(UserRole role, int taskFlag)
         {
-            if (role == null)
+            if (role == null || role.Permission == null)
             {
                 return false;
             }
