@@ -289,6 +289,11 @@ namespace TelriNia.Tests
             string pid = File.ReadAllText(Path.Combine(site.RunDir, "fastcgi.pid")).Trim();
             Assert.Contains("?Action=Edit", admin.GetText("/Manage/Link.aspx"));
             int before = OpenDatabaseFiles(pid);
+            // A manager without the database rights cannot close the connection.
+            Client limited = site.Admin(NewAdmin(2));
+            int open = OpenDatabaseFiles(pid);
+            Assert.Contains("AuthenticationRequest", limited.GetText("/Manage/Database.aspx?Action=Quit"));
+            Assert.Equal(open, OpenDatabaseFiles(pid));
             Assert.Equal(HttpStatusCode.OK, admin.Get("/Manage/Database.aspx?Action=Quit").StatusCode);
             Assert.True(OpenDatabaseFiles(pid) < before);
             Assert.Contains("?Action=Edit", admin.GetText("/Manage/Link.aspx"));

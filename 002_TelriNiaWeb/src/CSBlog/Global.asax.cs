@@ -23,13 +23,19 @@ namespace TelriNia.Web.CSBlog
         private void Session_Start(object sender, EventArgs e)
         {
             Statistic statistic = StatisticBiz.Current;
-            statistic.Onlines += 1;
+            lock (statistic)
+            {
+                statistic.Onlines += 1;
+            }
         }
 
         private void Session_End(object sender, EventArgs e)
         {
             Statistic statistic = StatisticBiz.Current;
-            statistic.Onlines -= 1;
+            lock (statistic)
+            {
+                statistic.Onlines -= 1;
+            }
         }
     }
 }

@@ -167,8 +167,6 @@ namespace TelriNia.Web.IService
         private void ActiveOnline(AjaxMessage ajax)
         {
             ajax.Action("AskServerTime", "服务器时间");
-            // This renders here and Page_Load renders the same message again afterwards.
-            Render(ajax);
         }
     }
 }

@@ -47,6 +47,8 @@ namespace TelriNia.Web.WebManage
 
         private void CloseDataConnection()
         {
+            // Closing the live connection is part of a restore, so it takes the restore right.
+            HasPermission(ManageTaskType.DatabaseRestore);
             SettingBiz.CloseBlogData();
         }
 
