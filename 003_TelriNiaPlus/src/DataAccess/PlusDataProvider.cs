@@ -51,7 +51,7 @@ namespace TelriNia.Plus.DataAccess
         {
             string commandText = @" update [TB] set TopLevel = TopLevel + 1 where Id = @Id ";
             OleParameterList paramers = new OleParameterList();
-            paramers.Add("@Id", OleDbType.Integer).Value = 1;
+            paramers.Add("@Id", OleDbType.Integer).Value = num;
             return base.ExecuteNonQuery(commandText, paramers);
         }
 
@@ -70,10 +70,14 @@ namespace TelriNia.Plus.DataAccess
             // If no row matches, the literal text "null" is returned. If several rows match, the
             // Title of the last one wins.
             string name = "null";
-            OleDbDataReader dr = base.ExecuteReader(commandText, paramers);
-            while (dr.Read())
+            // The connection stays locked while the reader is open, and the reader is closed.
+            lock (OleDbConnection)
+            using (OleDbDataReader dr = base.ExecuteReader(commandText, paramers))
             {
-                name = (string)dr["Title"];
+                while (dr.Read())
+                {
+                    name = (string)dr["Title"];
+                }
             }
             return name;
         }
