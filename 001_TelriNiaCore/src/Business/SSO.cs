@@ -33,9 +33,15 @@ namespace TelriNia.Core.Business
             return TelriNia.Framework.Utility.Cryptography.GenerateSalt();
         }
 
+        /// <summary>
+        /// Salted and stretched (PBKDF2, 10000 rounds); the result is 40 hex digits.
+        /// </summary>
         public static string ProtectPassword(string password, string salt)
         {
-            return TelriNia.Framework.Utility.Cryptography.SHA1(salt + password);
+            using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, Encoding.UTF8.GetBytes(salt), 10000))
+            {
+                return TypeHelper.ByteArrayToHexString(pbkdf2.GetBytes(20));
+            }
         }
     }
 }
