@@ -118,7 +118,7 @@ namespace TelriNia.Core.Business {
                 userAccount.Email = email.Value;
             }
             if (pass.State == HttpParamStateType.OK) {
-                userAccount.TempTicket = Cryptography.CSMD5(string.Format("{0}-{1}-{2}", DateTime.Now, userAccount.Id, appPrefix));
+                userAccount.TempTicket = NewTicket(userAccount.Id);
                 userAccount.UserPass = Cryptography.CSMD5(pass.Value);
             }
             userAccount.Sex = gender.Value;
@@ -186,7 +186,7 @@ namespace TelriNia.Core.Business {
             // 检查唯一性
             user.Nickname = nickname.Value;
             user.UserName = username.Value;
-            user.TempTicket = Cryptography.CSMD5(string.Format("{0}-{1}-{2}", DateTime.Now, user.UserName, appPrefix));
+            user.TempTicket = NewTicket(user.UserName);
             user.UserPass = Cryptography.CSMD5(pass.Value);
             user.Email = email.Value;
             user.Sex = gender.Value;
@@ -266,7 +266,7 @@ namespace TelriNia.Core.Business {
                 }
             }
 
-            model.TempTicket = Cryptography.CSMD5(string.Format("{0}-{1}-{2}", DateTime.Now, model.Id, appPrefix));
+            model.TempTicket = NewTicket(model.Id);
             TelriNia.Core.Business.UserAccountBiz.Save(model);
             TelriNia.Core.Business.UserLogBiz.Save(log);
 
@@ -282,6 +282,13 @@ namespace TelriNia.Core.Business {
             }
             WriteToSession(model);
             return model;
+        }
+
+        /// <summary>
+        /// [静态] New client ticket: the MD5 of the time, the key and the app prefix
+        /// </summary>
+        private static string NewTicket(object key) {
+            return Cryptography.CSMD5(string.Format("{0}-{1}-{2}", DateTime.Now, key, appPrefix));
         }
 
         /// <summary>

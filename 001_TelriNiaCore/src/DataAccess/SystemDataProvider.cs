@@ -198,7 +198,6 @@ namespace TelriNia.Core.DataAccess
                 rootId = category.RootId;
                 depth = category.Depth;
             }
-            string sql;
 
             OleParameterList oleParams = new OleParameterList();
             oleParams.Add("Seed", OleDbType.Integer).Value = seed;
@@ -210,7 +209,7 @@ namespace TelriNia.Core.DataAccess
             // Seed is added first and Id is then removed, so the order becomes Seed, RootId, Depth,
             // the placeholder order in the next statement.
             oleParams.RemoveAt("Id");
-            sql = "Update [Category] Set [Total] = [Total] + @Seed Where RootId = @RootId And Depth <= @Depth";
+            string sql = "Update [Category] Set [Total] = [Total] + @Seed Where RootId = @RootId And Depth <= @Depth";
             retVal += base.ExecuteNonQuery(sql, oleParams);
 
             // Id is re-added after Seed and RootId/Depth are removed, leaving the order Seed, Id
