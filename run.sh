@@ -6,7 +6,7 @@
 # SITE_DIR and RUN_DIR may point at another copy of the site and another run folder (the tests do).
 set -e
 ROOT="$(cd "$(dirname "$0")" && pwd)"
-SITE_DIR="${SITE_DIR:-$ROOT/002_TelriNiaWeb/site}"
+SITE_DIR="${SITE_DIR:-$ROOT/site}"
 RUN_DIR="${RUN_DIR:-$ROOT/run}"
 PORT="${2:-8080}"
 FCGI_PORT=$((PORT + 1000))

@@ -24,7 +24,7 @@ namespace TelriNia.Tests.Harness
                 connection.Open();
                 using (var command = connection.CreateCommand())
                 {
-                    command.CommandText = File.ReadAllText(Path.Combine(Site.Root, "002_TelriNiaWeb/site/App_Data/TelriNia.sql"));
+                    command.CommandText = File.ReadAllText(Path.Combine(Site.Root, "site/App_Data/TelriNia.sql"));
                     command.ExecuteNonQuery();
                 }
             }

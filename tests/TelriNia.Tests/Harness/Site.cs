@@ -27,7 +27,7 @@ namespace TelriNia.Tests.Harness
             Directory.CreateDirectory(RunDir);
             // Owner-only, as a checkout in a home folder is: the site must serve from there too.
             Process.Start("chmod", "700 " + dir).WaitForExit();
-            Copy(Path.Combine(Root, "002_TelriNiaWeb/site"), SiteDir);
+            Copy(Path.Combine(Root, "site"), SiteDir);
             File.Delete(Path.Combine(SiteDir, "App_Data/TelriNia.db"));
             foreach (string sub in new[] { "Cache", "Upload", "App_Data/Backup" })
                 if (Directory.Exists(Path.Combine(SiteDir, sub))) Directory.Delete(Path.Combine(SiteDir, sub), true);
