@@ -258,9 +258,7 @@ namespace TelriNia.Core.Business
             pc.Condition = whereSb.ToString();
 
             // 检索数据库
-            ComponentCollection<AdminAccount> list = AdminAccountDao.PagingWithCompact(pc);
-
-            return list;
+            return AdminAccountDao.PagingWithCompact(pc);
         }
     }
 }

@@ -156,7 +156,7 @@ namespace TelriNia.Core.Business
         {
             // One list is reused for every tree, so it is cleared after each join to keep one
             // tree's ids out of the next.
-            List<int> temp = new List<int>();
+            List<int> ids = new List<int>();
             Clear();
             ComponentCollection<Category> categorys = LoadAll();
 
@@ -164,13 +164,13 @@ namespace TelriNia.Core.Business
             // id lists.
             foreach (Category category in categorys)
             {
-                category.BuilderParentTree(temp);
-                category.ParentTree = TypeHelper.Join(",", temp);
-                temp.Clear();
+                category.BuilderParentTree(ids);
+                category.ParentTree = TypeHelper.Join(",", ids);
+                ids.Clear();
 
-                category.BuilderChildTree(temp);
-                category.ChildTree = TypeHelper.Join(",", temp);
-                temp.Clear();
+                category.BuilderChildTree(ids);
+                category.ChildTree = TypeHelper.Join(",", ids);
+                ids.Clear();
 
                 Save(category);
             }
@@ -469,8 +469,7 @@ namespace TelriNia.Core.Business
 
             page.Condition = sb.ToString();
 
-            ComponentCollection<Category> categories = CategoryDao.PagingWithCompact(page);
-            return categories;
+            return CategoryDao.PagingWithCompact(page);
         }
 
         #endregion

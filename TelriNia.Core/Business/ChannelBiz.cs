@@ -12,7 +12,7 @@ namespace TelriNia.Core.Business
 	    /// <summary>
 	    /// Filled on first read of Current and kept until Clear() resets it.
 	    /// </summary>
-	    private static ComponentCollection<Channel> channel;
+	    private static ComponentCollection<Channel> channels;
 
         /// <summary>
         /// 当前频道缓存集合
@@ -23,12 +23,12 @@ namespace TelriNia.Core.Business
             {
                 // Loads every channel once; later reads reuse the same collection until Clear() is
                 // called.
-                if (channel == null)
+                if (channels == null)
                 {
-                    channel = LoadAll();
+                    channels = LoadAll();
                 }
 
-                return channel;
+                return channels;
             }
         }
         
@@ -42,7 +42,7 @@ namespace TelriNia.Core.Business
         public static void Clear()
         {
             // The next read of Current reloads every channel from the database.
-            channel = null;
+            channels = null;
         }
         
         #endregion

@@ -174,8 +174,7 @@ namespace TelriNia.Core.Business
             }
 
             paging.Condition = condition.ToString();
-            ComponentCollection<Comment> list = CommentDao.PagingWithCompact(paging);
-            return list;
+            return CommentDao.PagingWithCompact(paging);
         }
 
         //缓存历史留言排行缓存
@@ -186,8 +185,8 @@ namespace TelriNia.Core.Business
 
             for (int i = 0; i < ranks.Count; i++)
             {
-                Comment tmp = ranks[i] as Comment;
-                tmp.Content = Html.FilterToCommentRank(tmp.Content);
+                Comment comment = ranks[i];
+                comment.Content = Html.FilterToCommentRank(comment.Content);
             }
 
             context.Components.Add(ranks);

@@ -38,28 +38,28 @@ namespace TelriNia.Core.Business
         public static void Change(Link link)
         {
             HttpParamHelper param = ServerContext.Current.Params;
-            HttpParam<int> iId = param.Form["Id"].ToInt32();
-            HttpParam<int> iChannelId = param.Form["ChannelId"].ToInt32(0);
-            HttpParam<string> iLogoUrl = param.Form["LogoUrl"].ToString(string.Empty);
-            HttpParam<string> iName = param.Form["Name"].ToString(1, 50);
-            HttpParam<int> iOrders = param.Form["Orders"].ToInt32(0);
-            HttpParam<string> iTitle = param.Form["Title"].ToString(string.Empty);
-            HttpParam<string> iUrl = param.Form["Url"].ToString(5, 200);
+            HttpParam<int> id = param.Form["Id"].ToInt32();
+            HttpParam<int> channelId = param.Form["ChannelId"].ToInt32(0);
+            HttpParam<string> logoUrl = param.Form["LogoUrl"].ToString(string.Empty);
+            HttpParam<string> name = param.Form["Name"].ToString(1, 50);
+            HttpParam<int> orders = param.Form["Orders"].ToInt32(0);
+            HttpParam<string> title = param.Form["Title"].ToString(string.Empty);
+            HttpParam<string> url = param.Form["Url"].ToString(5, 200);
 
-            if (iName.State != HttpParamStateType.OK)
+            if (name.State != HttpParamStateType.OK)
             {
                 EXM.Throw(ErrorType.OperateDenied, "友情链接必须一个名称", false);
             }
-            if (iUrl.State != HttpParamStateType.OK)
+            if (url.State != HttpParamStateType.OK)
             {
                 EXM.Throw(ErrorType.OperateDenied, "友情链接必须要有一个外部链接", false);
             }
-            link.ChannelId = iChannelId.Value;
-            link.Name = iName.Value;
-            link.Url = iUrl.Value;
-            link.Orders = iOrders.Value;
-            link.Title = iTitle.Value;
-            link.LogoUrl = iLogoUrl.Value;
+            link.ChannelId = channelId.Value;
+            link.Name = name.Value;
+            link.Url = url.Value;
+            link.Orders = orders.Value;
+            link.Title = title.Value;
+            link.LogoUrl = logoUrl.Value;
         }
 
         public static void Save(Link link)
@@ -142,9 +142,7 @@ namespace TelriNia.Core.Business
             #endregion
 
             page.Condition = querySql.ToString();
-            ComponentCollection<Link> composite = LinkDao.PagingWithCompact(page);
-
-            return composite;
+            return LinkDao.PagingWithCompact(page);
         }
     }
 }

@@ -64,8 +64,8 @@ namespace TelriNia.Core.Business
 				/// <param name="config">待变更的配置信息</param>
 				public static void Change( WebConfig config )
 				{
-					HttpParamHelper params1 = ServerContext.Current.Params;
-					HttpParam<ChannelModelType> channel = params1.QueryString["Channel"].ToEnum<ChannelModelType>(ChannelModelType.System);
+					HttpParamHelper param = ServerContext.Current.Params;
+					HttpParam<ChannelModelType> channel = param.QueryString["Channel"].ToEnum<ChannelModelType>(ChannelModelType.System);
 					// The Channel query value decides which group of fields is read, so a request
 					// without a usable value is refused before anything changes.
 					if ( channel.State != HttpParamStateType.OK )
@@ -82,54 +82,54 @@ namespace TelriNia.Core.Business
 					if ( channel.Value == ChannelModelType.System )
 					{
 
-						HttpParam<string> name = params1.Form["Name"].ToString(1,200);
-						HttpParam<string> url = params1.Form["Url"].ToString(1,200);
-						HttpParam<string> logoUrl = params1.Form["LogoUrl"].ToString(1,200);
-						HttpParam<string> title = params1.Form["Title"].ToString(1,1000);
-						HttpParam<string> keywords = params1.Form["Keywords"].ToString(1,1000);
-						HttpParam<string> description = params1.Form["Description"].ToString(1,1000);
-						HttpParam<string> copyright = params1.Form["Copyright"].ToString(1,1000);
+						HttpParam<string> name = param.Form["Name"].ToString(1,200);
+						HttpParam<string> url = param.Form["Url"].ToString(1,200);
+						HttpParam<string> logoUrl = param.Form["LogoUrl"].ToString(1,200);
+						HttpParam<string> title = param.Form["Title"].ToString(1,1000);
+						HttpParam<string> keywords = param.Form["Keywords"].ToString(1,1000);
+						HttpParam<string> description = param.Form["Description"].ToString(1,1000);
+						HttpParam<string> copyright = param.Form["Copyright"].ToString(1,1000);
 
-						HttpParam<string> buildTime = params1.Form["BuildTime"].ToString(1,100);
-						HttpParam<string> theme = params1.Form["Theme"].ToString(1,100);
-						HttpParam<string> styleFile = params1.Form["StyleFile"].ToString(1,100);
-						HttpParam<string> scriptFile = params1.Form["ScriptFile"].ToString(1,100);
+						HttpParam<string> buildTime = param.Form["BuildTime"].ToString(1,100);
+						HttpParam<string> theme = param.Form["Theme"].ToString(1,100);
+						HttpParam<string> styleFile = param.Form["StyleFile"].ToString(1,100);
+						HttpParam<string> scriptFile = param.Form["ScriptFile"].ToString(1,100);
 
-						HttpParam<string> iCP = params1.Form["ICP"].ToString(1,200);
-						HttpParam<string> iCPUrl = params1.Form["ICPUrl"].ToString(1,200);
-						HttpParam<string> ipEngine = params1.Form["IpEngine"].ToString(1,200);
-						HttpParam<bool> isClose = params1.Form["IsClose"].ToBool();
-						HttpParam<string> closeReason = params1.Form["CloseReason"].ToString(1,1000);
+						HttpParam<string> iCP = param.Form["ICP"].ToString(1,200);
+						HttpParam<string> iCPUrl = param.Form["ICPUrl"].ToString(1,200);
+						HttpParam<string> ipEngine = param.Form["IpEngine"].ToString(1,200);
+						HttpParam<bool> isClose = param.Form["IsClose"].ToBool();
+						HttpParam<string> closeReason = param.Form["CloseReason"].ToString(1,1000);
 
-						HttpParam<string> master = params1.Form["Master"].ToString(1,200);
-						HttpParam<string> masterEmail = params1.Form["MasterEmail"].ToString(1,200);
-						HttpParam<string> emailHost = params1.Form["EmailHost"].ToString(1,200);
-						HttpParam<string> emailUserName = params1.Form["EmailUserName"].ToString(1,200);
-						HttpParam<string> emailUserPass = params1.Form["EmailUserPass"].ToString(1,200);
+						HttpParam<string> master = param.Form["Master"].ToString(1,200);
+						HttpParam<string> masterEmail = param.Form["MasterEmail"].ToString(1,200);
+						HttpParam<string> emailHost = param.Form["EmailHost"].ToString(1,200);
+						HttpParam<string> emailUserName = param.Form["EmailUserName"].ToString(1,200);
+						HttpParam<string> emailUserPass = param.Form["EmailUserPass"].ToString(1,200);
 
 
 						// Numeric fields pass a default and limits to the helper, and are applied
 						// only when the posted value comes back OK.
-						HttpParam<int> pageSize = params1.Form["PageSize"].ToInt32(10,2,1000);
-						HttpParam<int> listPageSize = params1.Form["ListPageSize"].ToInt32(100,2,10000);
-						HttpParam<int> commentPageSize = params1.Form["CommentPageSize"].ToInt32(10,2,1000);
-						HttpParam<int> commonRank = params1.Form["CommonRank"].ToInt32(10,2,500);
+						HttpParam<int> pageSize = param.Form["PageSize"].ToInt32(10,2,1000);
+						HttpParam<int> listPageSize = param.Form["ListPageSize"].ToInt32(100,2,10000);
+						HttpParam<int> commentPageSize = param.Form["CommentPageSize"].ToInt32(10,2,1000);
+						HttpParam<int> commonRank = param.Form["CommonRank"].ToInt32(10,2,500);
 
-						HttpParam<string> uploadPath = params1.Form["UploadPath"].ToString("Upload");
-						HttpParam<string> userAvatar = params1.Form["UserAvatar"].ToString("Upload/Avatar");
-						HttpParam<string> userVerify = params1.Form["UserVerify"].ToString("Upload/Verify");
-						HttpParam<string> uploadExtName = params1.Form["UploadExtName"].ToString("zip|rar|jpg|jpeg|gif");
-						HttpParam<string> thumbSize = params1.Form["ThumbSize"].ToString("400*500");
-						HttpParam<int> uploadFileSize = params1.Form["UploadFileSize"].ToInt32(128,32,51200);
+						HttpParam<string> uploadPath = param.Form["UploadPath"].ToString("Upload");
+						HttpParam<string> userAvatar = param.Form["UserAvatar"].ToString("Upload/Avatar");
+						HttpParam<string> userVerify = param.Form["UserVerify"].ToString("Upload/Verify");
+						HttpParam<string> uploadExtName = param.Form["UploadExtName"].ToString("zip|rar|jpg|jpeg|gif");
+						HttpParam<string> thumbSize = param.Form["ThumbSize"].ToString("400*500");
+						HttpParam<int> uploadFileSize = param.Form["UploadFileSize"].ToInt32(128,32,51200);
 
-						HttpParam<bool> isAllowReg = params1.Form["IsAllowReg"].ToBool();
-						HttpParam<string> regFilter = params1.Form["RegFilter"].ToString(1,10000);
-						HttpParam<string> ipFilter = params1.Form["IpFilter"].ToString(1,10000);
-						HttpParam<string> commentFilter = params1.Form["CommentFilter"].ToString(1,10000);
+						HttpParam<bool> isAllowReg = param.Form["IsAllowReg"].ToBool();
+						HttpParam<string> regFilter = param.Form["RegFilter"].ToString(1,10000);
+						HttpParam<string> ipFilter = param.Form["IpFilter"].ToString(1,10000);
+						HttpParam<string> commentFilter = param.Form["CommentFilter"].ToString(1,10000);
 
-						HttpParam<bool> isCommentValidate = params1.Form["IsCommentValidate"].ToBool();
-						HttpParam<bool> isLoginValidate = params1.Form["IsLoginValidate"].ToBool();
-						HttpParam<bool> isRegValidate = params1.Form["IsRegValidate"].ToBool();
+						HttpParam<bool> isCommentValidate = param.Form["IsCommentValidate"].ToBool();
+						HttpParam<bool> isLoginValidate = param.Form["IsLoginValidate"].ToBool();
+						HttpParam<bool> isRegValidate = param.Form["IsRegValidate"].ToBool();
 
 
 						/* - 开始设置 - */
@@ -309,11 +309,11 @@ namespace TelriNia.Core.Business
 					// changes nothing.
 					if ( channel.Value == ChannelModelType.Blog )
 					{
-						HttpParam<bool> blog_isClose = params1.Form["Blog_IsClose"].ToBool();
-						HttpParam<string> blog_closeReason = params1.Form["Blog_CloseReason"].ToString(1,10000);
-						HttpParam<string> blog_sayToMySelf = params1.Form["Blog_SayToMySelf"].ToString(1,20000);
-						HttpParam<int> blog_relationalTopN = params1.Form["Blog_RelationalTopN"].ToInt32(10,0,1000);
-						HttpParam<string> blog_announce = params1.Form["Blog_Announce"].ToString(1,10000);
+						HttpParam<bool> blog_isClose = param.Form["Blog_IsClose"].ToBool();
+						HttpParam<string> blog_closeReason = param.Form["Blog_CloseReason"].ToString(1,10000);
+						HttpParam<string> blog_sayToMySelf = param.Form["Blog_SayToMySelf"].ToString(1,20000);
+						HttpParam<int> blog_relationalTopN = param.Form["Blog_RelationalTopN"].ToInt32(10,0,1000);
+						HttpParam<string> blog_announce = param.Form["Blog_Announce"].ToString(1,10000);
 
 
 						/* - 开始设置 - */

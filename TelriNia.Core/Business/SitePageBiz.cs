@@ -36,18 +36,18 @@ namespace TelriNia.Core.Business
         /// </summary>
         public static void Change(SitePage sitepage)
         {
-            HttpParamHelper item = ServerContext.Current.Params;
+            HttpParamHelper param = ServerContext.Current.Params;
 
             // Html and Url accept any value, with empty string as the fallback; only Name and
             // Title carry a length rule.
-            var html = item.Form["Html"].ToString(string.Empty);
-            var name = item.Form["Name"].ToString(1, 20);
-            var title = item.Form["Title"].ToString(1, 20);
-            var url = item.Form["Url"].ToString(string.Empty);
+            var html = param.Form["Html"].ToString(string.Empty);
+            var name = param.Form["Name"].ToString(1, 20);
+            var title = param.Form["Title"].ToString(1, 20);
+            var url = param.Form["Url"].ToString(string.Empty);
             // Mode falls back to the enum default and Orders to 0 when the posted value is absent
             // or unparsable.
-            var mode = item.Form["Mode"].ToEnum(default(PageModeStyle));
-            var orders = item.Form["Orders"].ToInt32(0);
+            var mode = param.Form["Mode"].ToEnum(default(PageModeStyle));
+            var orders = param.Form["Orders"].ToInt32(0);
 
             if (title.State != HttpParamStateType.OK)
             {
@@ -71,8 +71,7 @@ namespace TelriNia.Core.Business
 
         public static SitePage Load(string name)
         {
-            var entity = SitePageDao.SelectByName(name);
-            return entity;
+            return SitePageDao.SelectByName(name);
         }
 
         /// <summary>
@@ -100,8 +99,7 @@ namespace TelriNia.Core.Business
                 return null;
             }
 
-            var entity = SitePageDao.SelectById(id);
-            return entity;
+            return SitePageDao.SelectById(id);
         }
 
         /// <summary>

@@ -90,11 +90,11 @@ namespace TelriNia.Core.Business {
             HttpParam<string> nickname = hp.Form["Nickname"].ToString(2, 40, Valid.NameValidator);
             HttpParam<string> email = hp.Form["Email"].ToString(null, 6, 200, Valid.EmailValidator);
             HttpParam<string> pass = hp.Form["UserPass"].ToString(null, 6, 56, Valid.PasswordValidator);
-            HttpParam<UserGenderType> gender = (HttpParam<UserGenderType>)hp.Form["Sex"].ToEnum<UserGenderType>().GetValueOrDefault(UserGenderType.Secrecy);
-            HttpParam<UserStatusType> state = (HttpParam<UserStatusType>)hp.Form["Status"].ToEnum<UserStatusType>().GetValueOrDefault(UserStatusType.Default);
+            HttpParam<UserGenderType> gender = hp.Form["Sex"].ToEnum<UserGenderType>().GetValueOrDefault(UserGenderType.Secrecy);
+            HttpParam<UserStatusType> state = hp.Form["Status"].ToEnum<UserStatusType>().GetValueOrDefault(UserStatusType.Default);
             HttpParam<int> groupId = hp.Form["GroupId"].ToInt32(registerGroupId);
             HttpParam<int> logins = hp.Form["Logins"].ToInt32(0);
-            HttpParam<int> todayLogins = hp.Form["TodayLoginErrors"].ToInt32(0);
+            HttpParam<int> todayLoginErrors = hp.Form["TodayLoginErrors"].ToInt32(0);
 
             if (username.State != HttpParamStateType.OK) {
                 EXM.Throw(ErrorType.UserNameRequest);
@@ -125,7 +125,7 @@ namespace TelriNia.Core.Business {
             userAccount.Status = state.Value;
             userAccount.GroupId = groupId.Value;
             userAccount.Logins = logins.Value;
-            userAccount.TodayLoginErrors = todayLogins.Value;
+            userAccount.TodayLoginErrors = todayLoginErrors.Value;
         }
 
         /// <summary>
@@ -151,7 +151,7 @@ namespace TelriNia.Core.Business {
             HttpParam<string> email = hp.Form["Email"].ToString(null, 6, 200, Valid.EmailValidator);
             HttpParam<string> pass = hp.Form["Password"].ToString(null, 6, 56, Valid.PasswordValidator);
             HttpParam<string> repass = hp.Form["RePassword"].ToString(6, 56);
-            HttpParam<UserGenderType> gender = (HttpParam<UserGenderType>)hp.Form["Sex"].ToEnum<UserGenderType>().GetValueOrDefault(UserGenderType.Secrecy);
+            HttpParam<UserGenderType> gender = hp.Form["Sex"].ToEnum<UserGenderType>().GetValueOrDefault(UserGenderType.Secrecy);
 
             if (username.State != HttpParamStateType.OK) {
                 EXM.Throw(ErrorType.UserNameRequest);
@@ -267,8 +267,8 @@ namespace TelriNia.Core.Business {
             }
 
             model.TempTicket = NewTicket(model.Id);
-            TelriNia.Core.Business.UserAccountBiz.Save(model);
-            TelriNia.Core.Business.UserLogBiz.Save(log);
+            Save(model);
+            UserLogBiz.Save(log);
 
             if (model.TodayLoginErrors >= maxErrors) {
                 EXM.Throw(ErrorType.AccessDenied, "您的帐号被自动锁定,请联系管理员解决.", false);
@@ -296,14 +296,14 @@ namespace TelriNia.Core.Business {
         /// </summary>
         /// <param name="user">登录账号</param>
         public static void WriteToSession(UserAccount user) {
-            ServerContext.Current.HttpContext.Session[Skey] = user;
+            ServerContext.Current.HttpContext.Session[sessionKey] = user;
         }
 
         /// <summary>
         /// [静态] 退出
         /// </summary>
         public static void Logout() {
-            ServerContext.Current.HttpContext.Session.Remove(Skey);
+            ServerContext.Current.HttpContext.Session.Remove(sessionKey);
         }
 
         /// <summary>
@@ -311,8 +311,7 @@ namespace TelriNia.Core.Business {
         /// </summary>
         /// <returns></returns>
         public static UserAccount LoadFromCache() {
-            UserAccount model = LoadFromSession();
-            return model;
+            return LoadFromSession();
         }
 
         /// <summary>
@@ -320,13 +319,12 @@ namespace TelriNia.Core.Business {
         /// </summary>
         /// <returns></returns>
         public static UserAccount LoadFromSession() {
-            UserAccount entity = (
-                ServerContext.Current.HttpContext.Session[Skey] == null
-                ? (UserAccount)null
-                : ServerContext.Current.HttpContext.Session[Skey] as UserAccount
+            return (
+                ServerContext.Current.HttpContext.Session[sessionKey] == null
+                ? null
+                : ServerContext.Current.HttpContext.Session[sessionKey] as UserAccount
 
             );
-            return entity;
         }
 
         /// <summary>
@@ -335,17 +333,17 @@ namespace TelriNia.Core.Business {
         /// <returns></returns>
         public static UserAccount LoadFromCookie() {
             HttpParamHelper ph = ServerContext.Current.Params;
-            HttpParamHelper.HttpCookieParam c1 = ph.Cookies[cookiePrefix + "Id"];
-            HttpParamHelper.HttpCookieParam c2 = ph.Cookies[cookiePrefix + "Auth"];
-            if (!c1.HasValue || !c2.HasValue) {
+            HttpParamHelper.HttpCookieParam idCookie = ph.Cookies[cookiePrefix + "Id"];
+            HttpParamHelper.HttpCookieParam authCookie = ph.Cookies[cookiePrefix + "Auth"];
+            if (!idCookie.HasValue || !authCookie.HasValue) {
                 return null;
             }
 
             int userid;
             string auth;
             try {
-                userid = int.Parse(SSO.Decrypt(c1.Value.ToString().Value));
-                auth = SSO.Decrypt(c2.Value.ToString().Value);
+                userid = int.Parse(SSO.Decrypt(idCookie.Value.ToString().Value));
+                auth = SSO.Decrypt(authCookie.Value.ToString().Value);
             } catch {
                 return null;
             }
@@ -376,27 +374,27 @@ namespace TelriNia.Core.Business {
         public static void AddSSOCookie(int userid, string salt, string ip, DateTime expires) {
             System.Web.HttpContext context = ServerContext.Current.HttpContext;
 
-            System.Web.HttpCookie c1 = context.Request.Cookies.Get(cookiePrefix + "Id");
-            System.Web.HttpCookie c2 = context.Request.Cookies.Get(cookiePrefix + "Auth");
+            System.Web.HttpCookie idCookie = context.Request.Cookies.Get(cookiePrefix + "Id");
+            System.Web.HttpCookie authCookie = context.Request.Cookies.Get(cookiePrefix + "Auth");
 
-            if (c1 == null) {
-                c1 = new System.Web.HttpCookie(cookiePrefix + "Id", SSO.Encrypt(userid.ToString()));
+            if (idCookie == null) {
+                idCookie = new System.Web.HttpCookie(cookiePrefix + "Id", SSO.Encrypt(userid.ToString()));
             } else {
-                c1.Value = SSO.Encrypt(userid.ToString());
+                idCookie.Value = SSO.Encrypt(userid.ToString());
             }
-            c1.Expires = expires;
-            c1.Domain = siteDomain;
-            context.Response.Cookies.Add(c1);
+            idCookie.Expires = expires;
+            idCookie.Domain = siteDomain;
+            context.Response.Cookies.Add(idCookie);
 
             string auth = userid + salt + ip;
-            if (c2 == null) {
-                c2 = new System.Web.HttpCookie(cookiePrefix + "Auth", SSO.Encrypt(auth));
+            if (authCookie == null) {
+                authCookie = new System.Web.HttpCookie(cookiePrefix + "Auth", SSO.Encrypt(auth));
             } else {
-                c2.Value = SSO.Encrypt(auth);
+                authCookie.Value = SSO.Encrypt(auth);
             }
-            c2.Expires = expires;
-            c2.Domain = siteDomain;
-            context.Response.Cookies.Add(c2);
+            authCookie.Expires = expires;
+            authCookie.Domain = siteDomain;
+            context.Response.Cookies.Add(authCookie);
         }
 
         /// <summary>
@@ -430,23 +428,23 @@ namespace TelriNia.Core.Business {
         /// <param name="nickName">昵称,为空时表示'不检测'</param>
         /// <param name="email">邮件,为空时表示'不检测'</param>
         public static bool Exists(string userName, string nickName, string email) {
-            bool ext = false;
+            bool exists = false;
             if (userName != null) {
-                ext = UserAccountDao.SelectByUserName(userName) != null || IsRegPermit(userName);
+                exists = UserAccountDao.SelectByUserName(userName) != null || IsRegFiltered(userName);
             }
-            if (!ext && nickName != null) {
-                ext = UserAccountDao.SelectByNickname(nickName) != null || IsRegPermit(nickName);
+            if (!exists && nickName != null) {
+                exists = UserAccountDao.SelectByNickname(nickName) != null || IsRegFiltered(nickName);
             }
-            if (!ext && email != null) {
-                ext = UserAccountDao.SelectByEmail(email) != null;
+            if (!exists && email != null) {
+                exists = UserAccountDao.SelectByEmail(email) != null;
             }
-            return ext;
+            return exists;
         }
 
         /// <summary>
         /// [静态] 判断用户名、昵称中是否存在屏蔽词
         /// </summary>
-        public static bool IsRegPermit(string key) {
+        public static bool IsRegFiltered(string key) {
             string strRegFilter = string.Format("({0})", SettingBiz.Config.RegFilter);
             Regex rgx = new Regex(strRegFilter, RegexOptions.IgnoreCase | RegexOptions.Compiled);
             return rgx.IsMatch(key);
@@ -574,7 +572,7 @@ namespace TelriNia.Core.Business {
         /// <summary>
         /// [缓存变量] Session Key
         /// </summary>
-        private static readonly string Skey = (ConfigHelper.Core.AppPrefix + "MyInfo");
+        private static readonly string sessionKey = (ConfigHelper.Core.AppPrefix + "MyInfo");
         #endregion
     }
 }

@@ -17,7 +17,7 @@ namespace TelriNia.Core.Business
 		#region 属性 成员 Current 缓存中用户组集合
 		
 		// 缓存中用户组集合
-		private static ComponentCollection<UserGroup> userGroup;
+		private static ComponentCollection<UserGroup> userGroups;
 
 		/// <summary>
 		/// 缓存中的用户组集合
@@ -28,10 +28,10 @@ namespace TelriNia.Core.Business
 			// collection until a Save or Delete clears it.
 			get
 			{
-				ComponentCollection<UserGroup> groups = userGroup;
+				ComponentCollection<UserGroup> groups = userGroups;
 				if (groups == null)
                 {
-					userGroup = groups = LoadAll();
+					userGroups = groups = LoadAll();
 				}
 
 				return groups;
@@ -48,7 +48,7 @@ namespace TelriNia.Core.Business
 		public static void Clear()
 		{
 			// The next read of Current reloads every group from the database.
-			userGroup = null;
+			userGroups = null;
 
 		}
 		

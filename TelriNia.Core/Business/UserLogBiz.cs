@@ -41,9 +41,9 @@ namespace TelriNia.Core.Business
             log.Memo = memo;
             Save(log);
         }
-        public static void Delete(int n)
+        public static void Delete(int days)
 		{
-            UserLogDao.Delete(n);
+            UserLogDao.Delete(days);
         }
         public static UserLog Create()
 		{
@@ -88,8 +88,7 @@ namespace TelriNia.Core.Business
                 paging.UrlParams.Add(param.EventId);
             }
             paging.Condition = condition.ToString();
-            ComponentCollection<UserLog> log = UserLogDao.PagingWithCompact(paging);
-            return log;
+            return UserLogDao.PagingWithCompact(paging);
         }
     }
 }

@@ -11,19 +11,19 @@ namespace TelriNia.Core.Business
     {
         #region 缓存存取包装
 
-        private static ComponentCollection<UserRole> userRole;
+        private static ComponentCollection<UserRole> userRoles;
         public static ComponentCollection<UserRole> Current
         {
             get
             {
-                if (userRole == null) userRole = LoadAll();
-                return userRole;
+                if (userRoles == null) userRoles = LoadAll();
+                return userRoles;
             }
         }
 
         public static void Clear()
         {
-            userRole = null;
+            userRoles = null;
         }
         #endregion
 

@@ -11,8 +11,7 @@ namespace TelriNia.Core.DAO
 
         internal static IpAddress SelectById(int id)
         {
-            var result = ToolsDataProvider.Instance().IpAddressSelectById(id);
-            return result;
+            return ToolsDataProvider.Instance().IpAddressSelectById(id);
         }
 
         /// <summary>
@@ -20,20 +19,17 @@ namespace TelriNia.Core.DAO
         /// </summary>
         internal static int Insert(IpAddress value)
         {
-            var result = ToolsDataProvider.Instance().IpAddressInsert(value);
-            return result;
+            return ToolsDataProvider.Instance().IpAddressInsert(value);
         }
 
         internal static int UpdateById(IpAddress value)
         {
-            var result = ToolsDataProvider.Instance().IpAddressUpdateById(value);
-            return result;
+            return ToolsDataProvider.Instance().IpAddressUpdateById(value);
         }
 
         internal static int DeleteById(int id)
         {
-            var result = ToolsDataProvider.Instance().IpAddressDeleteById(id);
-            return result;
+            return ToolsDataProvider.Instance().IpAddressDeleteById(id);
         }
         #endregion
     }

@@ -13,9 +13,9 @@ namespace TelriNia.Core.DAO
 
         #region 单对象数据模型
 
-        internal static ComponentCollection<Link> SelectByChannelId(int id)
+        internal static ComponentCollection<Link> SelectByChannelId(int channelId)
         {
-            return SystemDataProvider.Instance().LinkSelectByChannelId(id);
+            return SystemDataProvider.Instance().LinkSelectByChannelId(channelId);
         }
 
         internal static ComponentCollection<Link> SelectAll()

@@ -39,11 +39,11 @@ namespace TelriNia.Core.DAO
         }
 
         /// <summary>
-        /// n is passed to UserLogDelete unchanged; what it selects is decided there.
+        /// days is passed to UserLogDelete unchanged; what it selects is decided there.
         /// </summary>
-        internal static int Delete(int n)
+        internal static int Delete(int days)
         {
-            return UserDataProvider.Instance().UserLogDelete(n);
+            return UserDataProvider.Instance().UserLogDelete(days);
         }
         #endregion
     }

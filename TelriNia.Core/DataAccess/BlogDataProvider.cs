@@ -80,21 +80,21 @@ namespace TelriNia.Core.DataAccess
             // Tags are comma-separated. "a,b" builds "Tags like '%' + @Tag0 + '%' or Tags like '%'
             // + @Tag1 + '%'". An empty entry such as in "a,,b" becomes '%%', which matches every
             // post.
-            string[] arr = blog.Tags.Split(',');
-            int count = arr.Length;
-            StringBuilder sql = new StringBuilder();
+            string[] tags = blog.Tags.Split(',');
+            int count = tags.Length;
+            StringBuilder tagFilter = new StringBuilder();
             OleParameterList param = new OleParameterList();
 
             for (int i = 0; i < count; i++)
             {
-                sql.Append(string.Format(" Tags like '%' + @Tag{0} + '%' ", i));
+                tagFilter.Append(string.Format(" Tags like '%' + @Tag{0} + '%' ", i));
                 if (i + 1 < count)
                 {
-                    sql.Append(" or ");
+                    tagFilter.Append(" or ");
                 }
                 // OLE DB binds parameters by position, not by name. The tags must be added first,
                 // then @Id, then @Mode, matching their order in the SQL text.
-                param.Add("@Tag" + i, OleDbType.VarWChar).Value = arr[i];
+                param.Add("@Tag" + i, OleDbType.VarWChar).Value = tags[i];
             }
 
             param.Add("@Id", OleDbType.Integer).Value = blog.Id;
@@ -103,7 +103,7 @@ namespace TelriNia.Core.DataAccess
             // The current post is excluded and only public posts are returned, newest Id first.
             // topN is written into the text rather than bound.
             const string SQL_SELECT = @" select top {0} * from [Blog] where  ( {1} ) and Id <> @Id and Mode=@Mode  order by Id desc ";
-            string cmdText = string.Format(SQL_SELECT, topN, sql);
+            string cmdText = string.Format(SQL_SELECT, topN, tagFilter);
             ComponentCollection<Blog> list = ExecuteBatchReader<Blog>(cmdText, param);
             // Summary and Content are cleared so the related list only carries the lighter fields.
             foreach (Blog t in list)

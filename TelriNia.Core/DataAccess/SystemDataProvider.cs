@@ -283,13 +283,12 @@ namespace TelriNia.Core.DataAccess
 			// runs in between and the top row by Id desc is this one.
 			lock (OleDbConnection)
 			{
-				int IdentityValue = base.ExecuteNonQuery(sql,oleParams);
+				int affectedRows = base.ExecuteNonQuery(sql,oleParams);
 
 				sql = " select * from [Category] order  by Id desc";
-				Category temperValue=  base.ExecuteReader<Category>(sql,null);
-				value.Id =temperValue.Id;
+				value.Id = base.ExecuteReader<Category>(sql,null).Id;
 
-				return IdentityValue;
+				return affectedRows;
 			}
 		}
 
@@ -424,9 +423,7 @@ namespace TelriNia.Core.DataAccess
             // type.
             oleParams.Add("@Mode", OleDbType.TinyInt).Value = PageModeStyle.Auto;
 
-            ComponentCollection<SitePage> value = base.ExecuteBatchReader<SitePage>(sql, oleParams);
-
-            return value;
+            return base.ExecuteBatchReader<SitePage>(sql, oleParams);
         }
 
 
@@ -487,14 +484,14 @@ namespace TelriNia.Core.DataAccess
 
 
 		#region	[Base.Link]
-		public ComponentCollection<Link> LinkSelectByChannelId(System.Int32 id)
+		public ComponentCollection<Link> LinkSelectByChannelId(System.Int32 channelId)
         {
 			// The ChannelId > -1 filter excludes negative channel ids even if a negative id is
 			// passed in, so an id of -1 always returns an empty collection.
 			string sql = @" select  * from [Link] where ChannelId > -1 and ChannelId = @ChannelId order by ChannelId asc,Orders asc,Id asc ";
 
 			OleParameterList oleParams =new OleParameterList();
-			oleParams.Add("@ChannelId",OleDbType.Integer).Value= id;
+			oleParams.Add("@ChannelId",OleDbType.Integer).Value= channelId;
 				
 			return base.ExecuteBatchReader<Link>(sql,oleParams);
 		}

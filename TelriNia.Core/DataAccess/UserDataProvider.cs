@@ -572,15 +572,15 @@ namespace TelriNia.Core.DataAccess
         }
 
         /// <summary>
-        /// Deletes logs older than n days whose EventStyle is below 1000; logs with EventStyle 1000
-        /// and above are kept. n is raised to at least 100, so n = 30 deletes entries more than 100
-        /// days old. datediff('d', ...) and now() are Access/Jet SQL.
+        /// Deletes logs older than the given days whose EventStyle is below 1000; logs with EventStyle
+        /// 1000 and above are kept. days is raised to at least 100, so days = 30 deletes entries more
+        /// than 100 days old. datediff('d', ...) and now() are Access/Jet SQL.
         /// </summary>
-        public int UserLogDelete(int n)
+        public int UserLogDelete(int days)
         {
-            n = n < 100 ? 100 : n; 
-            // n is an int after clamping, so the formatted text can only hold digits.
-            string strOleDb = string.Format(" delete from [UserLog] where EventStyle < 1000 and datediff('d',CreateDate,now()) > {0} ",n);
+            days = days < 100 ? 100 : days; 
+            // days is an int after clamping, so the formatted text can only hold digits.
+            string strOleDb = string.Format(" delete from [UserLog] where EventStyle < 1000 and datediff('d',CreateDate,now()) > {0} ",days);
 
             return base.ExecuteNonQuery(strOleDb, null);
         }

@@ -28,20 +28,20 @@ namespace TelriNia.Core.HttpModule
         {
             HttpApplication application = (HttpApplication)sender;
             HttpContext context = application.Context;
-            TelriNia.Framework.ExceptionBase exm = context.Server.GetLastError() as TelriNia.Framework.ExceptionBase;
-            if (exm == null)
+            TelriNia.Framework.ExceptionBase ex = context.Server.GetLastError() as TelriNia.Framework.ExceptionBase;
+            if (ex == null)
             {
-                exm = context.Server.GetLastError().GetBaseException() as TelriNia.Framework.ExceptionBase;
+                ex = context.Server.GetLastError().GetBaseException() as TelriNia.Framework.ExceptionBase;
             }
-            if (exm == null)
+            if (ex == null)
             {
                 return;
             }
 
             TelriNia.Framework.ServerContextBase serverContext = Core.ServerContext.Current;
-            if (exm.IsRedirect || serverContext.StyleSheet == null)
+            if (ex.IsRedirect || serverContext.StyleSheet == null)
                 serverContext.StyleSheet = "Exception.xslt";
-            serverContext.Components.Add(exm);
+            serverContext.Components.Add(ex);
             serverContext.Components.Add(new Framework.Component.Execution());
 
             PageBuilderProvider.Instance().Transform(serverContext, context.Response.OutputStream);

@@ -64,13 +64,12 @@ namespace TelriNia.Core.HttpModule
         }
         private MemoryStream GetFitler(Stream baseStream)
         {
-            byte[] sour = new byte[baseStream.Length];
-            baseStream.Write(sour, 0, (int)baseStream.Length);
-            string temp = Encoding.GetEncoding("gb2312").GetString(sour);
-            temp = temp.Replace("    ", "").Replace("  ", " ");
-            byte[] dest = Encoding.GetEncoding("gb2312").GetBytes(temp);
-            MemoryStream stream = new MemoryStream(dest);
-            return stream;
+            byte[] buffer = new byte[baseStream.Length];
+            baseStream.Write(buffer, 0, (int)baseStream.Length);
+            string text = Encoding.GetEncoding("gb2312").GetString(buffer);
+            text = text.Replace("    ", "").Replace("  ", " ");
+            byte[] dest = Encoding.GetEncoding("gb2312").GetBytes(text);
+            return new MemoryStream(dest);
         }
     }
 }

@@ -13,12 +13,12 @@ namespace TelriNia.Core.Model
         protected DateTime createDate;
         protected string icon=null;
         protected int id=0;
-        protected int s=0;
+        protected int model=0;
         protected string path=null;
         protected string name=null;
         protected int orders=0;
-        protected byte t=0;
-        protected byte u=0;
+        protected byte status=0;
+        protected byte style=0;
         protected string title=null;
         protected string url=null;
         #endregion
@@ -70,11 +70,11 @@ namespace TelriNia.Core.Model
 		/// </summary>
         public int Model
         {
-            // Model, Status and Style keep raw numbers in s, t and u. Channel declares enum
-            // properties with the same names that hide these and use their own fields, so
-            // Channel.Parse never fills s, t or u.
-            get { return s; }
-            set{ s = value; }
+            // Model, Status and Style keep raw numbers in model, status and style. Channel
+            // declares enum properties with the same names that hide these and use their own
+            // fields, so Channel.Parse never fills these three.
+            get { return model; }
+            set{ model = value; }
         }
 
 		/// <summary>
@@ -105,8 +105,8 @@ namespace TelriNia.Core.Model
 		/// </summary>
         public byte Status
         {
-            get { return t; }
-            set{ t = value; }
+            get { return status; }
+            set{ status = value; }
         }
 
 		/// <summary>
@@ -115,8 +115,8 @@ namespace TelriNia.Core.Model
 		/// </summary>
         public byte Style
         {
-            get { return u; }
-            set{ u = value; }
+            get { return style; }
+            set{ style = value; }
         }
 
 		/// <summary>

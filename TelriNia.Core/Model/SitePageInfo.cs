@@ -14,7 +14,7 @@ namespace TelriNia.Core.Model
         protected string html=null;
         protected int id=0;
         protected int orders=0;
-        protected byte r=0;
+        protected byte mode=0;
         protected string name=null;
         protected string title=null;
         protected DateTime updateDate;
@@ -70,9 +70,9 @@ namespace TelriNia.Core.Model
 		/// </summary>
         public byte Mode
         {
-            // Mode is kept as a raw byte in r, and nothing here limits it to defined query modes.
-            get { return r; }
-            set{ r = value; }
+            // Mode is kept as a raw byte in mode, and nothing here limits it to defined query modes.
+            get { return mode; }
+            set{ mode = value; }
         }
 
 		/// <summary>

@@ -21,8 +21,7 @@ namespace TelriNia.Core.Security
 
         public static bool HasPermissionAsBoolen(UserTaskType task, int groupId)
         {
-            var taskFlag = (int)task;
-            return HasPermissionAsBoolen(taskFlag, groupId);
+            return HasPermissionAsBoolen((int)task, groupId);
         }
 
         /// <summary>
@@ -129,14 +128,12 @@ namespace TelriNia.Core.Security
         /// </summary>
         public static UserGroup FindGroupById(int groupId)
         {
-            var result = UserGroupBiz.Current.Find(item => item.Id == groupId);
-            return result;
+            return UserGroupBiz.Current.Find(item => item.Id == groupId);
         }
 
         public static UserRole FindRoleByRoleId(int roleId)
         {
-            var result = UserRoleBiz.Current.Find(item => item.Id == roleId);
-            return result;
+            return UserRoleBiz.Current.Find(item => item.Id == roleId);
         }
     }
 }

@@ -37,7 +37,7 @@ namespace TelriNia.Core.UI
 
         public override void Save()
         {
-            Render((IComponent)Execution);
+            Render(Execution);
             PageBuilderProvider.Instance().Transform(ServerContext, Response.OutputStream);
         }
 

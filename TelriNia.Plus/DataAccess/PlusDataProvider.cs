@@ -47,11 +47,11 @@ namespace TelriNia.Plus.DataAccess
             PlusDataProvider.dataProvider.OleDbConnection = oleDbConnection;
         }
 
-        public int UpdateCount(int num)
+        public int UpdateCount(int id)
         {
             string commandText = @" update [TB] set TopLevel = TopLevel + 1 where Id = @Id ";
             OleParameterList paramers = new OleParameterList();
-            paramers.Add("@Id", OleDbType.Integer).Value = num;
+            paramers.Add("@Id", OleDbType.Integer).Value = id;
             return base.ExecuteNonQuery(commandText, paramers);
         }
 
@@ -69,17 +69,17 @@ namespace TelriNia.Plus.DataAccess
             paramers.Add("@Id", OleDbType.Integer).Value = 1;
             // If no row matches, the literal text "null" is returned. If several rows match, the
             // Title of the last one wins.
-            string name = "null";
+            string title = "null";
             // The connection stays locked while the reader is open, and the reader is closed.
             lock (OleDbConnection)
             using (OleDbDataReader dr = base.ExecuteReader(commandText, paramers))
             {
                 while (dr.Read())
                 {
-                    name = (string)dr["Title"];
+                    title = (string)dr["Title"];
                 }
             }
-            return name;
+            return title;
         }
 
         public void Close()

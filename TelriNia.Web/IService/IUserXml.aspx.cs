@@ -74,7 +74,7 @@ namespace TelriNia.Web.IService
             ajax.Action("CheckUserName", "用户名检查", username);
 
             // 禁止注册的字符
-            if(UserAccountBiz.IsRegPermit(username)) {
+            if(UserAccountBiz.IsRegFiltered(username)) {
                 // The codes are -1 for invalid, 1 for already taken and 0 for available.
                 ajax.Change("-1", "请更换用户名重试");
                 return;
@@ -103,7 +103,7 @@ namespace TelriNia.Web.IService
             ajax.Action("CheckNickname", "呢称检查", nickname);
 
             // 禁止注册的字符
-            if(UserAccountBiz.IsRegPermit(nickname)) {
+            if(UserAccountBiz.IsRegFiltered(nickname)) {
                 ajax.Change("-1", "请更换呢称重试");
                 return;
             }

@@ -119,8 +119,8 @@ namespace TelriNia.Web.WebManage
         /// </summary>
         private void AddDatabase(string folder, string elementName)
         {
-            FileSystemInfo dirInfo = new DirectoryInfo(PathUtility.RootPath + folder);
-            FileInfo[] fileInfos = ((DirectoryInfo)dirInfo).GetFiles();
+            DirectoryInfo dirInfo = new DirectoryInfo(PathUtility.RootPath + folder);
+            FileInfo[] fileInfos = dirInfo.GetFiles();
 
             ComponentCollection<Database> dataBases = new ComponentCollection<Database>();
             Database database;

@@ -20,9 +20,7 @@ namespace TelriNia.Web.WebManage
         {
             StyleSheet = "UserLog.xslt";
 
-            WebAction type = ServerContext.Action;
-
-            switch (type)
+            switch (ServerContext.Action)
             {
                 case WebAction.Delete: //清除旧记录
                     Delete();

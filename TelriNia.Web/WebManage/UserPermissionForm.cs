@@ -49,8 +49,7 @@ namespace TelriNia.Web.WebManage
                 return;
             }
 
-            HttpParamHelper form = ServerContext.Current.Params;
-            HttpParam<string> permission = form.Form["Permission"].ToString(string.Empty);
+            HttpParam<string> permission = ServerContext.Current.Params.Form["Permission"].ToString(string.Empty);
 
             permission.Value = string.Format(",{0},", permission.Value);
             userRole.Permission = permission.Value;

@@ -19,70 +19,70 @@ namespace System.Data.OleDb
 
         public static string Rewrite(string sql, OleDbParameterCollection given, SqliteParameterCollection bound)
         {
-            List<string> t = new List<string>();
+            List<string> tokens = new List<string>();
             foreach (Match m in Token.Matches(sql))
             {
-                t.Add(m.Value);
+                tokens.Add(m.Value);
             }
-            StringBuilder s = new StringBuilder();
+            StringBuilder result = new StringBuilder();
             string limit = null;
             // Inside datediff: 1 before the comma between a and b, 2 after it (a and b hold no parentheses).
             int diff = 0;
-            int p = 0;
-            for (int i = 0; i < t.Count; i++)
+            int parameter = 0;
+            for (int i = 0; i < tokens.Count; i++)
             {
-                string w = t[i];
-                string word = w.ToLowerInvariant();
-                int j = Next(t, i);
-                int k = Next(t, j);
-                if (w[0] == '@')
+                string token = tokens[i];
+                string word = token.ToLowerInvariant();
+                int next = Next(tokens, i);
+                int afterNext = Next(tokens, next);
+                if (token[0] == '@')
                 {
-                    object value = p < given.Count ? Bind(given[p].Value) : DBNull.Value;
-                    bound.AddWithValue("@p" + p, value);
-                    s.Append("@p").Append(p++);
+                    object value = parameter < given.Count ? Bind(given[parameter].Value) : DBNull.Value;
+                    bound.AddWithValue("@p" + parameter, value);
+                    result.Append("@p").Append(parameter++);
                 }
-                else if (w == "+" && (IsText(t, Previous(t, i)) || IsText(t, j)))
+                else if (token == "+" && (IsText(tokens, Previous(tokens, i)) || IsText(tokens, next)))
                 {
-                    s.Append("||");
+                    result.Append("||");
                 }
-                else if (word == "select" && Is(t, j, "top") && k > 0 && char.IsDigit(t[k][0]))
+                else if (word == "select" && Is(tokens, next, "top") && afterNext > 0 && char.IsDigit(tokens[afterNext][0]))
                 {
-                    limit = t[k];
-                    s.Append(w);
-                    i = k;
+                    limit = tokens[afterNext];
+                    result.Append(token);
+                    i = afterNext;
                 }
-                else if (word == "now" && Is(t, j, "(") && Is(t, k, ")"))
+                else if (word == "now" && Is(tokens, next, "(") && Is(tokens, afterNext, ")"))
                 {
-                    s.Append("datetime('now','localtime')");
-                    i = k;
+                    result.Append("datetime('now','localtime')");
+                    i = afterNext;
                 }
-                else if (word == "datediff" && Is(t, j, "(") && Is(t, k, "'d'") && Is(t, Next(t, k), ","))
+                else if (word == "datediff" && Is(tokens, next, "(") && Is(tokens, afterNext, "'d'") && Is(tokens, Next(tokens, afterNext), ","))
                 {
                     // b - a is written as -(a - b), so both arguments are copied in the order they are read.
-                    s.Append("cast(-(julianday(date(");
+                    result.Append("cast(-(julianday(date(");
                     diff = 1;
-                    i = Next(t, k);
+                    i = Next(tokens, afterNext);
                 }
-                else if (w == "," && diff == 1)
+                else if (token == "," && diff == 1)
                 {
-                    s.Append(")) - julianday(date(");
+                    result.Append(")) - julianday(date(");
                     diff = 2;
                 }
-                else if (w == ")" && diff == 2)
+                else if (token == ")" && diff == 2)
                 {
-                    s.Append("))) as integer)");
+                    result.Append("))) as integer)");
                     diff = 0;
                 }
                 else
                 {
-                    s.Append(w);
+                    result.Append(token);
                 }
             }
             if (limit != null)
             {
-                s.Append(" limit ").Append(limit);
+                result.Append(" limit ").Append(limit);
             }
-            return s.ToString();
+            return result.ToString();
         }
 
         /// <summary>
@@ -114,17 +114,17 @@ namespace System.Data.OleDb
             return value;
         }
 
-        private static bool IsText(List<string> t, int i)
+        private static bool IsText(List<string> tokens, int i)
         {
-            return i >= 0 && t[i][0] == '\'';
+            return i >= 0 && tokens[i][0] == '\'';
         }
 
-        private static bool Is(List<string> t, int i, string text)
+        private static bool Is(List<string> tokens, int i, string text)
         {
-            return i >= 0 && string.Equals(t[i], text, StringComparison.OrdinalIgnoreCase);
+            return i >= 0 && string.Equals(tokens[i], text, StringComparison.OrdinalIgnoreCase);
         }
 
-        private static int Next(List<string> t, int i)
+        private static int Next(List<string> tokens, int i)
         {
             if (i < 0)
             {
@@ -134,17 +134,17 @@ namespace System.Data.OleDb
             {
                 i++;
             }
-            while (i < t.Count && char.IsWhiteSpace(t[i][0]));
-            return i < t.Count ? i : -1;
+            while (i < tokens.Count && char.IsWhiteSpace(tokens[i][0]));
+            return i < tokens.Count ? i : -1;
         }
 
-        private static int Previous(List<string> t, int i)
+        private static int Previous(List<string> tokens, int i)
         {
             do
             {
                 i--;
             }
-            while (i >= 0 && char.IsWhiteSpace(t[i][0]));
+            while (i >= 0 && char.IsWhiteSpace(tokens[i][0]));
             return i;
         }
     }

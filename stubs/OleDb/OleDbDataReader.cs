@@ -35,7 +35,7 @@ namespace System.Data.OleDb
                 for (int i = 0; i < count; i++)
                 {
                     object value = reader.GetValue(i);
-                    values[i] = value is long ? (object)Convert.ToInt32(value) : value;
+                    values[i] = value is long ? Convert.ToInt32(value) : value;
                 }
                 rows.Add(values);
             }

@@ -9,17 +9,17 @@ namespace TelriNia.Web.CSBlog.Test
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            // Only T4 runs; T1 to T3 are not called from Page_Load.
-            T4();
+            // Only WriteYearMonth runs; the other samples are not called from Page_Load.
+            WriteYearMonth();
         }
 
-        void T4()
+        void WriteYearMonth()
         {
             // The "Y" format writes the current year and month in the server culture.
             Response.Write(string.Format("{0:Y}",DateTime.Now));
         }
 
-        void T3()
+        void WriteSplitSample()
         {
             String v = "10*20,40*50";
             int[,] t = { { 10, 20 }, { 40, 50 } };
@@ -33,18 +33,17 @@ namespace TelriNia.Web.CSBlog.Test
             }
         }
 
-        void T2()
+        void WriteRegexRewrite()
         {
             // The three groups capture the text after T, K and M, so "/T2K3M4.aspx" gives 2, 3 and
             // 4.
             Regex regex = new Regex("/T(.*)K(.*)M(.*).aspx", RegexOptions.Compiled | RegexOptions.IgnoreCase);
             String o = "/T2K3M4.aspx";
             // The count of 1 replaces only the first match.
-            String result = regex.Replace(o, "~/Default.aspx?T$1&amp;K$2&amp;M$3", 1);
-            Response.Write(result);
+            Response.Write(regex.Replace(o, "~/Default.aspx?T$1&amp;K$2&amp;M$3", 1));
         }
         
-        void T1()
+        void WriteUrlMapping()
         {
             // 测试映射配置
 
@@ -58,8 +57,6 @@ namespace TelriNia.Web.CSBlog.Test
             Response.Write("<br/>");
             Response.Write(map.Rewrites[1].IgnoreCase);
             Response.Write("<br/>");
-            
-            UrlMappingElement mapout = new UrlMappingElement();
         }
     }
 }
