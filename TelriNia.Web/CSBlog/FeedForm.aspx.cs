@@ -18,7 +18,7 @@ namespace TelriNia.Web.CSBlog
             Render(categories);
             Render(blogs);
 
-            // The content type is set after rendering so the output is served as XML.
+            // The output is served as XML.
             Response.ContentType = "text/xml";
         }
     }

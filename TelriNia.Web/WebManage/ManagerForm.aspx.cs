@@ -61,8 +61,7 @@ namespace TelriNia.Web.WebManage
 
                 AdminAccountBiz.Change(adminAccount);
                 AdminAccountBiz.Save(adminAccount);
-                // The redirect comes before the message, so any code that runs after the redirect
-                // decides whether the message is shown.
+                // The redirect ends the response, so the message below is never shown.
                 HttpUtility.Redirect("?");
                 EXM.Throw(MessageType.DataSaveSuccess, "保存管理员信息成功. ", false);
             }

@@ -26,8 +26,8 @@ namespace TelriNia.Web.CSBlog.WebUser
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
-            // Every request sets the stylesheet first, so both the sign-out path and the sign-in
-            // post-back render with the login template.
+            // Every request sets the login template first; the sign-out path redirects before
+            // anything is rendered.
             StyleSheet = "User/Login.xslt";
 
             // Sign-out is checked before the post-back branch, so a sign-out request never reaches

@@ -1,5 +1,5 @@
 <?xml version="1.0" encoding="utf-8"?>
-<!-- Shared front layout: every page imports it and overrides the named templates "title" and "main". -->
+<!-- Shared front layout: every page except Blog/Feed.xslt imports it and overrides the named templates "title" and "main". -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:c="http://cszi.com/XSL/Common/2008" exclude-result-prefixes="c">
   <xsl:output method="html" encoding="utf-8" doctype-public="-//W3C//DTD HTML 4.01//EN"/>
   <xsl:param name="CachePath"/>
