@@ -9,11 +9,11 @@ using static TelriNia.Tests.Harness.Client;
 
 namespace TelriNia.Tests
 {
-    /// <summary>Admin area, part 1: sign-in, shell, settings, categories, links, site pages, caches, statistics, databases.</summary>
+    /// <summary>Admin area: sign-in, shell, settings, categories, links, site pages, caches, statistics, databases.</summary>
     [Collection("Site")]
     public class AdminTests
     {
-        private const string Admin888 = "7FEF6171469E80D32C0559F88B377245";
+        private const string Admin888Md5 = "7FEF6171469E80D32C0559F88B377245";
         private readonly Site site;
 
         public AdminTests(Site site)
@@ -33,7 +33,7 @@ namespace TelriNia.Tests
         private string NewAdmin(long groupId, int errors = 0)
         {
             string name = Site.NewName("ad");
-            site.Db("insert into AdminAccount (GroupId, TodayLoginErrors, UserName, UserPass) values (@p0, @p1, @p2, @p3)", groupId, errors, name, Admin888);
+            site.Db("insert into AdminAccount (GroupId, TodayLoginErrors, UserName, UserPass) values (@p0, @p1, @p2, @p3)", groupId, errors, name, Admin888Md5);
             return name;
         }
 

@@ -8,7 +8,7 @@ using static TelriNia.Tests.Harness.Client;
 
 namespace TelriNia.Tests
 {
-    /// <summary>Admin area, part 2: members, groups, roles, permissions, administrators and the user log.</summary>
+    /// <summary>Admin area: members, groups, roles, permissions, administrators and the user log.</summary>
     [Collection("Site")]
     public class AdminUserTests
     {

@@ -79,9 +79,9 @@ namespace TelriNia.Tests
             Assert.Equal(2, blogs(a));
             Assert.Equal(1, blogs(lone));
 
-            NewBlog(a + "," + b, 1);
-            NewBlog(b, 1);
-            NewBlog(b + ",", 2);
+            NewBlog(a + "," + b, (int)BlogModeType.Public);
+            NewBlog(b, (int)BlogModeType.Public);
+            NewBlog(b + ",", (int)BlogModeType.Member);
             TagBiz.AutoCorrect();
             Assert.Equal(1, blogs(a));
             Assert.Equal(3, blogs(b));
@@ -117,7 +117,7 @@ namespace TelriNia.Tests
         [Fact]
         public void BlogLoadCountsTheHit()
         {
-            int id = NewBlog("hit" + Unique, 1);
+            int id = NewBlog("hit" + Unique, (int)BlogModeType.Public);
             Sql("update Blog set Hits = 5, LastLook = '2001-01-01 00:00:00' where Id = @p0", id);
 
             Blog blog = BlogBiz.Load(id);
@@ -130,10 +130,10 @@ namespace TelriNia.Tests
         public void LoadRelationalFindsPublicPostsSharingATag()
         {
             string x = "rx" + Unique, y = "ry" + Unique;
-            int self = NewBlog(x + "," + y, 1);
-            var expected = Enumerable.Range(0, 11).Select(i => NewBlog(i % 2 == 0 ? "pre-" + x + "-post" : y, 1)).Reverse().Take(10).ToList();
-            NewBlog(x, 2);
-            NewBlog("other" + Unique, 1);
+            int self = NewBlog(x + "," + y, (int)BlogModeType.Public);
+            var expected = Enumerable.Range(0, 11).Select(i => NewBlog(i % 2 == 0 ? "pre-" + x + "-post" : y, (int)BlogModeType.Public)).Reverse().Take(10).ToList();
+            NewBlog(x, (int)BlogModeType.Member);
+            NewBlog("other" + Unique, (int)BlogModeType.Public);
 
             var related = BlogBiz.LoadRelational(BlogBiz.Loadunsafe(self));
             Assert.Equal(expected, related.Select(b => b.Id).ToList());

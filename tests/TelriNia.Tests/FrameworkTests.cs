@@ -12,7 +12,7 @@ using Xunit;
 namespace TelriNia.Tests
 {
     /// <summary>
-    /// Framework rules the jobs rest on, read in-process through a constructed HttpContext and
+    /// Framework rules the site rests on, read in-process through a constructed HttpContext and
     /// the Database fixture.
     /// </summary>
     [Collection("Database")]

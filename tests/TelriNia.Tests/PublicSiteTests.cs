@@ -180,21 +180,21 @@ namespace TelriNia.Tests
         public void SitePageShowsRefusesOrRedirectsByItsMode()
         {
             Client admin = site.Admin();
-            string n = Site.NewName("p");
-            foreach (string[] p in new[] { new[] { "m", "Manual", "" }, new[] { "c", "Close", "" }, new[] { "l", "Link", "http://example.org/" + n },
+            string name = Site.NewName("p");
+            foreach (string[] page in new[] { new[] { "m", "Manual", "" }, new[] { "c", "Close", "" }, new[] { "l", "Link", "http://example.org/" + name },
                 new[] { "a", "Auto", "/Blog/Tags.aspx" }, new[] { "u", "Manual", "/Blog/Tags.aspx" } })
                 Assert.Equal(HttpStatusCode.Found, admin.Post("/Manage/SitePage.aspx?Action=Edit",
-                    "Name", n + p[0], "Title", "T" + n, "Html", "<p>Html of " + n + p[0] + "</p>", "Url", p[2], "Mode", p[1]).StatusCode);
+                    "Name", name + page[0], "Title", "T" + name, "Html", "<p>Html of " + name + page[0] + "</p>", "Url", page[2], "Mode", page[1]).StatusCode);
             Client guest = site.NewClient();
 
-            Assert.Contains("<p>Html of " + n + "m</p>", Main(guest.GetText("/Site.aspx?Name=" + n + "m")));
-            Assert.Contains("<p>Html of " + n + "m</p>", Main(guest.GetText("/Site.aspx?Id=" + PageId(admin, n + "m"))));
-            Assert.Contains("<p>Html of " + n + "u</p>", Main(guest.GetText("/Site.aspx?Name=" + n + "u")));
-            string closed = guest.GetText("/Site.aspx?Name=" + n + "c");
+            Assert.Contains("<p>Html of " + name + "m</p>", Main(guest.GetText("/Site.aspx?Name=" + name + "m")));
+            Assert.Contains("<p>Html of " + name + "m</p>", Main(guest.GetText("/Site.aspx?Id=" + PageId(admin, name + "m"))));
+            Assert.Contains("<p>Html of " + name + "u</p>", Main(guest.GetText("/Site.aspx?Name=" + name + "u")));
+            string closed = guest.GetText("/Site.aspx?Name=" + name + "c");
             Assert.Equal("AccessDenied", Heading(closed));
             Assert.Contains("您所查看的页面已经关闭", closed);
-            Assert.Equal("http://example.org/" + n, guest.Get("/Site.aspx?Name=" + n + "l").Headers.Location.ToString());
-            Assert.Equal("/Blog/Tags.aspx", guest.Get("/Site.aspx?Name=" + n + "a").Headers.Location.ToString());
+            Assert.Equal("http://example.org/" + name, guest.Get("/Site.aspx?Name=" + name + "l").Headers.Location.ToString());
+            Assert.Equal("/Blog/Tags.aspx", guest.Get("/Site.aspx?Name=" + name + "a").Headers.Location.ToString());
             Assert.Equal("ContentNotFound", Heading(guest.GetText("/Site.aspx?Id=999999")));
         }
 
